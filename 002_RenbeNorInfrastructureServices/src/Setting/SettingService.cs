@@ -2,7 +2,7 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
 using RenbeNor.Application.Interfaces.IServices.ISetting;
-using RenbeNor.Domain.ViewModels.SettingVM;
+using static RenbeNor.Domain.ViewModels.SettingVM;
 using RenbeNor.Domain.Models.Responses;
 using System.Collections.Generic;
 using Microsoft.IdentityModel.Tokens;

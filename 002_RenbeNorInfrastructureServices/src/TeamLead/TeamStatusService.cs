@@ -7,7 +7,7 @@ using RenbeNor.Application.Interfaces.IServices.ITeamLead;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Responses;
 using RenbeNor.Domain.Models.TeamStatus;  
-using RenbeNor.Domain.ViewModels.TeamStatus.TeamStatusVM;
+using static RenbeNor.Domain.ViewModels.TeamStatus.TeamStatusVM;
 
 namespace RenbeNor.Infrastructure.Services.TeamLead
 {

@@ -7,7 +7,7 @@ using RenbeNor.Application.Interfaces.IServices.IUpworkProfile;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Responses;
 using RenbeNor.Domain.Models.UpworkProfile;
-using RenbeNor.Domain.ViewModels.Upwork.UpworkProfileVM;
+using static RenbeNor.Domain.ViewModels.Upwork.UpworkProfileVM;
 
 namespace RenbeNor.Infrastructure.Services.UpworkService
 {

@@ -8,7 +8,7 @@ using RenbeNor.Application.Interfaces.IServices.IReports.Manger;
 using RenbeNor.Domain.Models.Reports.Manger;
 using RenbeNor.Domain.Models.Responses;
 using RenbeNor.Domain.ViewModels.Reports.Employee;
-using RenbeNor.Domain.ViewModels.Reports.Manager.EmployeeReportForManagerVM;
+using static RenbeNor.Domain.ViewModels.Reports.Manager.EmployeeReportForManagerVM;
 
 namespace RenbeNor.Infrastructure.Services.Reports.Manger
 {
@@ -19,7 +19,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
         {
             http = httpClientFactory;
         }
-        public async Task<ResponseModel1<List<DeveloperReportForManagerModel>>> GetActiveEmployeeReport(RequestStatusForDeveloperReport requestStatusForDays)
+        public async Task<ResponseModel<List<DeveloperReportForManagerModel>>> GetActiveEmployeeReport(RequestStatusForDeveloperReport requestStatusForDays)
         {
             try
             {
@@ -43,14 +43,14 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
                 {
                     // A null result from GetAsync yields an empty response, with every field left
                     // at the model's defaults instead of an error message.
-                    return new ResponseModel1<List<DeveloperReportForManagerModel>>
+                    return new ResponseModel<List<DeveloperReportForManagerModel>>
                     {
                         
                     };
                 }
 
                 // Return the response model with the retrieved report
-                return new ResponseModel1<List<DeveloperReportForManagerModel>>
+                return new ResponseModel<List<DeveloperReportForManagerModel>>
                 {
                     Message = report.Message,
                     Model = report.Model
@@ -60,7 +60,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
             {
                 // Log the exception for debugging and return an error response
                 System.Console.WriteLine("An error occurred while fetching active employee report: " + ex.Message);
-                return new ResponseModel1<List<DeveloperReportForManagerModel>>
+                return new ResponseModel<List<DeveloperReportForManagerModel>>
                 {
                     Message = { ex.Message },
                     Model = null
@@ -68,7 +68,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
             }
         }
 
-        public async Task<ResponseModel1<List<DeveloperBillingReport>>> GetDeveloperProfileDetails(RequestBillingReport requestBillingReport)
+        public async Task<ResponseModel<List<DeveloperBillingReport>>> GetDeveloperProfileDetails(RequestBillingReport requestBillingReport)
         {
             try
             {
@@ -80,7 +80,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
                 {
                     // A null billing result is handled the same way: an empty response with
                     // default fields.
-                    return new ResponseModel1<List<DeveloperBillingReport>>
+                    return new ResponseModel<List<DeveloperBillingReport>>
                     {
                         
                     };
@@ -89,7 +89,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
 
                 // Each project and module is copied into new instances, so the returned list
                 // shares no objects with the deserialized API result.
-                return new ResponseModel1<List<DeveloperBillingReport>>
+                return new ResponseModel<List<DeveloperBillingReport>>
                 {
                     Message = billingReport.Message,
                     Model = billingReport.Model.Select(report => new DeveloperBillingReport
@@ -114,7 +114,7 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
                 // The exception is written to the console and then returned to the caller as a
                 // message, never rethrown.
                 System.Console.WriteLine("An error occurred while fetching the active employee report: " + ex.Message);
-                return new ResponseModel1<List<DeveloperBillingReport>>
+                return new ResponseModel<List<DeveloperBillingReport>>
                 {
                     Message = { ex.Message },
                     Model = null

@@ -11,6 +11,7 @@ using RenbeNor.Domain.ViewModels.Attendance;
 
 namespace RenbeNor.Domain.ViewModels.Dashboard
 {
+    using Trainee = RenbeNor.Domain.Models.Trainee.Trainee;
     /// <summary>
     /// The constructor creates every list and nested object, so the dashboard can bind to them
     /// before any data loads.
