@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 
 namespace RenbeNor.Layout.Manager
 {
+    using TopBar = RenbeNor.Layout.TopBar.TopBar;
     /// <summary>
     /// Layout for signed-in managers: wraps every page in the top bar, side menu and footer, and
     /// shows an open-leads banner to admin-type roles.

@@ -1,0 +1,13 @@
+// Copies the built files of the npm packages the app loads into wwwroot/lib.
+const fs = require('fs');
+const path = require('path');
+const libs = {
+  'bootstrap/dist/css/bootstrap.min.css': 'bootstrap/bootstrap.min.css',
+  'bootstrap/dist/js/bootstrap.bundle.min.js': 'bootstrap/bootstrap.bundle.min.js',
+  'chart.js/dist/chart.umd.js': 'chart.js/chart.umd.js',
+};
+for (const [from, to] of Object.entries(libs)) {
+  const target = path.join(__dirname, 'wwwroot', 'lib', to);
+  fs.mkdirSync(path.dirname(target), { recursive: true });
+  fs.copyFileSync(path.join(__dirname, 'node_modules', from), target);
+}
