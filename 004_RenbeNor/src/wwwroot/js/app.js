@@ -7,3 +7,38 @@ window.toggleDropdown = function (dropdownType) {
         menu.style.display = menu.style.display === 'block' ? 'none' : 'block';
     }
 };
+
+// Bootstrap modals and off-canvas panels (JSInterop in RenbeNor.Application).
+window.closeModal = el => el && bootstrap.Modal.getOrCreateInstance(el).hide();
+window.closeOffCanvas = el => el && bootstrap.Offcanvas.getOrCreateInstance(el).hide();
+window.showModalById = id => { const el = document.getElementById(id); if (el) bootstrap.Modal.getOrCreateInstance(el).show(); };
+window.hideModalById = id => { const el = document.getElementById(id); if (el) bootstrap.Modal.getOrCreateInstance(el).hide(); };
+
+// Downloads a base64 file (an Excel export, a PDF) under the given name.
+window.saveAsFile = function (fileName, base64) {
+    const link = document.createElement('a');
+    link.download = fileName;
+    link.href = 'data:application/octet-stream;base64,' + base64;
+    document.body.appendChild(link);
+    link.click();
+    link.remove();
+};
+
+// Prints one element of the page in a window of its own.
+window.printDocument = function (elementId) {
+    const el = document.getElementById(elementId);
+    if (!el) return;
+    const w = window.open('', '_blank');
+    w.document.write('<html><head><link rel="stylesheet" href="' + document.baseURI + 'lib/bootstrap/bootstrap.min.css"></head><body>' + el.outerHTML + '</body></html>');
+    w.document.close();
+    w.focus();
+    w.print();
+};
+
+// Re-applies the grid / list toggle of card lists after they are rebuilt.
+window.gridOrListView = function () {
+    document.querySelectorAll('[data-view-toggle]').forEach(btn => btn.onclick = () => {
+        const target = document.querySelector(btn.dataset.viewToggle);
+        if (target) target.classList.toggle('list-view');
+    });
+};

@@ -1,0 +1,22 @@
+using Blazored.LocalStorage;
+using Bunit;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace RenbeNor.Tests.Helpers;
+
+/// <summary>
+/// A bUnit context with the app's own registration (Program.AddServices) pointed at the
+/// backend's stand-in, and local storage kept in memory.
+/// </summary>
+public class RenbeNorContext : BunitContext
+{
+    public MemoryLocalStorage Storage { get; } = new();
+
+    public RenbeNorContext(Backend backend)
+    {
+        Program.AddServices(Services, backend.ApiBaseUrl);
+        Services.AddSingleton<ILocalStorageService>(Storage);
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        RenbeNor.Application.Helpers.API.APIHelper.Client = new HttpClient { BaseAddress = new Uri(backend.ApiBaseUrl) };
+    }
+}
