@@ -137,7 +137,11 @@ public sealed class StoredFile
 }
 
 /// <summary>The shape of seed.json.</summary>
-public sealed class SeedData
+/// <summary>
+/// The seed file's collections. Each area adds its own collections in a partial part of its own
+/// (Endpoints/XStore.cs); the store keeps the loaded object as Data.
+/// </summary>
+public sealed partial class SeedData
 {
     public List<Department> Departments { get; set; } = new();
     public List<Designation> Designations { get; set; } = new();
@@ -146,10 +150,13 @@ public sealed class SeedData
     public List<UserBadge> UserBadges { get; set; } = new();
 }
 
-public sealed class Store
+public sealed partial class Store
 {
     /// <summary>Lock this around every read and write of the collections below.</summary>
     public object Gate { get; } = new();
+
+    /// <summary>The collections that the areas add to SeedData, as loaded.</summary>
+    public SeedData Data { get; private set; } = new();
 
     public List<Department> Departments { get; } = new();
     public List<Designation> Designations { get; } = new();
@@ -173,7 +180,7 @@ public sealed class Store
         }
 
         SeedData seed = JsonSerializer.Deserialize<SeedData>(File.ReadAllText(path), SeedJsonOptions) ?? new SeedData();
-        var store = new Store();
+        var store = new Store { Data = seed };
         store.Departments.AddRange(seed.Departments ?? new());
         store.Designations.AddRange(seed.Designations ?? new());
         store.Badges.AddRange(seed.Badges ?? new());
