@@ -1,6 +1,8 @@
 using Blazored.LocalStorage;
 using Bunit;
 using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IAccountService;
+using RenbeNor.Domain.Models.Account;
 
 namespace RenbeNor.Tests.Helpers;
 
@@ -18,5 +20,14 @@ public class RenbeNorContext : BunitContext
         Services.AddSingleton<ILocalStorageService>(Storage);
         JSInterop.Mode = JSRuntimeMode.Loose;
         RenbeNor.Application.Helpers.API.APIHelper.Client = new HttpClient { BaseAddress = new Uri(backend.ApiBaseUrl) };
+    }
+
+    /// <summary>
+    /// Signs in through the app's own AccountService, as the login page does.
+    /// </summary>
+    public async Task SignInAsync(string email, string password = "Pass@123")
+    {
+        var result = await Services.GetRequiredService<IAccountService>().AuthenticateAsync(new LoginModel { Email = email, Password = password });
+        Assert.True(result.Model != null, string.Join(" ", result.Message));
     }
 }
