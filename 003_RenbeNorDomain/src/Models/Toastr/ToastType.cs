@@ -11,6 +11,8 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        /// <summary>The same as Error (the pages use both names).</summary>
+        Danger = Error
     }
 }
