@@ -5,6 +5,10 @@ const libs = {
   'bootstrap/dist/css/bootstrap.min.css': 'bootstrap/bootstrap.min.css',
   'bootstrap/dist/js/bootstrap.bundle.min.js': 'bootstrap/bootstrap.bundle.min.js',
   'chart.js/dist/chart.umd.js': 'chart.js/chart.umd.js',
+  'remixicon/fonts/remixicon.css': 'remixicon/remixicon.css',
+  'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',
+  'remixicon/fonts/remixicon.woff': 'remixicon/remixicon.woff',
+  'remixicon/fonts/remixicon.ttf': 'remixicon/remixicon.ttf',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

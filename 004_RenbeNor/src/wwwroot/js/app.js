@@ -42,3 +42,21 @@ window.gridOrListView = function () {
         if (target) target.classList.toggle('list-view');
     });
 };
+
+// Phone boxes (onkeydown="allowOnlyDigits(event)"): digits, a leading +, and the editing keys; a
+// refused key is named in the #phoneError span beside the box.
+window.allowOnlyDigits = function (event) {
+    const error = document.getElementById('phoneError');
+    const key = event.key;
+    const allowed = key.length !== 1 || event.ctrlKey || event.metaKey || /[0-9]/.test(key)
+        || (key === '+' && event.target.selectionStart === 0 && !event.target.value.includes('+'));
+    if (!allowed) event.preventDefault();
+    if (error) error.textContent = allowed ? '' : 'Only digits are allowed.';
+};
+
+// The Clients page's view buttons: #listBtn shows the cards (#listContent), #GridBtn the table (#GridContent).
+document.addEventListener('click', event => {
+    const button = event.target.closest && event.target.closest('#GridBtn, #listBtn');
+    const layout = button && document.querySelector('.clients_layout');
+    if (layout) layout.classList.toggle('list-view', button.id === 'listBtn');
+});

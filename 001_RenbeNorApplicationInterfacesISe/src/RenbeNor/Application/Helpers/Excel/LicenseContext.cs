@@ -1,12 +1,14 @@
-// EPPlus 4.5.3.3 (LGPL, the version the app references) needs no licence setting; the pages set
-// ExcelPackage.LicenseContext, which EPPlus 5 and newer (not free) brought in. This gives them
-// that setting: a value that is kept and that the library does not read.
 namespace OfficeOpenXml
 {
+    /// <summary>
+    /// The license setting the pages make before creating an ExcelPackage
+    /// (ExcelPackage.LicenseContext = LicenseContext.Commercial). EPPlus 4.5, the version the app
+    /// uses, is LGPL and asks for no license, so the setting is only kept.
+    /// </summary>
     public enum LicenseContext
     {
-        NonCommercial,
         Commercial,
+        NonCommercial,
     }
 
     public static class ExcelPackageLicense
