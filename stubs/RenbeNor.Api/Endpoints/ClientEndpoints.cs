@@ -83,7 +83,7 @@ namespace RenbeNor.Api.Endpoints
     public sealed record ClientPage(int TotalCount, List<ClientDto> Results);
 
     /// <summary>SelectModel { Id, Name }.</summary>
-    public sealed record SelectDto(string Id, string Name);
+    public sealed record ClientOptionDto(string Id, string Name);
 
     public static class ClientEndpoints
     {
@@ -211,7 +211,7 @@ namespace RenbeNor.Api.Endpoints
         {
             lock (store.Gate)
             {
-                List<SelectDto> list = ToSelect(InDepartment(store, store.CurrentUser(http.User), departmentId));
+                List<ClientOptionDto> list = ToSelect(InDepartment(store, store.CurrentUser(http.User), departmentId));
                 return Answer.Ok(list, list.Count == 0 ? "No clients found." : "Clients fetched successfully.");
             }
         }
@@ -226,7 +226,7 @@ namespace RenbeNor.Api.Endpoints
                     return Answer.GetFail("Team lead not found.");
                 }
 
-                List<SelectDto> list = ToSelect(Live(store).Where(c => c.DepartmentId == lead.DepartmentId
+                List<ClientOptionDto> list = ToSelect(Live(store).Where(c => c.DepartmentId == lead.DepartmentId
                     && (store.IsUnder(c.CreatedBy, lead.Id) || store.IsUnder(lead.Id, c.CreatedBy))));
                 return Answer.Ok(list, list.Count == 0 ? "No clients found." : "Clients fetched successfully.");
             }
@@ -245,8 +245,8 @@ namespace RenbeNor.Api.Endpoints
             return Live(store).Where(c => department == null || c.DepartmentId == department);
         }
 
-        private static List<SelectDto> ToSelect(IEnumerable<Client> clients) =>
-            clients.OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase).Select(c => new SelectDto(c.Id.ToString(), c.Name)).ToList();
+        private static List<ClientOptionDto> ToSelect(IEnumerable<Client> clients) =>
+            clients.OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase).Select(c => new ClientOptionDto(c.Id.ToString(), c.Name)).ToList();
 
         private static ClientDto ToDto(Store store, Client c) =>
             new(c.Id, c.Name, c.Email, c.SkypeId, c.PhoneNumber, c.DepartmentId.ToString(), c.BillingAddress, c.Country,

@@ -1,0 +1,60 @@
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IHoliday;
+using RenbeNor.Domain.Models.Holiday;
+using RenbeNor.Pages.Common.Holidays;
+using RenbeNor.Tests.Helpers;
+
+namespace RenbeNor.Tests;
+
+/// <summary>Company holidays (/Holiday).</summary>
+[Collection("backend")]
+public class HolidayTests(Backend backend)
+{
+    private static readonly int Year = DateTime.Now.Year;
+
+    private static async Task<RenbeNorContext> SignedIn(Backend backend, string email)
+    {
+        var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        context.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
+        await context.SignInAsync(email);
+        return context;
+    }
+
+    [Fact]
+    public async Task HrAddsAHolidayThroughTheCardForm()
+    {
+        using var context = await SignedIn(backend, "hr@renbenor.local");
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<Holiday>());
+        page.WaitForAssertion(() => page.Find(".addNew_holiday"));
+
+        page.Find(".addNew_holiday").Click();
+        page.Find("#holidayForm input.form-control").Change("Company Picnic");
+        page.Find("#holidayForm input[type=date]").Change($"{Year}-06-20");
+        page.FindAll(".color_pallete")[2].Click();
+        await page.Find("#holidayForm").SubmitAsync();
+
+        page.WaitForAssertion(() => Assert.Contains("Company Picnic", page.Find(".holiday_cards_content").TextContent), TimeSpan.FromSeconds(15));
+        var stored = (await context.Services.GetRequiredService<IHolidayService>().GetAllHolidayAsync(Year)).Model.Single(h => h.Title == "Company Picnic");
+        Assert.Equal((new DateTime(Year, 6, 20), "lightbg_03"), (stored.Date, stored.Colour));
+    }
+
+    [Fact]
+    public async Task OnlyHrChangesHolidaysAndADayHoldsOne()
+    {
+        using var admin = await SignedIn(backend, "admin@renbenor.local");
+        var byAdmin = await admin.Services.GetRequiredService<IHolidayService>().AddHolidayAsync(new HolidayUpSertModel { Title = "Admin Day", Date = new DateTime(Year, 9, 9) });
+        using var hr = await SignedIn(backend, "hr@renbenor.local");
+        var holidays = hr.Services.GetRequiredService<IHolidayService>();
+        var first = await holidays.AddHolidayAsync(new HolidayUpSertModel { Title = "Team Day", Date = new DateTime(Year, 9, 10), Colour = "lightbg_02" });
+        var second = await holidays.AddHolidayAsync(new HolidayUpSertModel { Title = "Another", Date = new DateTime(Year, 9, 10) });
+
+        Assert.Equal((0, "Unauthorized"), (byAdmin.Model, byAdmin.Message.Single()));
+        Assert.True(first.Model > 0);
+        Assert.Equal(0, second.Model);
+        Assert.Contains("Team Day is already on", second.Message.Single());
+    }
+}
