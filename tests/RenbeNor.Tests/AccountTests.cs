@@ -1,0 +1,80 @@
+using System.Security.Claims;
+using Bunit;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Pages.Account;
+using RenbeNor.Tests.Helpers;
+
+namespace RenbeNor.Tests;
+
+[Collection("backend")]
+public class AccountTests(Backend backend)
+{
+    private static async Task SubmitLogin(RenbeNorContext context, IRenderedComponent<LoginPage> page, string email, string password)
+    {
+        Type(page, "input#email", email);
+        Type(page, "input#password", password);
+        await page.Find("form").SubmitAsync();
+    }
+
+    // A field marked invalid is a plain input that listens to oninput; a valid one is an InputText.
+    private static void Type(IRenderedComponent<LoginPage> page, string selector, string value)
+    {
+        var input = page.Find(selector);
+        if (input.ClassName.Contains("invalid")) input.Input(value); else input.Change(value);
+    }
+
+    [Fact]
+    public async Task SigningInStoresATokenWhoseRoleTheAuthStateCarries()
+    {
+        using var context = new RenbeNorContext(backend);
+        var page = context.Render<LoginPage>();
+        await SubmitLogin(context, page, "teamlead@renbenor.local", "Pass@123");
+
+        Assert.True(context.Storage.Items.ContainsKey("token"));
+        var state = await context.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync();
+        Assert.True(state.User.IsInRole("Team Lead"));
+        Assert.EndsWith("/", context.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().Uri);
+    }
+
+    [Fact]
+    public async Task AWrongPasswordOrAnUnknownEmailLeavesTheUserAnonymousAndMarksTheField()
+    {
+        using var context = new RenbeNorContext(backend);
+        var page = context.Render<LoginPage>();
+
+        await SubmitLogin(context, page, "admin@renbenor.local", "Wrong@123");
+        page.WaitForAssertion(() => Assert.Contains("invalid", page.Find("input#password").ClassName));
+
+        await SubmitLogin(context, page, "nobody@renbenor.local", "Wrong@123");
+        page.WaitForAssertion(() => Assert.Contains("invalid", page.Find("input#email").ClassName));
+
+        Assert.False(context.Storage.Items.ContainsKey("token"));
+        var state = await context.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync();
+        Assert.False(state.User.Identity!.IsAuthenticated);
+    }
+
+    [Fact]
+    public async Task ANewAccountRegisteredOnTheFormCanSignIn()
+    {
+        using var context = new RenbeNorContext(backend);
+        var page = context.Render<Register>();
+        page.WaitForState(() => page.FindAll("select option").Count > 1);
+        page.FindAll("input#name")[0].Change("Meera");
+        page.FindAll("input#name")[1].Change("Iyer");
+        page.Find("#Email").Change("meera.iyer@staffmail.example");
+        page.Find("#phoneNumber").Change("9123456780");
+        page.Find("#password").Change("Secret@12");
+        page.Find("#confirmPassword").Change("Secret@12");
+        page.FindAll("select")[0].Change("1");
+        page.WaitForState(() => page.FindAll("#designation option").Any(o => o.TextContent == "Software Engineer"));
+        page.Find("#designation").Change("Software Engineer");
+        page.Find("#employeeNumber").Change("EMP900002");
+        page.Find("#address").Change("4 Park Street, Kolkata");
+        await page.Find("form").SubmitAsync();
+
+        await context.SignInAsync("meera.iyer@staffmail.example", "Secret@12");
+        var state = await context.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync();
+        Assert.Equal("meera.iyer@staffmail.example", state.User.FindFirst(ClaimTypes.Email)?.Value);
+    }
+}
