@@ -59,7 +59,7 @@ public class AccountTests(Backend backend)
     {
         using var context = new RenbeNorContext(backend);
         var page = context.Render<Register>();
-        page.WaitForState(() => page.FindAll("select option").Count > 1);
+        page.WaitForState(() => page.FindAll("option").Any(o => o.TextContent == ".NET"));
         page.FindAll("input#name")[0].Change("Meera");
         page.FindAll("input#name")[1].Change("Iyer");
         page.Find("#Email").Change("meera.iyer@staffmail.example");
