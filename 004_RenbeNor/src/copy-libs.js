@@ -5,9 +5,15 @@ const libs = {
   'bootstrap/dist/css/bootstrap.min.css': 'bootstrap/bootstrap.min.css',
   'bootstrap/dist/js/bootstrap.bundle.min.js': 'bootstrap/bootstrap.bundle.min.js',
   'chart.js/dist/chart.umd.js': 'chart.js/chart.umd.js',
+  '@ckeditor/ckeditor5-build-classic/build/ckeditor.js': 'ckeditor5/ckeditor.js',
+  'jquery/dist/jquery.min.js': 'jquery/jquery.min.js',
+  'jquery-ui/dist/jquery-ui.min.js': 'jquery-ui/jquery-ui.min.js',
+  'jquery-ui/dist/themes/base/jquery-ui.min.css': 'jquery-ui/jquery-ui.min.css',
+  'jquery-ui/dist/themes/base/images': 'jquery-ui/images',
+  'highcharts/highcharts.js': 'highcharts/highcharts.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);
   fs.mkdirSync(path.dirname(target), { recursive: true });
-  fs.copyFileSync(path.join(__dirname, 'node_modules', from), target);
+  fs.cpSync(path.join(__dirname, 'node_modules', from), target, { recursive: true });
 }

@@ -41,13 +41,11 @@ namespace RenbeNor.Components.CKEditor
         // Initialize the CKEditor after rendering
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
-            // The first-render check is empty, so initializeCKEditor runs after every render with
-            // a new DotNetObjectReference each time.
             if (firstRender)
             {
+                // Call JavaScript to initialize CKEditor using its element ID
+                await jSRuntime.InvokeVoidAsync("initializeCKEditor", EditorId, DotNetObjectReference.Create(this));
             }
-            // Call JavaScript to initialize CKEditor using its element ID
-            await jSRuntime.InvokeVoidAsync("initializeCKEditor", EditorId, DotNetObjectReference.Create(this));
         }
 
         // This method will be called by JavaScript when data changes

@@ -42,3 +42,370 @@ window.gridOrListView = function () {
         if (target) target.classList.toggle('list-view');
     });
 };
+
+// --- Shared components (Components/CKEditor, DatePicker, Charts) ---
+
+// CKEditor 5 (classic build from npm) over a CKEditorBlazor textarea; edits go back through
+// EditorDataChanged. Editors are kept by element id until destroyed.
+window.CKEditorInterop = (() => {
+    const editors = {};
+    return {
+        init(id, uploadUrl, dotNetRef, disabled) {
+            const el = document.getElementById(id);
+            if (!el || editors[id]) return;
+            const config = { licenseKey: 'GPL' };
+            if (uploadUrl) config.ckfinder = { uploadUrl: uploadUrl };
+            editors[id] = ClassicEditor.create(el, config).then(editor => {
+                editor.model.document.on('change:data', () => dotNetRef.invokeMethodAsync('EditorDataChanged', editor.getData()));
+                if (disabled) editor.enableReadOnlyMode(id);
+                return editor;
+            });
+        },
+        updateDisabledState(id, disabled) {
+            editors[id]?.then(editor => disabled ? editor.enableReadOnlyMode(id) : editor.disableReadOnlyMode(id));
+        },
+        destroy(id) {
+            const pending = editors[id];
+            delete editors[id];
+            pending?.then(editor => editor.destroy());
+        }
+    };
+})();
+
+// CKEditor 5 over the CKeditor component's textarea; edits go back through UpdateValue.
+window.initializeCKEditor = function (id, dotNetRef) {
+    const el = document.getElementById(id);
+    if (!el) return;
+    return ClassicEditor.create(el, { licenseKey: 'GPL' })
+        .then(editor => editor.model.document.on('change:data', () => dotNetRef.invokeMethodAsync('UpdateValue', editor.getData())));
+};
+
+// jQuery UI datepicker of JQueryDatePicker: a picked date is written as mm/dd/yy and reported
+// through a bubbling input event, which the component's oninput reads.
+window.loaddatepicker = function (id) {
+    $('#' + id).datepicker({
+        dateFormat: 'mm/dd/yy',
+        changeMonth: true,
+        changeYear: true,
+        onSelect: () => document.getElementById(id).dispatchEvent(new Event('input', { bubbles: true }))
+    });
+};
+window.removeDatepicker = id => $('#' + id).datepicker('destroy');
+
+// The status form's date field (#statusDate, a native date input): open or close its calendar.
+window.showDatePicker = function () {
+    const el = document.getElementById('statusDate');
+    if (!el) return;
+    try { el.showPicker(); } catch { el.focus(); }
+};
+window.hideDatePicker = () => document.getElementById('statusDate')?.blur();
+
+// MonthYearPicker: whether focus is inside its popup.
+window.isElementFocusedInside = popup => !!popup && popup.contains(document.activeElement);
+
+// PerformaceChartComponent: day chart and month chart on Chart.js.
+  window.EmployeeperformanceChart = (employeeStatusModel) => {
+    var ctx = document.getElementById('performanceGraph').getContext('2d');
+    let offlineHours = [];
+    let onlineHours = [];
+
+    for (let i = 0; i < employeeStatusModel.daysInMonth; i++) {
+        const dateNumber = i + 1;
+        const dataPoint = employeeStatusModel?.dataPonts?.find(item => item.date == dateNumber);
+        offlineHours[i] = dataPoint == undefined ? 0 : dataPoint.offlineHours;
+        onlineHours[i] = dataPoint == undefined ? 0 : dataPoint.expectedHours;
+    }
+
+    // Check if there's an existing chart instance and destroy it
+    if (window.myChart instanceof Chart) {
+        window.myChart.destroy(); // Destroy the existing chart if it exists
+    }
+
+    // Custom plugin to add shadow to the purple line
+    const shadowPlugin = {
+        id: 'shadowPlugin',
+        beforeDatasetsDraw(chart) {
+            const ctx = chart.ctx;
+            ctx.save();
+            chart.data.datasets.forEach((dataset, index) => {
+                if (dataset.borderColor === '#6A5ACD') {
+                    ctx.shadowColor = 'rgba(106, 90, 205, 0.5)'; // Shadow color (semi-transparent purple)
+                    ctx.shadowBlur = 10; // Blur level
+                    ctx.shadowOffsetX = 0; // Horizontal offset
+                    ctx.shadowOffsetY = 4; // Vertical offset
+                    ctx.lineWidth = dataset.borderWidth;
+                    ctx.strokeStyle = dataset.borderColor;
+
+                    const meta = chart.getDatasetMeta(index);
+                    const line = meta.dataset;
+                    line.draw(ctx);
+                    ctx.shadowColor = 'rgba(0, 0, 0, 0)'; // Remove shadow after drawing
+                }
+            });
+            ctx.restore();
+        }
+    };
+
+    // Define your new chart instance
+    window.myChart = new Chart(ctx, {
+        type: 'line',
+        data: {
+            labels: employeeStatusModel?.dataPonts.map(p => p.date.toString()), // Convert dates to string for x-axis labels
+            datasets: [{
+                label: 'Offline Hours', // Added label for the offline hours dataset
+                data: offlineHours,
+                borderColor: '#ADD8E6', // Light blue color for dotted line
+                borderWidth: 3, // Increase line width
+                borderDash: [6, 6], // Make this line dotted
+                backgroundColor: 'rgba(173, 216, 230, 0.2)', // Light blue fill
+                pointRadius: 1 // Remove points from the line
+            }, {
+                label: 'Expected Hours', // Added label for the online hours dataset
+                data: onlineHours,
+                borderColor: '#6A5ACD', // SlateBlue color
+                borderWidth: 2, // Increase line width
+                backgroundColor: 'rgba(106, 90, 205, 0.2)', // Light SlateBlue fill
+                pointRadius: 1 // Remove points from the line
+            }]
+        },
+        options: {
+            scales: {
+                x: {
+                    ticks: {
+                        autoSkip: false,
+                        maxRotation: 0,
+                        minRotation: 0,
+                        font: {
+                            size: 12 // Adjust font size for x-axis labels
+                        }
+                    },
+                    grid: {
+                        color: 'rgba(0, 0, 0, 0.02)', // Make the grid lines slightly darker
+                        borderColor: 'rgba(0, 0, 0, 0.02)' // Make the axis lines slightly darker
+                    }
+                },
+                y: {
+                    beginAtZero: true,
+                    suggestedMin: 0,
+                    suggestedMax: 250,
+                    ticks: {
+                        stepSize: 50, // Change step size to 50
+                        font: {
+                            size: 12 // Adjust font size for y-axis labels
+                        }
+                    },
+                    grid: {
+                        color: 'rgba(0, 0, 0, 0.02)', // Make the grid lines slightly darker
+                        borderColor: 'rgba(0, 0, 0, 0.02)' // Make the axis lines slightly darker
+                    }
+                }
+            },
+            plugins: {
+                tooltip: {
+                    titleFont: {
+                        size: 14 // Adjust font size for tooltip title
+                    },
+                    bodyFont: {
+                        size: 12 // Adjust font size for tooltip body
+                    }
+                },
+                legend: {
+                     position: 'right',
+                    display: true // Show the legend with dataset labels
+                }
+            },
+            elements: {
+                line: {
+                    tension: 0 // Add curve to the lines
+                }
+            }
+        },
+        //plugins: [shadowPlugin] // Add the custom plugin
+    });
+};
+       window.ShowChartByMonth = (monthsProductivity) => {
+
+        // Name of months
+        const fullMonthNames = ["Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec"];
+
+        // Function to get the first three characters of the month name
+        function getShortMonthName(monthIndex) {
+            return fullMonthNames[monthIndex].substring(0, 3);
+        }
+
+        // Prepare the chart data
+        const labels = [];
+        const billingHours = [];
+
+        monthsProductivity.forEach(item => {
+            const monthName = getShortMonthName(item.month - 1); // Convert month index to month name
+            labels.push(monthName);
+            billingHours.push(item.totalBillingHours);
+        });
+
+        // Create the Chart.js chart
+        var ctx = document.getElementById('performanceGraph').getContext('2d');
+
+        // Check if there's an existing chart instance and destroy it
+        if (window.myChart instanceof Chart) {
+            window.myChart.destroy(); // Destroy the existing chart if it exists
+        }
+
+        // Custom plugin to add shadow to the purple line
+        const shadowPlugin = {
+            id: 'shadowPlugin',
+            beforeDatasetsDraw(chart) {
+                const ctx = chart.ctx;
+                ctx.save();
+                chart.data.datasets.forEach((dataset, index) => {
+                    if (dataset.borderColor === '#6A5ACD') {
+                        ctx.shadowColor = 'rgba(106, 90, 205, 0.5)'; // Shadow color (semi-transparent purple)
+                        ctx.shadowBlur = 10; // Blur level
+                        ctx.shadowOffsetX = 0; // Horizontal offset
+                        ctx.shadowOffsetY = 4; // Vertical offset
+                        ctx.lineWidth = dataset.borderWidth;
+                        ctx.strokeStyle = dataset.borderColor;
+
+                        const meta = chart.getDatasetMeta(index);
+                        const line = meta.dataset;
+                        line.draw(ctx);
+                        ctx.shadowColor = 'rgba(0, 0, 0, 0)'; // Remove shadow after drawing
+                    }
+                });
+                ctx.restore();
+            }
+        };
+
+        // Define your new chart instance with only one dataset for billing hours
+        window.myChart = new Chart(ctx, {
+            type: 'line',
+            data: {
+                labels: labels, // Use month names for x-axis labels
+                datasets: [{
+                    label: 'Billing Hours', // Added label for the billing hours dataset
+                    data: billingHours,
+                    borderColor: '#6A5ACD', // SlateBlue color
+                    borderWidth: 3, // Increase line width
+                    backgroundColor: 'rgba(106, 90, 205, 0.2)', // Light SlateBlue fill
+                    pointRadius: 2 // Points on the line
+                }]
+            },
+            options: {
+                scales: {
+                    x: {
+                        ticks: {
+                            autoSkip: false,
+                            maxRotation: 0,
+                            minRotation: 0,
+                            font: {
+                                size: 12 // Adjust font size for x-axis labels
+                            }
+                        },
+                        grid: {
+                            color: 'rgba(0, 0, 0, 0.02)', // Make the grid lines slightly darker
+                            borderColor: 'rgba(0, 0, 0, 0.02)' // Make the axis lines slightly darker
+                        }
+                    },
+                    y: {
+                        beginAtZero: true,
+                        suggestedMin: 0,
+                        suggestedMax: 35,
+                        ticks: {
+                            stepSize: 5, // Change step size to 50
+                            font: {
+                                size: 12 // Adjust font size for y-axis labels
+                            }
+                        },
+                        grid: {
+                            color: 'rgba(0, 0, 0, 0.02)', // Make the grid lines slightly darker
+                            borderColor: 'rgba(0, 0, 0, 0.02)' // Make the axis lines slightly darker
+                        }
+                    }
+                },
+                plugins: {
+                    tooltip: {
+                        titleFont: {
+                            size: 14 // Adjust font size for tooltip title
+                        },
+                        bodyFont: {
+                            size: 12 // Adjust font size for tooltip body
+                        }
+                    },
+                    legend: {
+                         position: 'right',
+                        display: true // Show the legend with dataset labels
+                    }
+                },
+                elements: {
+                    line: {
+                        tension: 0 // Disable curve in the lines
+                    }
+                }
+            },
+            // plugins: [shadowPlugin] // Add the custom plugin if needed
+        });
+    };
+
+// ClientReportChartComponent: billing hours per client on Highcharts.
+    window.initializeHighChartReport = (labels, data) => {
+        Highcharts.chart('highchart-container', {
+            chart: {
+                type: 'bar',
+                scrollablePlotArea: {
+                    minWidth: 700,  // Minimum width before X-axis scrolling starts
+                    minHeight: 400, // Minimum height before Y-axis scrolling starts
+                    scrollPositionX: 1, // Start scroll from the end of X-axis
+                    scrollPositionY: 1  // Start scroll from the top of Y-axis
+                },
+                panning: true,
+                panKey: 'shift', // Hold shift to pan
+                zoomType: 'xy'  // Enable zoom on both X and Y axes
+            },
+            title: {
+                text: 'Productivity Hours'
+            },
+            xAxis: {
+                categories: labels,
+                title: {
+                    text: 'Clients'
+                },
+                scrollbar: {
+                    enabled: true  // Enable X-axis scrollbar
+                },
+                min: 0, // Start at the beginning of the X-axis
+                max: 5  // Show only 5 items at a time (adjust as needed)
+            },
+            yAxis: {
+                title: {
+                    text: 'Billing Hours'
+                },
+                max: Math.max(...data) + 100, // Set max Y value with buffer
+                scrollbar: {
+                    enabled: true  // Enable Y-axis scrollbar
+                }
+            },
+            series: [{
+                name: 'Billing Hours',
+                data: data,
+                color: 'rgba(153, 102, 255, 0.8)',
+            }],
+            plotOptions: {
+                series: {
+                    cursor: 'pointer',
+                    dataLabels: {
+                        enabled: true,
+                        format: '{y} hrs'
+                    }
+                }
+            },
+            credits: {
+                enabled: false // Disable credits
+            },
+            tooltip: {
+                valueSuffix: ' hrs'
+            },
+            exporting: {
+                enabled: true  // Enable export options (PNG, CSV, etc.)
+            }
+        });
+    };
