@@ -520,6 +520,8 @@ namespace RenbeNor.Components.Attendance
 			__builder.CloseElement();
 			__builder.CloseElement();
 			__builder.CloseElement();
+			// Closes the outer row div, which holds the table card and the biometric modal.
+			__builder.CloseElement();
 		}
 	}
 }
