@@ -28,17 +28,19 @@ public class HolidayTests(Backend backend)
     public async Task HrAddsAHolidayThroughTheCardForm()
     {
         using var context = await SignedIn(backend, "hr@renbenor.local");
+        var holidays = context.Services.GetRequiredService<IHolidayService>();
+        await holidays.AddHolidayAsync(new HolidayUpSertModel { Title = "Town Fair", Date = new DateTime(Year, 6, 19) });
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<Holiday>());
-        page.WaitForAssertion(() => page.Find(".addNew_holiday"));
+        page.WaitForAssertion(() => Assert.Contains("Town Fair", page.Markup));
 
-        page.Find(".addNew_holiday").Click();
-        page.Find("#holidayForm input.form-control").Change("Company Picnic");
-        page.Find("#holidayForm input[type=date]").Change($"{Year}-06-20");
-        page.FindAll(".color_pallete")[2].Click();
+        await page.Find(".addNew_holiday").ClickAsync(new());
+        await page.Find("#holidayForm input.form-control").ChangeAsync(new() { Value = "Company Picnic" });
+        await page.Find("#holidayForm input[type=date]").ChangeAsync(new() { Value = $"{Year}-06-20" });
+        await page.FindAll(".color_pallete")[2].ClickAsync(new());
         await page.Find("#holidayForm").SubmitAsync();
 
         page.WaitForAssertion(() => Assert.Contains("Company Picnic", page.Find(".holiday_cards_content").TextContent), TimeSpan.FromSeconds(15));
-        var stored = (await context.Services.GetRequiredService<IHolidayService>().GetAllHolidayAsync(Year)).Model.Single(h => h.Title == "Company Picnic");
+        var stored = (await holidays.GetAllHolidayAsync(Year)).Model.Single(h => h.Title == "Company Picnic");
         Assert.Equal((new DateTime(Year, 6, 20), "lightbg_03"), (stored.Date, stored.Colour));
     }
 

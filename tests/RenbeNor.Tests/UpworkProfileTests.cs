@@ -32,9 +32,9 @@ public class UpworkProfileTests(Backend backend)
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<UpworkProfilePage>());
         page.WaitForAssertion(() => Assert.Contains("Renbenor Agency", page.Markup), Wait);
 
-        page.FindAll("input#projectName")[0].Change("Omega Billing");
-        page.FindAll(".Billing_profileBox select")[0].Change("1");
-        page.FindAll(".Billing_profileBox select")[1].Change("2");
+        await page.FindAll("input#projectName")[0].ChangeAsync(new() { Value = "Omega Billing" });
+        await page.FindAll(".Billing_profileBox select")[0].ChangeAsync(new() { Value = "1" });
+        await page.FindAll(".Billing_profileBox select")[1].ChangeAsync(new() { Value = "2" });
         await page.Find(".Billing_profileBox form").SubmitAsync();
 
         page.WaitForAssertion(() => Assert.Contains("Omega Billing", page.Find("tbody").TextContent), Wait);

@@ -103,12 +103,12 @@ namespace RenbeNor.Api.Endpoints
         }
 
         private static IResult GetAllClients(
-            int? departmentId, string teamAdminId, int? pageNumber, int? pageSize,
+            string departmentId, string teamAdminId, string pageNumber, string pageSize,
             string searchValue, string sortColumn, string sortOrder, HttpContext http, Store store)
         {
             lock (store.Gate)
             {
-                IEnumerable<Client> list = InDepartment(store, store.CurrentUser(http.User), departmentId);
+                IEnumerable<Client> list = InDepartment(store, store.CurrentUser(http.User), Number(departmentId));
                 if (!string.IsNullOrWhiteSpace(teamAdminId))
                 {
                     list = list.Where(c => store.IsUnder(c.CreatedBy, teamAdminId));
@@ -135,9 +135,9 @@ namespace RenbeNor.Api.Endpoints
                     : rows.OrderBy(key, StringComparer.OrdinalIgnoreCase).ToList();
 
                 int total = rows.Count;
-                if (pageSize is > 0)
+                if (Number(pageSize) is int size and > 0)
                 {
-                    rows = rows.Skip((Math.Max(pageNumber ?? 1, 1) - 1) * pageSize.Value).Take(pageSize.Value).ToList();
+                    rows = rows.Skip((Math.Max(Number(pageNumber) ?? 1, 1) - 1) * size).Take(size).ToList();
                 }
 
                 return Answer.Ok(new ClientPage(total, rows), total == 0 ? "No clients found." : "Clients fetched successfully.");
@@ -207,11 +207,11 @@ namespace RenbeNor.Api.Endpoints
             }
         }
 
-        private static IResult GetClientListByDepartment(int? departmentId, HttpContext http, Store store)
+        private static IResult GetClientListByDepartment(string departmentId, HttpContext http, Store store)
         {
             lock (store.Gate)
             {
-                List<ClientOptionDto> list = ToSelect(InDepartment(store, store.CurrentUser(http.User), departmentId));
+                List<ClientOptionDto> list = ToSelect(InDepartment(store, store.CurrentUser(http.User), Number(departmentId)));
                 return Answer.Ok(list, list.Count == 0 ? "No clients found." : "Clients fetched successfully.");
             }
         }
@@ -233,6 +233,9 @@ namespace RenbeNor.Api.Endpoints
         }
 
         // ----- helpers (Gate held) -----
+
+        /// <summary>A query number; the client sends an empty value for none.</summary>
+        private static int? Number(string value) => int.TryParse(value, out int n) ? n : null;
 
         private static IEnumerable<Client> Live(Store store) => store.Data.Clients.Where(c => !c.IsDeleted);
 

@@ -81,13 +81,13 @@ namespace RenbeNor.Api.Endpoints
         }
 
         private static IResult GetAllProfiles(
-            int? departmentId, int? pageNumber, int? pageSize, string searchValue,
+            string departmentId, string pageNumber, string pageSize, string searchValue,
             string sortColumn, string sortOrder, HttpContext http, Store store)
         {
             lock (store.Gate)
             {
                 User me = store.CurrentUser(http.User);
-                int? department = departmentId is > 0 ? departmentId : me?.Role == Roles.Admin ? null : me?.DepartmentId;
+                int? department = Number(departmentId) is int d and > 0 ? d : me?.Role == Roles.Admin ? null : me?.DepartmentId;
                 List<UpworkProfileDto> rows = store.Data.UpworkProfiles
                     .Where(p => department == null || p.DepartmentId == department)
                     .Select(p => ToDto(store, p))
@@ -111,9 +111,9 @@ namespace RenbeNor.Api.Endpoints
                     : rows.OrderBy(key, StringComparer.OrdinalIgnoreCase).ToList();
 
                 int total = rows.Count;
-                if (pageSize is > 0)
+                if (Number(pageSize) is int size and > 0)
                 {
-                    rows = rows.Skip((Math.Max(pageNumber ?? 1, 1) - 1) * pageSize.Value).Take(pageSize.Value).ToList();
+                    rows = rows.Skip((Math.Max(Number(pageNumber) ?? 1, 1) - 1) * size).Take(size).ToList();
                 }
 
                 string message = total == 0 ? "No upwork profile found." : "Upwork profiles fetched successfully.";
@@ -204,6 +204,9 @@ namespace RenbeNor.Api.Endpoints
         }
 
         // ----- helpers (Gate held) -----
+
+        /// <summary>A query number; the client sends an empty value for none.</summary>
+        private static int? Number(string value) => int.TryParse(value, out int n) ? n : null;
 
         private static string TypeText(Store store, int value) =>
             store.Data.UpworkProfileTypes.FirstOrDefault(t => t.Value == value)?.Text;

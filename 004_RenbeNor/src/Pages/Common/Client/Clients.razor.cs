@@ -476,7 +476,9 @@ namespace RenbeNor.Pages.Common.Client
                     worksheet.Cells[row, 5].Value = client.DepartmentName;
                     row++;
                 }
-                worksheet.Cells.AutoFitColumns();
+                // AutoFitColumns measures text with System.Drawing, which EPPlus 4.5 cannot reach in
+                // the browser; each column takes the width of its longest text instead.
+                for (int column = 1; column <= 5; column++) worksheet.Column(column).Width = 2 + worksheet.Cells[1, column, row, column].Max(c => c.Text.Length);
                 using var stream = new MemoryStream();
                 package.SaveAs(stream);
                 var buffer = stream.ToArray();
