@@ -54,23 +54,41 @@ public class AccountTests(Backend backend)
         Assert.False(state.User.Identity!.IsAuthenticated);
     }
 
+    // The page re-renders while its lists load; a field found just before a render is found again.
+    private static void Change(Func<AngleSharp.Dom.IElement> find, string value)
+    {
+        for (var attempt = 0; ; attempt++)
+        {
+            try { find().Change(value); return; }
+            catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 10) { Thread.Sleep(50); }
+        }
+    }
+
     [Fact]
     public async Task ANewAccountRegisteredOnTheFormCanSignIn()
     {
         using var context = new RenbeNorContext(backend);
         var page = context.Render<Register>();
         page.WaitForState(() => page.FindAll("option").Any(o => o.TextContent == ".NET"));
-        page.FindAll("input#name")[0].Change("Meera");
-        page.FindAll("input#name")[1].Change("Iyer");
-        page.Find("#Email").Change("meera.iyer@staffmail.example");
-        page.Find("#phoneNumber").Change("9123456780");
-        page.Find("#password").Change("Secret@12");
-        page.Find("#confirmPassword").Change("Secret@12");
-        page.FindAll("select")[0].Change("1");
-        page.WaitForState(() => page.FindAll("#designation option").Any(o => o.TextContent == "Software Engineer"));
-        page.Find("#designation").Change("Software Engineer");
-        page.Find("#employeeNumber").Change("EMP900002");
-        page.Find("#address").Change("4 Park Street, Kolkata");
+        Change(() => page.FindAll("input#name")[0], "Meera");
+        Change(() => page.FindAll("input#name")[1], "Iyer");
+        Change(() => page.Find("#Email"), "meera.iyer@staffmail.example");
+        Change(() => page.Find("#phoneNumber"), "9123456780");
+        Change(() => page.Find("#password"), "Secret@12");
+        Change(() => page.Find("#confirmPassword"), "Secret@12");
+        for (var attempt = 0; ; attempt++)
+        {
+            try
+            {
+                page.FindAll("select")[0].Change("1");
+                page.WaitForState(() => page.FindAll("#designation option").Any(o => o.TextContent == "Software Engineer"));
+                break;
+            }
+            catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 10) { }
+        }
+        Change(() => page.Find("#designation"), "Software Engineer");
+        Change(() => page.Find("#employeeNumber"), "EMP900002");
+        Change(() => page.Find("#address"), "4 Park Street, Kolkata");
         await page.Find("form").SubmitAsync();
 
         await context.SignInAsync("meera.iyer@staffmail.example", "Secret@12");
