@@ -137,6 +137,11 @@ api.MapAccountEndpoints();
 api.MapEmployeeEndpoints();
 api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
+api.MapEmployeeStatusEndpoints();
+api.MapManagerDashboardEndpoints();
+api.MapHRDashboardEndpoints();
+api.MapTeamLeadDashboardEndpoints();
+api.MapSuperAdminDashboardEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>
