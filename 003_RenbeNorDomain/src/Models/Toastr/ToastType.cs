@@ -11,6 +11,9 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info
     }
 }
