@@ -305,7 +305,7 @@ namespace RenbeNor.Pages.Dashboard.HR
             builder.CloseElement();
         }
 
-        private int GetTotalExperience(Employee employee)
+        private int GetTotalExperience(Domain.ViewModels.HR.Employee employee)
         {
             // Text that fails to parse counts as 0 prior experience. The later cast to int
             // truncates, so 18.9 becomes 18, which CalculateExperience adds as months.
