@@ -11,6 +11,7 @@ const libs = {
   'jquery-ui/dist/themes/base/jquery-ui.min.css': 'jquery-ui/jquery-ui.min.css',
   'jquery-ui/dist/themes/base/images': 'jquery-ui/images',
   'highcharts/highcharts.js': 'highcharts/highcharts.js',
+  'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

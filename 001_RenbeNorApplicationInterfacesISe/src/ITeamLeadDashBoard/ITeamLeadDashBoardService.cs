@@ -16,7 +16,7 @@ public interface ITeamLeadDashBoardService :IApiService
     /// <summary>
     /// Keyed by project instead of team lead; both status filters and departmentId are nullable.
     /// </summary>
-    Task<ResponseModel<List<ProjectModuleDetail>>> GetModuleBillingDetailsByTeamLead(int projectId, DateTime fromedate, DateTime todate, string? Modulestatus, string? Paymentstatus,int? departmentId);
+    Task<ResponseModel<List<ProjectModuleDetail>>> GetModuleBillingDetailsByTeamLead(int projectId, DateTime fromedate, DateTime todate, string? Modulestatus = null, string? Paymentstatus = null, int? departmentId = null);
     /// <summary>
     /// The next three calls take one DateTime instead of a from/to range.
     /// </summary>

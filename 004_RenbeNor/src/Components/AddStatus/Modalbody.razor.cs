@@ -35,6 +35,8 @@ using AutoMapper.Configuration.Annotations;
 using RenbeNor.Application.Helpers;
 using RenbeNor.Pages.EmployeeStatus.ValidationHelpers;
 namespace RenbeNor.Components.AddStatus;
+// Inside RenbeNor the namespace RenbeNor.Helpers would hide the Helpers class of RenbeNor.Utilitys.
+using Helpers = RenbeNor.Utilitys.Helpers;
 
 public partial class Modalbody : ComponentBase
 {

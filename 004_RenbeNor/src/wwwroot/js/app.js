@@ -409,3 +409,124 @@ window.isElementFocusedInside = popup => !!popup && popup.contains(document.acti
             }
         });
     };
+
+// ----- Dashboards: the team cards (ManagerDashboard, HRDashboard) -----
+// The cards of .employee_card_layout come absolutely placed at 0,0; refreshLayout stacks them in
+// columns (each card under the shortest column) and sets the container's height. loadContent
+// lays them out again whenever the window is resized.
+window.refreshLayout = function () {
+    document.querySelectorAll('.employee_card_layout').forEach(layout => {
+        const cards = Array.from(layout.querySelectorAll(':scope > .employee_team_content'));
+        const gap = 16, width = 300;
+        const columns = Math.max(1, Math.floor((layout.clientWidth + gap) / (width + gap)));
+        const heights = new Array(columns).fill(0);
+        cards.forEach(card => {
+            card.style.width = width + 'px';
+            const column = heights.indexOf(Math.min(...heights));
+            card.style.left = column * (width + gap) + 'px';
+            card.style.top = heights[column] + 'px';
+            heights[column] += card.offsetHeight + gap;
+        });
+        layout.style.width = '100%';
+        layout.style.height = Math.max(0, ...heights) + 'px';
+    });
+};
+window.loadContent = function () {
+    if (!window.layoutOnResize) {
+        window.layoutOnResize = true;
+        window.addEventListener('resize', () => window.refreshLayout());
+    }
+};
+
+// ----- Dashboards: charts drawn with Highcharts -----
+// Gaugeseries: the six-month productivity gauge (0-100) in #gaugeChartContainer.
+window.createChart = function () {
+    const band = (from, to, color) => ({ from, to, color, thickness: 70, borderColor: 'white', borderWidth: 2 });
+    const labels = { 10: 'VERY POOR', 30: 'POOR', 50: 'FAIR', 70: 'GOOD', 90: 'EXCELLENT' };
+    window.gaugeChart = Highcharts.chart('gaugeChartContainer', {
+        chart: { type: 'gauge', plotBackgroundColor: null, plotBorderWidth: 0, plotShadow: false, height: '84%' },
+        credits: { enabled: false },
+        title: { text: '' },
+        pane: { startAngle: -90, endAngle: 90, background: null, center: ['50%', '75%'], size: '100%' },
+        tooltip: { formatter: function () { return '<b>Productivity</b><br/>Percentage: ' + Highcharts.numberFormat(this.y, 2) + '%'; } },
+        yAxis: {
+            min: 0, max: 100, tickWidth: 0, tickInterval: 10, minorTickInterval: null, lineWidth: 0,
+            labels: { distance: 15, style: { color: 'black', fontSize: '10px', fontWeight: 'bold' }, formatter: function () { return labels[this.value] || ''; } },
+            plotBands: [band(0, 20, 'red'), band(20, 40, 'orange'), band(40, 60, 'yellow'), band(60, 80, 'lime'), band(80, 100, 'green')]
+        },
+        series: [{
+            name: 'Productivity', data: [0],
+            dataLabels: { format: 'Project Productivity: {y:.2f}%', borderWidth: 0, y: 20, style: { fontSize: '16px', fontWeight: 'bold', color: 'black' } },
+            dial: { radius: '50%', backgroundColor: 'black', baseWidth: 10, baseLength: '0%', rearLength: '0%' },
+            pivot: { backgroundColor: 'black', radius: 5 }
+        }]
+    });
+};
+window.updateChart = function (value) {
+    if (window.gaugeChart && window.gaugeChart.series) {
+        window.gaugeChart.series[0].setData([Math.min(100, value || 0)], true);
+    }
+};
+// SuperAdminPieChart: a department's employees by experience range; ranges is the JSON of
+// [{ Range, Count }].
+window.initializeHighchartsAdmin = function (id, totalEmployees, ranges) {
+    const data = JSON.parse(ranges || '[]').map(r => ({ name: r.Range, y: r.Count }));
+    Highcharts.chart(id, {
+        chart: { type: 'pie' },
+        credits: { enabled: false },
+        title: { text: 'Total Employees: ' + totalEmployees },
+        tooltip: { pointFormat: '{series.name}: <b>{point.y}</b>' },
+        plotOptions: { pie: { dataLabels: { enabled: true, format: '{point.name}: {point.y}' } } },
+        series: [{ name: 'Employees', data }]
+    });
+};
+
+// ----- The status forms (Components/AddStatus: AddStatusComponent, Modalbody) -----
+// loadTriggers keeps each form's .NET reference under its name, so the hh:mm boxes can report a
+// changed time: Modalbody's boxes (ids ending in "update") to OnTimeChangeUpdate, the add panel's
+// to OnTimeChange.
+window.statusForms = window.statusForms || {};
+window.loadTriggers = function (name, dotNetRef) {
+    window.statusForms[name] = dotNetRef;
+};
+// Right-aligns the hh:mm boxes of the form.
+window.loadTriggersAlignRight = function (name, dotNetRef) {
+    window.statusForms[name] = dotNetRef;
+    document.querySelectorAll('input[name=time], input[name=offlineTime]').forEach(i => i.style.textAlign = 'right');
+};
+// While typing: digits only, with the colon after the hours ("0230" -> "02:30").
+window.formatTimeOnInput = function (inputId) {
+    const input = document.getElementById(inputId);
+    if (!input) return;
+    const digits = input.value.replace(/\D/g, '').slice(0, 4);
+    input.value = digits.length > 2 ? digits.slice(0, 2) + ':' + digits.slice(2) : digits;
+};
+// On leaving the box: "hh:mm" (a bare "2" is 02:00, minutes at most 59, at most 24:00), handed
+// to the form's .NET side; an empty box is handed over empty.
+window.formatTimeOnBlur = function (inputId) {
+    const input = document.getElementById(inputId);
+    if (!input) return;
+    let text = input.value.trim();
+    if (text) {
+        const [h, m] = text.includes(':') ? text.split(':') : text.length > 2 ? [text.slice(0, -2), text.slice(-2)] : [text, '0'];
+        let hours = Math.min(24, parseInt(h, 10) || 0), minutes = Math.min(59, parseInt(m, 10) || 0);
+        if (hours === 24) minutes = 0;
+        text = String(hours).padStart(2, '0') + ':' + String(minutes).padStart(2, '0');
+        input.value = text;
+    }
+    const update = inputId.endsWith('update');
+    const form = window.statusForms[update ? 'MyStatusUpSertModal' : 'AddStatusComponent'];
+    if (form) form.invokeMethodAsync(update ? 'OnTimeChangeUpdate' : 'OnTimeChange', inputId, text);
+};
+// Keeps only digits and the colon in the box after a key.
+window.handleBackspace = function (e, inputId) {
+    const input = document.getElementById(inputId);
+    if (input) input.value = input.value.replace(/[^\d:]/g, '');
+};
+// Submits the status forms through their hidden submit buttons (so EditForm validates).
+window.triggerClick = () => document.getElementById('UpdateStatusFormsubmittedupsert')?.click();
+window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmitted')?.click();
+// The add panel clears its hour boxes when its off-canvas closes.
+window.attachOffcanvasCloseListener = function (element, dotNetRef) {
+    element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
+};

@@ -9,6 +9,7 @@ using System.Linq.Expressions;
 using System.Net.Http;
 using RenbeNor.Application.Helpers;
 using RenbeNor.Application.Helpers.CurrentUser;
+using CurrentUser = RenbeNor.Application.Helpers.CurrentUser;
 using RenbeNor.Application.Interfaces.IServices.ITeamLeadDashBoard;
 using RenbeNor.Application.Interfaces.IServices.ITrainee;
 using RenbeNor.Application.Interfaces.IServices.IUserProfile;
