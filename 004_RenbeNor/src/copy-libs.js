@@ -12,6 +12,10 @@ const libs = {
   'jquery-ui/dist/themes/base/images': 'jquery-ui/images',
   'highcharts/highcharts.js': 'highcharts/highcharts.js',
   'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
+  'remixicon/fonts/remixicon.css': 'remixicon/remixicon.css',
+  'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',
+  'remixicon/fonts/remixicon.woff': 'remixicon/remixicon.woff',
+  'remixicon/fonts/remixicon.ttf': 'remixicon/remixicon.ttf',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

@@ -142,6 +142,9 @@ api.MapManagerDashboardEndpoints();
 api.MapHRDashboardEndpoints();
 api.MapTeamLeadDashboardEndpoints();
 api.MapSuperAdminDashboardEndpoints();
+api.MapClientEndpoints();
+api.MapUpworkProfileEndpoints();
+api.MapHolidayEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

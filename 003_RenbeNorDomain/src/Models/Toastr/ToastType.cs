@@ -14,6 +14,8 @@ namespace RenbeNor.Domain.Models.Toastr
         Dark,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
-        Information = Info
+        Information = Info,
+        /// <summary>The same as Error (the pages use both names).</summary>
+        Danger = Error
     }
 }
