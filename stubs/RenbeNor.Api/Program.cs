@@ -137,6 +137,9 @@ api.MapAccountEndpoints();
 api.MapEmployeeEndpoints();
 api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
+api.MapProjectEndpoints();
+api.MapProjectModuleEndpoints();
+api.MapProjectLookupEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>
