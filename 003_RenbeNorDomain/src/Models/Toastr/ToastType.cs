@@ -11,6 +11,8 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        Danger,
+        Fail
     }
 }

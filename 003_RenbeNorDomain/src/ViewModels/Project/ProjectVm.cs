@@ -127,6 +127,21 @@ namespace RenbeNor.Domain.ViewModels.Project
         public List<BillingHistoryResponse> BillingHistoryResponse { get; set; }
         public Dictionary<string, DepartmentRoleList> DepartmentRoleLists { get; set; }
 
+        /// <summary>The people allocated to the project, as loaded.</summary>
+        public List<ProjectResourceAllocation> projectResourceAllocationsList { get; set; } = new List<ProjectResourceAllocation>();
+
+        /// <summary>The allocations the filter lets through (all of them when it is blank).</summary>
+        public IEnumerable<ProjectResourceAllocation> dataProjectResourceAllocations { get; set; } = new List<ProjectResourceAllocation>();
+
+        /// <summary>The rows the allocation table and its PDF export show.</summary>
+        public List<ProjectResourceAllocation> projectDetailData { get; set; } = new List<ProjectResourceAllocation>();
+
+        /// <summary>Rebuilds the table rows from the filtered allocations.</summary>
+        public void UpdateTableDataDetail()
+        {
+            projectDetailData = (dataProjectResourceAllocations ?? Enumerable.Empty<ProjectResourceAllocation>()).ToList();
+        }
+
     }
 
 

@@ -1,5 +1,6 @@
 using AutoMapper;
 using RenbeNor.Domain.Models.Account;
+using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Domain.ViewModels.Account;
 
 namespace RenbeNor.Application.Mapper
@@ -12,6 +13,8 @@ namespace RenbeNor.Application.Mapper
         public RegisterMappingProfile()
         {
             CreateMap<RegisterModel, RegisterVM>();
+            CreateMap<UpdateProjectVM, ProjectViewModel>();
+            CreateMap<ModuleDetails, ModuleDetails>();
         }
     }
 }

@@ -257,7 +257,7 @@ namespace RenbeNor.Pages.Common.Project
             {
                 // The update panel is closed before the add form is filled from the copied data.
                 await jsInterop.CloseModal(updateProjectCanvasRef);
-                var depId = await CurrentUser.Helper.GetDepartmentIdAsync(authenticationStateProvider);
+                var depId = await RenbeNor.Application.Helpers.CurrentUser.Helper.GetDepartmentIdAsync(authenticationStateProvider);
 
                 var combinedTeamLeadersLists = projectVM.TeamLeadersLists.Concat(projectVM.BusinessAnalystesLists).ToList();
 

@@ -57,8 +57,8 @@ namespace RenbeNor.Pages.Common.Project
         public int projectId { get; set; }
         private DateTime? StartDate
         {
-            get => bpj;
-            set => bpj = value;
+            get => startDate;
+            set => startDate = value;
         }
 
         private int departmentId { get; set; }
@@ -90,8 +90,8 @@ namespace RenbeNor.Pages.Common.Project
         private LeadModel UpdateLeadModel { get; set; }
         private int? UpdatingProjectId
         {
-            get => bpk;
-            set => bpk = value;
+            get => selectedId;
+            set => selectedId = value;
         }
 
         /// <summary>

@@ -26,22 +26,17 @@ using RenbeNor.Domain.Models.Common;
 using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Domain.Models.Tasks;
 using RenbeNor.Domain.Models.UserProfile;
-using RenbeNor.Helper.ResourceService;
 using RenbeNor.Layout.Manager;
 using RenbeNor.Module.ProjectModule;
 using RenbeNor.Pages.Common.UserProfile;
 using RenbeNor.Pages.TimeSheet;
-using CommonUtility = RenbeNor.Helper.ResourceService.CommonUtility;
 
 namespace RenbeNor.Pages.Common.Project;
 
 [Authorize]
 [Authorize(Policy = "IsAdminBDMTLHODPM")]
-[Layout(typeof(_managerLayout))]
-[Route("/Project/ProjectDetails/{ProjectID}")]
 public partial class ProjectDetail
 {
-    [Parameter] public Guid ProjectID { get; set; }
 
     #region set methods
 
@@ -137,6 +132,9 @@ public partial class ProjectDetail
     #endregion
 
     #region hidshow filter
+
+    /// <summary>Whether the search filter panel is open.</summary>
+    private bool ToggleEhd_SearchFilter;
 
     /// <summary>
     /// Gets the filter buttons

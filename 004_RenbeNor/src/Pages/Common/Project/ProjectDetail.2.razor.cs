@@ -14,7 +14,7 @@ using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Domain.Models.Responses;
 using RenbeNor.Domain.Models.Technology;
 using RenbeNor.Domain.Models.Toastr;
-using RenbeNor.Domain.ViewModels.SettingVM;
+using static RenbeNor.Domain.ViewModels.SettingVM;
 using RenbeNor.Infrastructure.Services.Admin;
 using RenbeNor.Infrastructure.Services.ToastService;
 using RenbeNor.Layout.Manager;

@@ -378,7 +378,7 @@ namespace RenbeNor.Pages.Common.Project
                 // danger toast, leaving the project unsaved.
                 projectVm.AddNewProject.Skills = string.Join(", ", projectVm.AddNewProject.Selectedtech.Select(i => i.Name));
 
-                var userId = await CurrentUser.Helper.GetUserIdAsync(authenticationStateProvider);
+                var userId = await Helper.GetUserIdAsync(authenticationStateProvider);
 
 
                 projectVm.AddNewProject.CreatedBy = userId.ToString();

@@ -11,6 +11,7 @@ using RenbeNor.Application.Common.ProjectService;
 using RenbeNor.Application.Common.TechnologyService;
 using RenbeNor.Application.Services.Project;
 using RenbeNor.Components;
+using RenbeNor.Components.Autocomplete;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Cases;
 using RenbeNor.Domain.Models.Department;
@@ -32,8 +33,6 @@ namespace RenbeNor.Pages.Common.Project
 {
 	[Authorize]
 	[Authorize(Policy = "IsAdminBDMTLHODPM")]
-	[Layout(typeof(_managerLayout))]
-	[Route("/Project/ProjectDetails/{ProjectID}")]
 	public partial class ProjectDetail : ComponentBase
 	{
 		/// <summary>

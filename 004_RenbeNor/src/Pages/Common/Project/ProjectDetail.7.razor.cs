@@ -27,7 +27,6 @@ using RenbeNor.Domain.Models.Timesheet;
 using RenbeNor.Domain.Requests;
 using RenbeNor.Domain.Response;
 using RenbeNor.Handlers.Interface;
-using RenbeNor.Helper.Mapper;
 using RenbeNor.Layout.Manager;
 using RenbeNor.Models;
 using RenbeNor.Pages.Admin.Timesheets;

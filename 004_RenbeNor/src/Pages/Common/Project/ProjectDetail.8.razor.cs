@@ -30,13 +30,8 @@ namespace RenbeNor.Pages.Common.Project
 {
 	[Authorize]
 	[Authorize(Policy = "IsAdminBDMTLHODPM")]
-	[Layout(typeof(Layout.Manager._managerLayout))]
-	[Route("/Project/ProjectDetails/{ProjectID}")]
 	public partial class ProjectDetail : ComponentBase
 	{
-		public bool isSubmitting { get; set; }
-		private ElementReference updateProjectCanvasRef;
-		private ElementReference AddProjectCanvasRefs;
 
 		private void CaptureUpdateProjectCanvasRef(ElementReference value)
 		{
@@ -269,19 +264,6 @@ namespace RenbeNor.Pages.Common.Project
 		private static void AddRequiredLabel(RenderTreeBuilder builder, int sequence, string text)
 		{
 			builder.AddMarkupContent(sequence, "<label>" + text + " <span class=\"text-danger\">*</span></label>");
-		}
-
-		/// <summary>
-		/// Uses two sequence numbers, sequence and sequence + 1. Callers must leave the next number
-		/// free.
-		/// </summary>
-		private static void AddValidationMessage<TValue>(RenderTreeBuilder builder, int sequence, Expression<Func<TValue>> field)
-		{
-			builder.OpenComponent<ValidationMessage<TValue>>(sequence);
-			// The expression must point at the same property as the input's ValueExpression, or
-			// the messages for that field never appear.
-			builder.AddComponentParameter(sequence + 1, "For", field);
-			builder.CloseComponent();
 		}
 	}
 }

@@ -57,7 +57,6 @@ namespace RenbeNor.Pages.Common.Project
         private IList<ProjectApplicationDomain> _selectedDomain;
         [Parameter]
         public string ProjectID { get; set; }
-        private AdminService adminService { get; set; }
         [Inject]
         private IProjectService projectService { get; set; }
         [Inject]
@@ -93,8 +92,6 @@ namespace RenbeNor.Pages.Common.Project
         private JSInterop jsInterop { get; set; }
         [Inject]
         protected IJSRuntime jsRuntime { get; set; }
-        private bool AddOrEdit;
-        private bool IsInterDepartment;
         private string errorMessage { get; set; }
         private string ModuleID { get; set; }
         private int totalPages { get; set; }
@@ -171,17 +168,17 @@ namespace RenbeNor.Pages.Common.Project
                 // zero.
                 if (projectVm?.moduleDetails.results != null)
                 {
-                    TotalApprovedHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(mh => mh.approvedHours));
-                    TotalBilledHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(h => h.billedHours));
-                    TotalOfflineHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(mh => mh.offlineHours));
+                    TotalApprovedHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(mh => (double)mh.EstimatedHours));
+                    TotalBilledHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(h => (double)h.BilledHours));
+                    TotalOfflineHours = SumDecimalTimes(projectVm.moduleDetails.results.Select(mh => (double)mh.NonBillableHours));
                 }
 
                 if (projectVm?.billingDetails != null)
                 {
-                    TotalUpWorkHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => mh.upWorkdHours));
-                    TotalFixedHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => mh.fixedHours));
-                    TotalBillingHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => mh.billingHours));
-                    TotalNonBillingHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => mh.nonBillingHours));
+                    TotalUpWorkHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => (double)mh.UpworkHours));
+                    TotalFixedHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => (double)mh.FixedHours));
+                    TotalBillingHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => (double)mh.TotalBilledHours));
+                    TotalNonBillingHours = SumDecimalTimes(projectVm.billingDetails.Select(mh => (double)mh.NonBillableHours));
 
                 }
             }

@@ -624,7 +624,7 @@ namespace RenbeNor.Pages.Common.Project
                 if (ModuleID != null)
                 {
                     var response = await projectdetailService.DeleteModuleAsync(ModuleID);
-                    if (response != null)
+                    if (response.Model != null)
                     {
                         ShowDeleteConfirmationModal = false;
                         ToastService.ShowToast(response.Message, ToastType.Success);

@@ -15,7 +15,6 @@ using RenbeNor.Domain.Models.Project;
 using RenbeNor.Domain.Models.Department;
 using RenbeNor.Domain.ViewModels.Employees;
 using BlazorBootstrap;
-using RenbeNor.Utility.Helper;
 using Microsoft.AspNetCore.Components.Web;
 using System.Net.Http.Headers;
 using Microsoft.AspNetCore.Http.Features;
@@ -25,15 +24,12 @@ using RenbeNor.Domain.Models.Timesheet;
 using RenbeNor.Domain.Entities.ApplicationCountries;
 using System.Collections.Generic;
 using RenbeNor.Domain.Models;
-using RenbeNor.Utility;
 
 namespace RenbeNor.Pages.Common.Project;
 
 [Authorize]
 [Authorize(Policy = "IsAll")]
 
-[Route("/Project/Projects")]
-[Layout(typeof(_managerLayout))]
 public partial class Project
 {
     public bool ShowDeleteConfirmationModalforProfileReport { get; set; } //Variable to store the delete option status

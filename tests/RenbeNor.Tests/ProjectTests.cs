@@ -1,0 +1,146 @@
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IProject;
+using RenbeNor.Application.Interfaces.IServices.IProjectDetail;
+using RenbeNor.Domain.Common;
+using RenbeNor.Domain.Models.Projects;
+using RenbeNor.Pages.Common.Project;
+using RenbeNor.Tests.Helpers;
+using ProjectsPage = RenbeNor.Pages.Common.Project.Project;
+
+namespace RenbeNor.Tests;
+
+/// <summary>Projects (/Project/Projects) and project details (/Project/ProjectDetails/{id}).</summary>
+[Collection("backend")]
+public class ProjectTests(Backend backend)
+{
+    private const string SalesPerson = "c19db436-418a-47f9-a239-6adef94a3b85"; // the seeded BDM
+    private const string TeamLead = "f571c319-44ae-4060-adef-aea94b32fa45";
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+
+    private static UpdateProjectVM NewProject(string name, int hiringStatus = 3, string contractUrl = null) => new()
+    {
+        Name = name,
+        Description = "<p>Made by a test.</p>",
+        ClientId = 1,
+        SalesPerson = SalesPerson,
+        ProjectStatus = 2,
+        IsBilling = 1,
+        HiringStatus = hiringStatus,
+        ContractUrl = contractUrl,
+        applicationDomains = "Finance",
+        Skills = "C#, Blazor, Azure",
+        EmployeeList = new List<string> { TeamLead },
+        departmentIds = new List<int> { 1 },
+    };
+
+    private static async Task<(RenbeNorContext Context, int Id)> SignedInWithProject(Backend backend, string name)
+    {
+        var context = new RenbeNorContext(backend);
+        // bUnit's placeholder authorization comes first; the pages' AuthorizeViews need the app's own.
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        context.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
+        await context.SignInAsync("admin@renbenor.local");
+        var added = await context.Services.GetRequiredService<IProjectService>().AddNewProject(NewProject(name));
+        Assert.True(added.Model > 0, string.Join(" ", added.Message));
+        return (context, added.Model);
+    }
+
+    [Fact]
+    public async Task TheListShowsTheProjectsAndARowsStatusSelectSavesTheNewStatus()
+    {
+        var (context, id) = await SignedInWithProject(backend, "Status Board " + Guid.NewGuid().ToString("N")[..6]);
+        using var _ = context;
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectsPage>());
+        page.WaitForAssertion(() => Assert.Contains("Clinic Appointment Portal", page.Markup), Wait);
+
+        var row = page.FindAll("tbody tr").First(r => r.TextContent.Contains("Status Board"));
+        row.QuerySelector("select")!.Change("1");
+
+        var projects = context.Services.GetRequiredService<IProjectService>();
+        page.WaitForAssertion(() => Assert.DoesNotContain("Status Board", page.Markup), Wait); // the list shows open projects
+        Assert.Equal(1, (await projects.GetProjectById(id)).Model.ProjectStatus);
+    }
+
+    [Fact]
+    public async Task TheDetailsPageAddsAModuleTypedIntoItsForm()
+    {
+        var (context, id) = await SignedInWithProject(backend, "Module Desk " + Guid.NewGuid().ToString("N")[..6]);
+        using var _ = context;
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
+        page.WaitForAssertion(() => Assert.Contains("Module Desk", page.Find("#projectTitle").TextContent), Wait);
+
+        page.Find("#AddModuleModal input.form-control").Change("Invoice export");
+        page.Find("#AddModuleModal input[type=number]").Change("24");
+        page.Find("#AddModuleModal #approvalDate").Change("2026-01-05");
+        page.Find("#AddModuleModal #deadline").Change("2026-02-20");
+        page.FindAll("#AddModuleModal select")[0].Change("In Progress");
+        page.FindAll("#AddModuleModal select")[1].Change("Pending");
+        await page.Find("#AddModuleModal form").SubmitAsync();
+
+        page.WaitForAssertion(() => Assert.Contains("Invoice export", page.Find("#modulesTable").TextContent), Wait);
+        var modules = await context.Services.GetRequiredService<IProjectDetailService>()
+            .GetProjectModuleDetailsByProjectId(new PaginationModel { ProjectId = id, PageNumber = 1, PageSize = 50 });
+        var module = Assert.Single(modules.Model.results);
+        Assert.Equal((24, "In Progress", "Pending"), (module.EstimatedHours, module.ModuleStatus, module.PaymentStatus));
+    }
+
+    [Fact]
+    public async Task AProjectIsRefusedForANameInUseOrAnUpworkHiringWithoutContract()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var projects = context.Services.GetRequiredService<IProjectService>();
+
+        var sameName = await projects.AddNewProject(NewProject("fleet tracker"));
+        var noContract = await projects.AddNewProject(NewProject("Upwork Job " + Guid.NewGuid().ToString("N")[..6], hiringStatus: 1));
+
+        Assert.Equal(0, sameName.Model);
+        Assert.Contains(sameName.Message, m => m.Contains("already exists"));
+        Assert.Equal(0, noContract.Model);
+        Assert.Contains("Contract URL is required.", noContract.Message);
+    }
+
+    [Fact]
+    public async Task TheListLeavesOutNonBillableProjectsUnlessAskedAndPagesWhatMatches()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var projects = context.Services.GetRequiredService<IProjectService>();
+        PaginationModel Query(bool includeNonBilling, string search = null, int size = 50) => new()
+        {
+            DepartmentId = 0, PageNumber = 1, PageSize = size, SearchValue = search, SortColumn = "name", SortOrder = "asc",
+            ProjectStatus = 0, HiringStatus = 0, BilingStatus = 0, IsFilteredProject = includeNonBilling,
+        };
+
+        var billable = (await projects.GetAllProjects(Query(false))).Model;
+        var all = (await projects.GetAllProjects(Query(true))).Model;
+        var firstPage = (await projects.GetAllProjects(Query(true, size: 2))).Model;
+        var found = (await projects.GetAllProjects(Query(true, search: "FLEET"))).Model;
+
+        Assert.DoesNotContain(billable.Results, p => p.Name == "Internal Training Hub");
+        Assert.Contains(all.Results, p => p.Name == "Internal Training Hub");
+        Assert.Equal((all.TotalCount, 2), (firstPage.TotalCount, firstPage.Results.Count));
+        Assert.Equal(all.Results.Take(2).Select(p => p.Id), firstPage.Results.Select(p => p.Id));
+        Assert.Equal("Fleet Tracker", Assert.Single(found.Results).Name);
+    }
+
+    [Fact]
+    public async Task BillingAddsHoursAndMinutesAndAModuleWithWorkLoggedCannotBeDeleted()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var details = context.Services.GetRequiredService<IProjectDetailService>();
+
+        var billing = (await details.GetProjectBillingDetailsByProjectId(new PaginationModel { ProjectId = 1, EndDate = DateTime.Now })).Model;
+        var deleted = await details.DeleteModuleAsync("m-101");
+
+        // Arjun's 6.30 + 7.00 + 6.00 Upwork hours and 0.30 + 0.45 offline ones on the booking calendar.
+        var row = billing.Single(b => b.DeveloperName == "Arjun Patel" && b.ProjectModuleName == "Booking calendar");
+        Assert.Equal((19.30m, 1.15m, 19.30m), (row.UpworkHours, row.NonBillableHours, row.TotalBilledHours));
+        Assert.Null(deleted.Model);
+        Assert.Contains(deleted.Message, m => m.Contains("cannot be deleted"));
+    }
+}
