@@ -54,13 +54,13 @@ public class ProjectTests(Backend backend)
         var (context, id) = await SignedInWithProject(backend, "Status Board " + Guid.NewGuid().ToString("N")[..6]);
         using var _ = context;
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectsPage>());
-        page.WaitForAssertion(() => Assert.Contains("Clinic Appointment Portal", page.Markup), Wait);
+        await page.WaitForAssertionAsync(() => Assert.Contains("Clinic Appointment Portal", page.Markup), Wait);
 
         var row = page.FindAll("tbody tr").First(r => r.TextContent.Contains("Status Board"));
         row.QuerySelector("select")!.Change("1");
 
         var projects = context.Services.GetRequiredService<IProjectService>();
-        page.WaitForAssertion(() => Assert.DoesNotContain("Status Board", page.Markup), Wait); // the list shows open projects
+        await page.WaitForAssertionAsync(() => Assert.DoesNotContain("Status Board", page.Markup), Wait); // the list shows open projects
         Assert.Equal(1, (await projects.GetProjectById(id)).Model.ProjectStatus);
     }
 
@@ -70,7 +70,7 @@ public class ProjectTests(Backend backend)
         var (context, id) = await SignedInWithProject(backend, "Module Desk " + Guid.NewGuid().ToString("N")[..6]);
         using var _ = context;
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
-        page.WaitForAssertion(() => Assert.Contains("Module Desk", page.Find("#projectTitle").TextContent), Wait);
+        await page.WaitForAssertionAsync(() => Assert.Contains("Module Desk", page.Find("#projectTitle").TextContent), Wait);
 
         page.Find("#AddModuleModal input.form-control").Change("Invoice export");
         page.Find("#AddModuleModal input[type=number]").Change("24");
@@ -80,7 +80,7 @@ public class ProjectTests(Backend backend)
         page.FindAll("#AddModuleModal select")[1].Change("Pending");
         await page.Find("#AddModuleModal form").SubmitAsync();
 
-        page.WaitForAssertion(() => Assert.Contains("Invoice export", page.Find("#modulesTable").TextContent), Wait);
+        await page.WaitForAssertionAsync(() => Assert.Contains("Invoice export", page.Find("#modulesTable").TextContent), Wait);
         var modules = await context.Services.GetRequiredService<IProjectDetailService>()
             .GetProjectModuleDetailsByProjectId(new PaginationModel { ProjectId = id, PageNumber = 1, PageSize = 50 });
         var module = Assert.Single(modules.Model.results);
