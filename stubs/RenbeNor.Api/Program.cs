@@ -140,6 +140,11 @@ api.MapFileEndpoints();
 api.MapProjectEndpoints();
 api.MapProjectModuleEndpoints();
 api.MapProjectLookupEndpoints();
+api.MapEmployeeStatusEndpoints();
+api.MapManagerDashboardEndpoints();
+api.MapHRDashboardEndpoints();
+api.MapTeamLeadDashboardEndpoints();
+api.MapSuperAdminDashboardEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -12,7 +12,11 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
-        Danger,
-        Fail
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info,
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }
