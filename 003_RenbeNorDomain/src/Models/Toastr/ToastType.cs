@@ -15,7 +15,8 @@ namespace RenbeNor.Domain.Models.Toastr
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,
-        /// <summary>The same as Error (the pages use both names).</summary>
-        Danger = Error
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }
