@@ -6,3 +6,8 @@ namespace RenbeNor.Domain.ToDoList { }
 namespace RenbeNor.Domain.Models.Comments { }
 namespace RenbeNor.Application.Interfaces.IServices.Employee { }
 namespace RenbeNor.Application.Interfaces.IServices.Common { }
+namespace RenbeNor.Domain.Models.Requests.Download { }
+namespace RenbeNor.Domain.Models.Requests.DownloadApplication { }
+namespace RenbeNor.Domain.Models.Responses.Download { }
+namespace RenbeNor.Infrastructure.Services.Api { }
+namespace RenbeNor.Infrastructure.Services.DownloadCertificate { }

@@ -5,6 +5,7 @@ const libs = {
   'bootstrap/dist/css/bootstrap.min.css': 'bootstrap/bootstrap.min.css',
   'bootstrap/dist/js/bootstrap.bundle.min.js': 'bootstrap/bootstrap.bundle.min.js',
   'chart.js/dist/chart.umd.js': 'chart.js/chart.umd.js',
+  'pdf-lib/dist/pdf-lib.min.js': 'pdf-lib/pdf-lib.min.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

@@ -42,3 +42,19 @@ window.gridOrListView = function () {
         if (target) target.classList.toggle('list-view');
     });
 };
+
+// /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
+window.generatePdf = async function () {
+    const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
+    const doc = await PDFDocument.create();
+    const page = doc.addPage([600, 400]);
+    const { height } = page.getSize();
+    const font = await doc.embedFont(StandardFonts.Helvetica);
+    const fontSize = 30;
+    page.drawText('Hello, world!', { x: 50, y: height / 2 + fontSize / 2, size: fontSize, font, color: rgb(0, 0.53, 0.71) });
+    const blob = new Blob([await doc.save()], { type: 'application/pdf' });
+    const link = document.createElement('a');
+    link.href = URL.createObjectURL(blob);
+    link.download = 'document.pdf';
+    link.click();
+};
