@@ -11,3 +11,5 @@ namespace RenbeNor.Domain.Models.Requests.DownloadApplication { }
 namespace RenbeNor.Domain.Models.Responses.Download { }
 namespace RenbeNor.Infrastructure.Services.Api { }
 namespace RenbeNor.Infrastructure.Services.DownloadCertificate { }
+namespace RenbeNor.Application.Interfaces.IServices.IAdmin { }
+namespace RenbeNor.Component.Profile.UserProfile { }

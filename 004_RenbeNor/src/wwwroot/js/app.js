@@ -58,3 +58,19 @@ window.generatePdf = async function () {
     link.download = 'document.pdf';
     link.click();
 };
+
+// To-do page (TeamsToDos), after each render: the card's loader gives way once the boxes are drawn.
+window.loadTODOContent = function () {
+    document.querySelectorAll('.todo_layout').forEach(layout => {
+        const loader = layout.parentElement.querySelector('.loader');
+        if (loader) loader.style.display = 'none';
+    });
+};
+
+// To-do page, after the list is reloaded: each to-do box grows to its text.
+window.refreshTODOLayout = function () {
+    document.querySelectorAll('.todo_layout textarea').forEach(box => {
+        box.style.height = 'auto';
+        box.style.height = Math.max(box.scrollHeight, 100) + 'px';
+    });
+};
