@@ -32,8 +32,7 @@ namespace RenbeNor.Pages
             __builder.AddContent(4, "Generate and Download PDF");
             __builder.CloseElement();
             // Scripts added through markup in a component are not run by Blazor, so generatePdf
-            // and PDFLib must already be on the page for the call below to succeed.
-            __builder.AddMarkupContent(5, "\r\n\r\n\r\n<script src=\"https://cdnjs.cloudflare.com/ajax/libs/pdf-lib/1.17.1/pdf-lib.min.js\"></script>\r\n");
+            // (js/app.js) and PDFLib (lib/pdf-lib, from npm) are loaded by index.html.
             // Page is 600 by 400 points; text sits at x 50 and y = 200 + 15 = 215, lifted by half
             // the 30-point font size.
             __builder.AddMarkupContent(6, "<script>\r\n    async function generatePdf() {\r\n        const { PDFDocument, rgb } = window.PDFLib;\r\n        const doc = await PDFDocument.create();\r\n        const page = doc.addPage([600, 400]);\r\n        const { width, height } = page.getSize();\r\n        const font = await doc.embedFont(PDFLib.StandardFonts.Helvetica);\r\n        const fontSize = 30;\r\n        page.drawText('Hello, world!', {\r\n            x: 50,\r\n            y: height / 2 + fontSize / 2,\r\n            size: fontSize,\r\n            font,\r\n            color: rgb(0, 0.53, 0.71),\r\n        });\r\n        const pdfBytes = await doc.save();\r\n        const blob = new Blob([pdfBytes], { type: 'application/pdf' });\r\n        const url = URL.createObjectURL(blob);\r\n        const link = document.createElement('a');\r\n        link.href = url;\r\n        link.download = 'document.pdf';\r\n        link.click();\r\n    }\r\n</script>");
