@@ -826,6 +826,7 @@ public class TeamLeadscrum : ComponentBase
 						selectTeamMember.IsSelected = false;
 					}
 					selectAllEmployees = false;
+					teamStatusVM.sendWarningMailToEmployees.EmployeeId = new List<string>();
 					// Reload both views so the table and the monthly grid show the new status.
 					await LoadData();
 					await EmployeeAttendanceAsync();

@@ -639,6 +639,7 @@ namespace RenbeNor.Pages.TeamLead.Status
                             selectTeamMember.IsSelected = false;
                         }
                         selectAllEmployees = false;
+                        teamStatusVM.sendWarningMailToEmployees.EmployeeId = new List<string>();
 
                         await LoadData();
                         StateHasChanged();
