@@ -105,7 +105,7 @@ namespace RenbeNor.Api.Endpoints
             }
         }
 
-        private static IResult GetTeamToDos(int? departmentId, string teamAdminId, HttpContext http, Store store)
+        private static IResult GetTeamToDos(string departmentId, string teamAdminId, HttpContext http, Store store)
         {
             lock (store.Gate)
             {
@@ -117,7 +117,7 @@ namespace RenbeNor.Api.Endpoints
                 }
                 else
                 {
-                    int department = departmentId is > 0 ? departmentId.Value : me.DepartmentId;
+                    int department = int.TryParse(departmentId, out int id) && id > 0 ? id : me.DepartmentId;
                     users = store.Users.Where(u => u.IsActive == 1 && u.DepartmentId == department && u.Id != me.Id
                         && u.Role is not (Roles.Admin or Roles.HOD));
                     if (!string.IsNullOrEmpty(teamAdminId))
