@@ -131,3 +131,10 @@ namespace RenbeNor.Infrastructure.Services.ExportToExcel { }
 namespace RenbeNor.Infrastructure.Services.LocalStorageService { }
 namespace RenbeNor.Application.Constants.Application { }
 namespace RenbeNor.Domain.Common.Enum { }
+namespace RenbeNor.Domain.Models.Requests.Download { }
+namespace RenbeNor.Domain.Models.Requests.DownloadApplication { }
+namespace RenbeNor.Domain.Models.Responses.Download { }
+namespace RenbeNor.Infrastructure.Services.Api { }
+namespace RenbeNor.Infrastructure.Services.DownloadCertificate { }
+namespace RenbeNor.Application.Interfaces.IServices.IAdmin { }
+namespace RenbeNor.Component.Profile.UserProfile { }

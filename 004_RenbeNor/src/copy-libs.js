@@ -16,6 +16,7 @@ const libs = {
   'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',
   'remixicon/fonts/remixicon.woff': 'remixicon/remixicon.woff',
   'remixicon/fonts/remixicon.ttf': 'remixicon/remixicon.ttf',
+  'pdf-lib/dist/pdf-lib.min.js': 'pdf-lib/pdf-lib.min.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

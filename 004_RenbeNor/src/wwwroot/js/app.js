@@ -109,6 +109,36 @@ window.initializeChartForProjectDetails = function (jsonData) {
 window.displayNoRecordsMessage = function () {
     const message = document.getElementById('noRecordsMessage');
     if (message) message.style.display = 'block';
+// /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
+window.generatePdf = async function () {
+    const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
+    const doc = await PDFDocument.create();
+    const page = doc.addPage([600, 400]);
+    const { height } = page.getSize();
+    const font = await doc.embedFont(StandardFonts.Helvetica);
+    const fontSize = 30;
+    page.drawText('Hello, world!', { x: 50, y: height / 2 + fontSize / 2, size: fontSize, font, color: rgb(0, 0.53, 0.71) });
+    const blob = new Blob([await doc.save()], { type: 'application/pdf' });
+    const link = document.createElement('a');
+    link.href = URL.createObjectURL(blob);
+    link.download = 'document.pdf';
+    link.click();
+};
+
+// To-do page (TeamsToDos), after each render: the card's loader gives way once the boxes are drawn.
+window.loadTODOContent = function () {
+    document.querySelectorAll('.todo_layout').forEach(layout => {
+        const loader = layout.parentElement.querySelector('.loader');
+        if (loader) loader.style.display = 'none';
+    });
+};
+
+// To-do page, after the list is reloaded: each to-do box grows to its text.
+window.refreshTODOLayout = function () {
+    document.querySelectorAll('.todo_layout textarea').forEach(box => {
+        box.style.height = 'auto';
+        box.style.height = Math.max(box.scrollHeight, 100) + 'px';
+    });
 };
 // --- Shared components (Components/CKEditor, DatePicker, Charts) ---
 
