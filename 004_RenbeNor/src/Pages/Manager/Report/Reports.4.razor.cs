@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using RenbeNor.Application.Interfaces.IServices.IProject;
 using RenbeNor.Application.Interfaces.IServices.IReports;
-using RenbeNor.Components.Attendance.MultipleUserAttendanceViewComponent;
+using static RenbeNor.Components.Attendance.MultipleUserAttendanceViewComponent;
 using RenbeNor.Components.Charts;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Reports;
