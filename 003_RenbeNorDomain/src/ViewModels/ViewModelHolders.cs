@@ -19,10 +19,16 @@ namespace RenbeNor.Domain.ViewModels
 namespace RenbeNor.Domain.ViewModels.Reports
 {
     public class ReportRequestResponses { }
+}
 
+// The report requests: the pages that build them import only RenbeNor.Domain.Common.
+namespace RenbeNor.Domain.Common
+{
     public class ReportsPaginationModel : PaginationModel
     {
-        public string ClientId { get; set; }
+        /// <summary>0 or null: every project / client (the team lead's filters).</summary>
+        public new int? ProjectId { get; set; }
+        public int ClientId { get; set; }
         public DateTime? FromDate { get; set; }
         public DateTime? ToDate { get; set; }
     }
@@ -31,7 +37,7 @@ namespace RenbeNor.Domain.ViewModels.Reports
     {
         public DateTime? HoursFrom { get; set; }
         public DateTime? HoursTo { get; set; }
-        public string BilingType { get; set; }
+        public int? BilingType { get; set; }
     }
 
     public class HrReportsPaginationModel : PaginationModel { }

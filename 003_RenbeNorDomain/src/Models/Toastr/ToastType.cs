@@ -11,6 +11,7 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        DangerTransparent
     }
 }

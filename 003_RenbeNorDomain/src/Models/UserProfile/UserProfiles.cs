@@ -33,7 +33,7 @@ namespace RenbeNor.Domain.Models.UserProfile
         public string BadgeName { get; set; }
         public string BadgeImage { get; set; }
         public string BadgeDescription { get; set; }
-        public DateTime? DateReceived { get; set; }
+        public DateTime DateReceived { get; set; }
         public string SubmittedBy { get; set; }
         public string SubmittedByName { get; set; }
     }

@@ -6,6 +6,7 @@ using RenbeNor.Application.Helpers.Excel;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Enums;
 using RenbeNor.Domain.Enums.Access;
+using RenbeNor.Domain.Models.Reports;
 using RenbeNor.Domain.Models.Reports.Manger;
 using RenbeNor.Domain.Models.Toastr;
 using RenbeNor.Domain.ViewModels.Reports.Manager;

@@ -21,7 +21,7 @@ using RenbeNor.Application.Interfaces.IServices.IProject;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Application.Interfaces.IServices.IEmployeeStatus;
-using static RenbeNor.Application.Helpers.CurrentUser.Helper;
+using RenbeNor.Application.Helpers.CurrentUser;
 using RenbeNor.Infrastructure.Services.Admin;
 using RenbeNor.Application.Interfaces.IServices.IAdmin;
 using static RenbeNor.Components.Attendance.MultipleUserAttendanceViewComponent;

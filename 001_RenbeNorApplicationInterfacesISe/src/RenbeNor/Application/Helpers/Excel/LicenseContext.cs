@@ -10,6 +10,13 @@ namespace OfficeOpenXml
         Commercial,
         NonCommercial,
     }
+}
+
+// In the root namespace, which encloses every page, so ExcelPackage.LicenseContext is found
+// without an import.
+namespace RenbeNor
+{
+    using OfficeOpenXml;
 
     public static class ExcelPackageLicense
     {
