@@ -924,8 +924,6 @@ if (!onSearchTask.IsCompleted)
                     row++;
                 }
 
-                // Auto-fit columns for better display
-                worksheet.Cells.AutoFitColumns();
 
                 using (var stream = new MemoryStream())
                 {

@@ -409,3 +409,29 @@ window.isElementFocusedInside = popup => !!popup && popup.contains(document.acti
             }
         });
     };
+// Reports: opens the tab whose pane has the given id (the admin reports' ?activeTab= link).
+window.setActiveTab = function (paneId) {
+    const link = document.querySelector('[data-bs-target="#' + paneId + '"]');
+    if (link) bootstrap.Tab.getOrCreateInstance(link).show();
+};
+
+// Performance report: a pie chart (Chart.js) of [{ label, value, color }] on the canvas with the
+// given id; null draws it empty. Redrawing replaces the chart already on that canvas.
+window.createPieChart = function (canvasId, items) {
+    const canvas = document.getElementById(canvasId);
+    if (!canvas) return;
+    const old = Chart.getChart(canvas);
+    if (old) old.destroy();
+    const data = items || [];
+    new Chart(canvas, {
+        type: 'pie',
+        data: {
+            labels: data.map(i => i.label),
+            datasets: [{ data: data.map(i => i.value), backgroundColor: data.map(i => i.color) }]
+        },
+        options: {
+            responsive: true,
+            plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
+        }
+    });
+};

@@ -231,6 +231,8 @@ namespace RenbeNor.Pages.HR.Report
 					Month = selectedMonthlyDate.Month,
 					Year = selectedMonthlyDate.Year,
 					SearchValue = searchValue,
+					PageNumber = currentPage,
+					PageSize = pageSize,
 					DepartmentId = Convert.ToInt32(adminService.SelectedDepartMent)
 				};
 				if (monthelyReportCancellationToken == null)

@@ -378,9 +378,6 @@ namespace RenbeNor.Pages.TeamLead.Report
                     row++;
                 }
 
-                // Auto-fit runs after all rows are written, so the column widths account for the
-                // data.
-                worksheet.Cells.AutoFitColumns();
 
                 using (var stream = new MemoryStream())
                 {

@@ -44,7 +44,6 @@ namespace RenbeNor.Application.Helpers.Excel
                 }
             }
 
-            worksheet.Cells.AutoFitColumns();
             await jsInterop.SaveAsFileAsync(fileName + ".xlsx", Convert.ToBase64String(package.GetAsByteArray()));
         }
     }
