@@ -150,6 +150,8 @@ api.MapUpworkProfileEndpoints();
 api.MapHolidayEndpoints();
 api.MapTeamStatusEndpoints();
 api.MapToDoEndpoints();
+api.MapReportsEndpoints();
+api.MapPerformanceReportEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -12,6 +12,7 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
+        DangerTransparent,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,
