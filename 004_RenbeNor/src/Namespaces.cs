@@ -6,3 +6,14 @@ namespace RenbeNor.Domain.ToDoList { }
 namespace RenbeNor.Domain.Models.Comments { }
 namespace RenbeNor.Application.Interfaces.IServices.Employee { }
 namespace RenbeNor.Application.Interfaces.IServices.Common { }
+namespace RenbeNor.Application.Common { }
+namespace RenbeNor.Application.Models.Project { }
+namespace RenbeNor.Common.Constants { }
+namespace RenbeNor.Common.Providers { }
+namespace RenbeNor.Domain.Entities { }
+namespace RenbeNor.Domain.Resources { }
+namespace RenbeNor.Domain.StaticData { }
+namespace RenbeNor.Domain.Models.Member { }
+namespace RenbeNor.Application.Interfaces.IServices.Payments { }
+namespace RenbeNor.Infrastructure.Common { }
+namespace RenbeNor.Infrastructure.Services.Accounts { }

@@ -1021,7 +1021,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 // oninput checks the name on every keystroke, while the onchange binder below
                 // writes it into the row only when the field loses focus. The model lags the
                 // screen until blur.
-                builder.AddAttribute(447, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnProjectNameInput(projectDetail.Value, projectDetail.Index, e)));
+                builder.AddAttribute(447, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => ClearValidationError(e.Value?.ToString(), projectDetail.Index)));
                 builder.AddAttribute(448, "id", "projectNameInput_" + projectDetail.Index);
                 builder.AddAttribute(449, "type", "text");
                 builder.AddAttribute(450, "class", "form-control project_control " + (CreateInvoicefieldErrors.ContainsKey($"projectName_{projectDetail.Index}") ? "is-invalid" : ""));
@@ -1070,7 +1070,7 @@ namespace RenbeNor.Pages.Common.Invoice
                     builder.AddAttribute(474, "class", "form-control " + (CreateInvoicefieldErrors.ContainsKey($"HoursBilled_{projectDetail.Index}") ? "is-invalid" : "") + " ");
                     builder.AddAttribute(475, "id", "HoursBilled_" + projectDetail.Index);
                     builder.AddAttribute(476, "placeholder", "Billed hours");
-                    builder.AddAttribute(477, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnHoursBilledInput(projectDetail.Value, projectDetail.Index, e)));
+                    builder.AddAttribute(477, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => CalculateHoursBilledAmountToUsd(projectDetail.Value, e.Value, projectDetail.Index)));
                     builder.AddAttribute(478, "autocomplete", "off");
                     builder.AddAttribute(479, "value", BindConverter.FormatValue(projectDetail.Value.hourBilled));
                     builder.AddAttribute(480, "onchange", EventCallback.Factory.CreateBinder(this, value => projectDetail.Value.hourBilled = value, projectDetail.Value.hourBilled));
@@ -1108,7 +1108,7 @@ namespace RenbeNor.Pages.Common.Invoice
                     builder.AddAttribute(528, "id", "AmountInUSD_" + projectDetail.Index);
                     builder.AddAttribute(529, "placeholder", "Amount");
                     builder.AddAttribute(530, "autocomplete", "off");
-                    builder.AddAttribute(531, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnAmountInput(projectDetail.Value, projectDetail.Index, e)));
+                    builder.AddAttribute(531, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => CalculateAmountToUsd(projectDetail.Value, e.Value, projectDetail.Index)));
                     builder.AddAttribute(532, "value", BindConverter.FormatValue(projectDetail.Value.AmountInUsd));
                     builder.AddAttribute(533, "onchange", EventCallback.Factory.CreateBinder(this, value => projectDetail.Value.AmountInUsd = value, projectDetail.Value.AmountInUsd));
                     builder.SetUpdatesAttributeName("value");
@@ -1155,9 +1155,8 @@ namespace RenbeNor.Pages.Common.Invoice
                 builder.AddAttribute(554, "id", "invoiceDelete");
                 builder.AddAttribute(555, "aria-label", "anchor");
                 builder.AddAttribute(556, "href", "javascript:void(0);");
-                // Removal passes both the row object and its index. The index lets the handler
-                // drop the matching positional errors.
-                builder.AddAttribute(557, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => RemoveProjectRow(projectDetail.Value, projectDetail.Index)));
+                // Removal passes the row object; errors keyed by position stay as they are.
+                builder.AddAttribute(557, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => DeleteRowFromList(projectDetail.Value)));
                 builder.AddAttribute(558, "class", "btn btn-icon btn-wave waves-effect waves-light btn-sm btn-danger-transparent btn-sm-badge");
                 builder.AddMarkupContent(559, "<i class=\"ri-delete-bin-line\"></i>");
                 builder.CloseElement();
@@ -1849,7 +1848,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 builder.OpenElement(960, "td");
                 builder.OpenElement(961, "div");
                 builder.OpenElement(962, "input");
-                builder.AddAttribute(963, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnViewInvoiceProjectNameInput(projectDetail.Value, projectDetail.Index, e)));
+                builder.AddAttribute(963, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => ClearViewInvoiceValidationError(e.Value?.ToString(), projectDetail.Index)));
                 builder.AddAttribute(964, "disabled", invoiceById.status);
                 builder.AddAttribute(965, "type", "text");
                 builder.AddAttribute(966, "id", "projectNameInput_" + projectDetail.Index);
@@ -1902,9 +1901,9 @@ namespace RenbeNor.Pages.Common.Invoice
                     builder.AddAttribute(994, "class", "form-control " + (ViewInvoicefieldErrors.ContainsKey($"HoursBilled_{projectDetail.Index}") ? "is-invalid" : ""));
                     builder.AddAttribute(995, "id", "HoursBilled_" + projectDetail.Index);
                     builder.AddAttribute(996, "placeholder", "Billed hours");
-                    builder.AddAttribute(997, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnViewInvoiceHoursBilledInput(projectDetail.Value, projectDetail.Index, e)));
+                    builder.AddAttribute(997, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => CalculateHoursBilledAmountToUsd(projectDetail.Value, e.Value, projectDetail.Index)));
                     // Hours have a plain value with no binder. The row changes only through
-                    // OnViewInvoiceHoursBilledInput, which must write hourBilled itself.
+                    // CalculateHoursBilledAmountToUsd, which writes hourBilled itself.
                     builder.AddAttribute(998, "value", projectDetail.Value.hourBilled);
                     builder.AddAttribute(999, "autocomplete", "off");
                     builder.CloseElement();
@@ -1934,7 +1933,7 @@ namespace RenbeNor.Pages.Common.Invoice
                     builder.AddAttribute(1051, "class", "form-control amount_width " + (ViewInvoicefieldErrors.ContainsKey($"AmountInUsd_{projectDetail.Index}") ? "is-invalid" : ""));
                     builder.AddAttribute(1052, "id", "AmountInUSD_" + projectDetail.Index);
                     builder.AddAttribute(1053, "placeholder", "Amount");
-                    builder.AddAttribute(1054, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => OnViewInvoiceAmountInput(projectDetail.Value, projectDetail.Index, e)));
+                    builder.AddAttribute(1054, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, e => CalculateAmountToUsd(projectDetail.Value, e.Value, projectDetail.Index)));
                     builder.AddAttribute(1055, "autocomplete", "off");
                     builder.AddAttribute(1056, "value", BindConverter.FormatValue(projectDetail.Value.AmountInUsd));
                     builder.AddAttribute(1057, "onchange", EventCallback.Factory.CreateBinder(this, value => projectDetail.Value.AmountInUsd = value, projectDetail.Value.AmountInUsd));
@@ -1986,7 +1985,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 builder.AddAttribute(1082, "href", "javascript:void(0);");
                 builder.AddAttribute(1083, "id", "invoiceDelete");
                 // Row deletion is blocked for approved invoices through the disabled attribute.
-                builder.AddAttribute(1084, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => RemoveViewInvoiceProjectRow(projectDetail.Value, projectDetail.Index)));
+                builder.AddAttribute(1084, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => DeleteRowFromViewInvoice(projectDetail.Value)));
                 builder.AddAttribute(1085, "class", "btn btn-icon btn-wave waves-effect waves-light btn-sm btn-danger-transparent btn-sm-badge");
                 builder.AddMarkupContent(1086, "<i class=\"ri-delete-bin-line\"></i>");
                 builder.CloseElement();

@@ -9,9 +9,6 @@ using RenbeNor.Layout.Manager;
 
 namespace RenbeNor.Pages.Common.Invoice
 {
-    [Authorize(Policy = "IsAdminBDMPMHOD")]
-    [Layout(typeof(_managerLayout))]
-    [Route("/Invoice/Invoices")]
     public partial class Invoice : ComponentBase
     {
         /// <summary>

@@ -27,9 +27,6 @@ using RenbeNor.Layout.Manager;
 
 namespace RenbeNor.Pages.Common.Invoice
 {
-    [Authorize(Policy = "IsAdminBDMPMHOD")]
-    [Layout(typeof(_managerLayout))]
-    [Route("/Invoice/Invoices")]
 
     public partial class Invoice
     {
@@ -188,7 +185,7 @@ namespace RenbeNor.Pages.Common.Invoice
 
         public async Task GetClientDetailById(int ClientId)
         {
-            ResponseModel<ClientModel> client = await clientService.GetClientByIdAsync(ClientId);
+            ResponseModel1<ClientModel> client = await clientService.GetClientByIdAsync(ClientId);
             if (client != null)
             {
                 clientDetail = client.Model;
@@ -205,7 +202,7 @@ namespace RenbeNor.Pages.Common.Invoice
         }
         public async Task<ClientModel> ViewInvoiceGetClientDetailById(int ClientId)
         {
-            ResponseModel<ClientModel> client = await clientService.GetClientByIdAsync(ClientId);
+            ResponseModel1<ClientModel> client = await clientService.GetClientByIdAsync(ClientId);
             if (client != null && client.Model != null)
             {
                 return client.Model;
