@@ -24,7 +24,7 @@ namespace RenbeNor.Infrastructure.Services.ToastService
         /// Only a List&lt;string&gt; or a single string adds toasts. Any other type adds nothing
         /// but still raises OnChange.
         /// </summary>
-        public void ShowToast(object messages, ToastType type)
+        public void ShowToast(object messages, ToastType type = ToastType.Error)
         {
             if (messages is List<string> stringMessages)
             {

@@ -22,19 +22,12 @@ using static RenbeNor.Infrastructure.Repositories.CRUDGeneric;
 
 namespace RenbeNor.Pages.Manager.LeadTracker
 {
-    [Authorize(Policy = "IsAdminBDMTLHODPM")]
-    [Layout(typeof(_managerLayout))]
-    [Route("/LeadsTracker")]
     public partial class LeadsTracker : ComponentBase
     {
         private LeadVM leadVM { get; set; } = new LeadVM();
         private UserProfileVM userProfileVM { get; set; } = new UserProfileVM();
-        private bool IsErrorClass = false;
         private List<ClientModel> clients = new List<ClientModel>();
         private bool IsErrorClassDomain = false;
-        private bool IsErrorClassMember = false;
-        private bool IsFailedSaleStage = false;
-        private bool IsFailedTechStage = false;
         private bool IsDisabled = false;
         private string ErrorMessage { get; set; } = string.Empty;
         /// <summary>
@@ -48,7 +41,6 @@ namespace RenbeNor.Pages.Manager.LeadTracker
         /// </summary>
         protected int pageSize { get; set; } = 50;
         private string searchText { get; set; } = string.Empty;
-        private bool isLoading = false;
 
         /// <summary>
         /// C# names are case-sensitive, so this property and the isLoading field are separate
@@ -66,7 +58,6 @@ namespace RenbeNor.Pages.Manager.LeadTracker
         private int HiringPlatformId { get; set; } = 0;
         private int DepartmentId { get; set; } = 0;
         private List<DepartmentModel> departments { get; set; } = new List<DepartmentModel>();
-        private bool AddOrEdit = false;
         private string SkillSets { get; set; } = string.Empty;
         /// <summary>
         /// Sorting starts with no column chosen and in ascending order.

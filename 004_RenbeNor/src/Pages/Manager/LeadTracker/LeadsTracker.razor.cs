@@ -45,9 +45,6 @@ using RenbeNor.Infrastructure.Services.FactoryServices;
 
 namespace RenbeNor.Pages.Manager.LeadTracker
 {
-    [Authorize(Policy = "IsAdminBDMTLHODPM")]
-    [Layout(typeof(_managerLayout))]
-    [Route("/LeadsTracker")]
 
     public partial class LeadsTracker
     {
