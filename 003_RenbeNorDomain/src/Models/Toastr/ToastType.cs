@@ -17,6 +17,9 @@ namespace RenbeNor.Domain.Models.Toastr
         ERROR = Error,
         error = Error,
         SUCCESS = Success,
-        success = Success
+        success = Success,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info
     }
 }
