@@ -11,6 +11,8 @@ const libs = {
   'jquery-ui/dist/themes/base/jquery-ui.min.css': 'jquery-ui/jquery-ui.min.css',
   'jquery-ui/dist/themes/base/images': 'jquery-ui/images',
   'highcharts/highcharts.js': 'highcharts/highcharts.js',
+  'html2canvas/dist/html2canvas.min.js': 'html2canvas/html2canvas.min.js',
+  'jspdf/dist/jspdf.umd.min.js': 'jspdf/jspdf.umd.min.js',
   'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
   'remixicon/fonts/remixicon.css': 'remixicon/remixicon.css',
   'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',

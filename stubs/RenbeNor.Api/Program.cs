@@ -148,6 +148,8 @@ api.MapSuperAdminDashboardEndpoints();
 api.MapClientEndpoints();
 api.MapUpworkProfileEndpoints();
 api.MapHolidayEndpoints();
+api.MapLeadEndpoints();
+api.MapInvoiceEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

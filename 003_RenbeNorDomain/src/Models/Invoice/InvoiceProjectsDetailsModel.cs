@@ -35,10 +35,17 @@ namespace RenbeNor.Domain.Models.Invoice
         public double hourlyRate { get; set; }
     }
 
+    /// <summary>
+    /// The decrypted invoice body, as the invoice page writes it: SelectedCurrency, GSTValue and
+    /// ProjectsDetails.
+    /// </summary>
     public class InvoiceDetailResponse
     {
+        [System.Text.Json.Serialization.JsonPropertyName("ProjectsDetails")]
         public List<ProjectsDetail> EncyptedInvoiceDetails { get; set; } = new List<ProjectsDetail>();
+        [System.Text.Json.Serialization.JsonPropertyName("SelectedCurrency")]
         public string Currency { get; set; }
+        [System.Text.Json.Serialization.JsonPropertyName("GSTValue")]
         public double GSTRate { get; set; }
     }
 }

@@ -597,3 +597,43 @@ window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmi
 window.attachOffcanvasCloseListener = function (element, dotNetRef) {
     element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
 };
+
+// ----- Invoices page (Pages/Common/Invoice) -----
+
+// The create form's date boxes open the browser's picker on any click (the page passes its
+// .NET reference, which the native inputs do not need).
+window.CreateInvoiceDateIssuedDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.CreateInvoiceDueDateDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.openDatePickersOnClick = function (scope) {
+    document.querySelectorAll(scope + ' input[type=date]:not([readonly])').forEach(input =>
+        input.onclick = () => input.showPicker && input.showPicker());
+};
+window.HideCreateInvoiceModal = id => window.hideModalById(id);
+window.HideInvoiceViewModal = id => window.hideModalById(id);
+window.showInvoiceModal = selector => {
+    const el = document.querySelector(selector);
+    if (el) bootstrap.Modal.getOrCreateInstance(el).show();
+};
+
+// Saves one element of the page as an A4 PDF named after the client: html2canvas draws it, jsPDF
+// pages it. Controls marked hidePrint are left out of the picture.
+window.captureElementScreenshot = async function (elementId, fileName) {
+    const el = document.getElementById(elementId);
+    if (!el) return;
+    const canvas = await html2canvas(el, { scale: 1.5, ignoreElements: e => e.classList && e.classList.contains('hidePrint') });
+    const pdf = new jspdf.jsPDF('p', 'mm', 'a4');
+    const width = pdf.internal.pageSize.getWidth(), pageHeight = pdf.internal.pageSize.getHeight();
+    const height = canvas.height * width / canvas.width;
+    const image = canvas.toDataURL('image/jpeg', 0.9);
+    for (let top = 0; top < height; top += pageHeight) {
+        if (top > 0) pdf.addPage();
+        pdf.addImage(image, 'JPEG', 0, -top, width, height);
+    }
+    pdf.save((fileName || 'Invoice') + '.pdf');
+};
+
+// ----- Lead comments page: keeps the highlighted mention in view -----
+window.scrollToHighlightedItem = function (index) {
+    const item = document.querySelector('#suggestedUsersContainer [data-index="' + index + '"]');
+    if (item) item.scrollIntoView({ block: 'nearest' });
+};
