@@ -6,3 +6,5 @@ namespace RenbeNor.Domain.ToDoList { }
 namespace RenbeNor.Domain.Models.Comments { }
 namespace RenbeNor.Application.Interfaces.IServices.Employee { }
 namespace RenbeNor.Application.Interfaces.IServices.Common { }
+namespace RenbeNor.Domain.Models.WorkLog { }
+namespace RenbeNor.Domain.ViewModels.Employee { }

@@ -80,11 +80,4 @@ namespace RenbeNor.Infrastructure.Services.ToastService
             return Toasts;
         }
     }
-    public class Toast
-    {
-        public ToastType Type { get; set; }
-        public string Message { get; set; }
-        public bool IsVisible { get; set; }
-        public System.Timers.Timer Timer { get; set; }
-    }
 }

@@ -9,6 +9,7 @@ using Microsoft.IdentityModel.Tokens;
 using Microsoft.JSInterop;
 using RenbeNor.Layout.Manager;
 using RenbeNor.Domain.Models.Constant;
+using Utility = RenbeNor.Domain.Models.Constant.Utility;
 using RenbeNor.Application.Helpers.CurrentUser;
 using RenbeNor.Application.Interfaces.IServices.ISetting;
 
