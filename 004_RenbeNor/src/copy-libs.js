@@ -11,6 +11,9 @@ const libs = {
   'jquery-ui/dist/themes/base/jquery-ui.min.css': 'jquery-ui/jquery-ui.min.css',
   'jquery-ui/dist/themes/base/images': 'jquery-ui/images',
   'highcharts/highcharts.js': 'highcharts/highcharts.js',
+  '@vladmandic/face-api/dist/face-api.js': 'face-api/face-api.js',
+  '@vladmandic/face-api/model/tiny_face_detector_model-weights_manifest.json': 'face-api/model/tiny_face_detector_model-weights_manifest.json',
+  '@vladmandic/face-api/model/tiny_face_detector_model.bin': 'face-api/model/tiny_face_detector_model.bin',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

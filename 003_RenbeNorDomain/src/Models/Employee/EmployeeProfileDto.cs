@@ -14,7 +14,7 @@ namespace RenbeNor.Domain.Models.Employee
         public string PhoneNumber { get; set; }
         public string EmployeeNumber { get; set; }
         public string Department { get; set; }
-        public int DepartmentId { get; set; }
+        public string DepartmentId { get; set; }
         public DateTime JoiningDate { get; set; }
         public string Designation { get; set; }
         public string RoleName { get; set; }

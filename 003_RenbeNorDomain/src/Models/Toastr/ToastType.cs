@@ -11,6 +11,13 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        /// <summary>Other spellings the pages use for the same kinds.</summary>
+        Failed = Error,
+        ERROR = Error,
+        error = Error,
+        SUCCESS = Success,
+        success = Success,
+        warning = Warning
     }
 }

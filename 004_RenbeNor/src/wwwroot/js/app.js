@@ -409,3 +409,18 @@ window.isElementFocusedInside = popup => !!popup && popup.contains(document.acti
             }
         });
     };
+// My profile: the page hands over its .NET reference, opens the hidden file input behind the camera
+// icon, and checks an uploaded photo for a human face before it is sent (face-api's tiny face
+// detector; its model files are copied into lib/face-api/model).
+window.dotNetReference = ref => { window.profileDotNetRef = ref; };
+window.triggerFileInput = () => document.getElementById('fileInput')?.click();
+window.detectHumanFace = async function (dataUrl) {
+    if (!faceapi.nets.tinyFaceDetector.isLoaded) {
+        await faceapi.nets.tinyFaceDetector.loadFromUri('lib/face-api/model');
+    }
+    const image = new Image();
+    image.src = dataUrl;
+    await image.decode();
+    const faces = await faceapi.detectAllFaces(image, new faceapi.TinyFaceDetectorOptions());
+    return faces.length > 0;
+};

@@ -1,5 +1,6 @@
 using AutoMapper;
 using RenbeNor.Domain.Models.Account;
+using RenbeNor.Domain.Models.Employee;
 using RenbeNor.Domain.ViewModels.Account;
 
 namespace RenbeNor.Application.Mapper
@@ -12,6 +13,7 @@ namespace RenbeNor.Application.Mapper
         public RegisterMappingProfile()
         {
             CreateMap<RegisterModel, RegisterVM>();
+            CreateMap<EmployeeProfileDto, UpdateEmployeeByManager>();
         }
     }
 }

@@ -12,10 +12,6 @@ using RenbeNor.Domain.ViewModels.MyProfile;
 
 namespace RenbeNor.Pages.Common.MyProfile
 {
-    [Authorize(Policy = "IsAllIncludeHR")]
-    [Layout(typeof(Layout.Manager._managerLayout))]
-    [Route("/Profile/MyProfile")]
-
     public partial class UserProfile : ComponentBase
     {
         /// <summary>

@@ -10,6 +10,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
+using RenbeNor.Components.Autocomplete;
 using RenbeNor.Components.CKEditor;
 using RenbeNor.Components.DatePicker;
 using RenbeNor.Components.Modal;
@@ -27,10 +28,6 @@ using RenbeNor.Layout.Manager;
 
 namespace RenbeNor.Pages.Common.MyProfile
 {
-    [Layout(typeof(_managerLayout))]
-    [Route("/Profile/UserProfileDetails/{UserId}")]
-    [Authorize]
-    [Authorize(Policy = "IsAllIncludeHR")]
     public partial class UserProfileDetail : ComponentBase
     {
         /// <summary>

@@ -21,6 +21,7 @@ using RenbeNor.Domain.Models.Toastr;
 using RenbeNor.Domain.Models.UserProfile;
 using RenbeNor.Domain.ViewModels.Profile;
 using RenbeNor.Domain.ViewModels.Trainee;
+using RenbeNor.Infrastructure.Services;
 using RenbeNor.Infrastructure.Services.ToastService;
 using RenbeNor.Layout.Manager;
 

@@ -5,7 +5,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Logging;
 using RenbeNor.Components.DatePicker;
-using RenbeNor.Domain.ViewModels.SettingVM;
+using static RenbeNor.Domain.ViewModels.SettingVM;
 using RenbeNor.Infrastructure.Services.Admin;
 using RenbeNor.Layout.Manager;
 using RenbeNor.Application.Helpers.CurrentUser;
