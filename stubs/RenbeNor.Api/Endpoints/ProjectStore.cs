@@ -85,6 +85,10 @@ public sealed class ProjectWorkLog
 {
     public int Id { get; set; }
     public DateTime Date { get; set; }
+
+    /// <summary>Seed only: the day as a number of days before the stand-in started (then Date is left out).</summary>
+    public int? DaysAgo { get; set; }
+
     public string EmployeeId { get; set; }
     public int ProjectId { get; set; }
     public string ModuleId { get; set; }
@@ -169,10 +173,18 @@ public static class ProjectMath
     public static int BilledMinutes(ProjectWorkLog log) => ToMinutes(log.UpworkHours) + ToMinutes(log.FixedHours);
 
     /// <summary>The logs of a project between two dates (either may be open), call with Store.Gate held.</summary>
-    public static IEnumerable<ProjectWorkLog> LogsOf(Store store, int projectId, DateTime? from = null, DateTime? to = null) =>
-        store.Data.ProjectWorkLogs.Where(l => l.ProjectId == projectId
+    public static IEnumerable<ProjectWorkLog> LogsOf(Store store, int projectId, DateTime? from = null, DateTime? to = null)
+    {
+        foreach (ProjectWorkLog seeded in store.Data.ProjectWorkLogs.Where(l => l.DaysAgo != null))
+        {
+            seeded.Date = DateTime.SpecifyKind(DateTime.Today.AddDays(-seeded.DaysAgo.Value), DateTimeKind.Unspecified);
+            seeded.DaysAgo = null;
+        }
+
+        return store.Data.ProjectWorkLogs.Where(l => l.ProjectId == projectId
             && (from == null || l.Date.Date >= from.Value.Date)
             && (to == null || l.Date.Date <= to.Value.Date));
+    }
 
     /// <summary>Billed hours of the project in the 15 days up to today (the list's "Last 15 days" column).</summary>
     public static double Last15DaysBilling(Store store, int projectId, DateTime today) =>

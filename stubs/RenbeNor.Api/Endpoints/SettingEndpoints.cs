@@ -7,9 +7,8 @@
 //        -> { success: [...], failure: [...] }; the lead's team becomes exactly the people sent, the
 //        ones left out leave the team (and wait as new requests)
 //   GET  Setting/GetTLAndBDMListByDepartment?departmentId[&teamAdminId] -> { teamLead: [...], bdm: [...] }
-//   POST Setting/AddTeamMembersInProject { projectId: [...], employeeId: [...] } -> { success, failure }
-//        adds each person to each project's members (StoredProject.EmployeeList)
-//   GET  Setting/GetTeamMembersInProject?projectId&departmentId -> [ { fullName, employeeId } ]
+//   (Setting/AddTeamMembersInProject and GetTeamMembersInProject, which the Assign projects page
+//   calls too, are answered with the project pages' calls in ProjectLookupEndpoints.cs.)
 //   POST Setting/AssignBadgeToEmployees { month, year, departmentId } -> ids of the awards given:
 //        "Star Performer" to who billed the most hours that month, "Team Player" to who worked on the
 //        most projects (from the project work logs), once per month each
@@ -30,17 +29,11 @@ public sealed record AssignTeamRequest(string TeamLeaderId, string TeamAdminId, 
 /// <summary>SettingVM.Success / Failure: one line of an assignment's outcome.</summary>
 public sealed record AssignOutcome(int Id, string TeamLeaderId, string TeamAdminId, string EmployeeId, string Reason);
 
-/// <summary>SettingVM.AssignTeamResponse / AssignProjectResponse.</summary>
-public sealed record AssignResultDto(List<AssignOutcome> Success, List<AssignOutcome> Failure);
+/// <summary>SettingVM.AssignTeamResponse.</summary>
+public sealed record TeamAssignResultDto(List<AssignOutcome> Success, List<AssignOutcome> Failure);
 
 /// <summary>SettingVM.BAandTLResponseModel (TeamLead / BDM { id, name }).</summary>
 public sealed record LeadsDto(List<IdNameDto> TeamLead, List<IdNameDto> Bdm);
-
-/// <summary>SettingVM.AddTeamMemberInProject.</summary>
-public sealed record ProjectMembersRequest(List<string> ProjectId, List<string> EmployeeId);
-
-/// <summary>SettingVM.GetTeamMembersInProject.</summary>
-public sealed record ProjectMemberDto(string FullName, string EmployeeId);
 
 /// <summary>SettingVM.AssignBadge.</summary>
 public sealed record AssignBadgeRequest(int Month, int Year, int DepartmentId);
@@ -60,8 +53,6 @@ public static class SettingEndpoints
         g.MapGet("GetAssignedUsersByEmployeeId", GetAssignedUsersByEmployeeId);
         g.MapPost("AssignTeamMemberToTeam", AssignTeamMemberToTeam);
         g.MapGet("GetTLAndBDMListByDepartment", GetTLAndBDMListByDepartment);
-        g.MapPost("AddTeamMembersInProject", AddTeamMembersInProject);
-        g.MapGet("GetTeamMembersInProject", GetTeamMembersInProject);
         g.MapPost("AssignBadgeToEmployees", AssignBadgeToEmployees);
         g.MapPut("UpdateCanEditStatus", UpdateCanEditStatus);
         return g;
@@ -166,7 +157,7 @@ public static class SettingEndpoints
             if (removed > 0) messages.Add($"{removed} member(s) left the team of {lead.UserName}.");
             messages.AddRange(failure.Select(f => f.Reason));
             if (messages.Count == 0) messages.Add($"The team of {lead.UserName} is unchanged.");
-            return Answer.Ok(new AssignResultDto(success, failure), messages.ToArray());
+            return Answer.Ok(new TeamAssignResultDto(success, failure), messages.ToArray());
         }
     }
 
@@ -180,77 +171,6 @@ public static class SettingEndpoints
                 people.Where(u => u.Role is Roles.TeamLead or Roles.ProjectManager).Select(u => new IdNameDto(u.Id, u.UserName)).ToList(),
                 people.Where(u => u.Role == Roles.BDM).Select(u => new IdNameDto(u.Id, u.UserName)).ToList());
             return Answer.Ok(dto, "Team leads and BDMs fetched successfully.");
-        }
-    }
-
-    private static IResult AddTeamMembersInProject(ProjectMembersRequest req, HttpContext http, Store store)
-    {
-        lock (store.Gate)
-        {
-            User me = store.CurrentUser(http.User);
-            if (!CanAssign(me))
-            {
-                return Answer.Fail(StatusCodes.Status400BadRequest, "You may not assign projects.");
-            }
-
-            if (req?.ProjectId == null || req.ProjectId.Count == 0)
-            {
-                return Answer.Fail(StatusCodes.Status400BadRequest, "Please select a project.");
-            }
-
-            var success = new List<AssignOutcome>();
-            var failure = new List<AssignOutcome>();
-            int line = 0;
-            foreach (string projectId in req.ProjectId.Distinct())
-            {
-                StoredProject project = FindProject(store, projectId);
-                foreach (string employeeId in (req.EmployeeId ?? new()).Distinct(StringComparer.OrdinalIgnoreCase))
-                {
-                    User member = store.FindUser(employeeId);
-                    string reason = project == null ? $"Project {projectId} not found."
-                        : member == null ? "Employee not found."
-                        : member.IsActive != 1 ? $"{member.UserName} is inactive."
-                        : null;
-                    var outcome = new AssignOutcome(++line, null, me.Id, employeeId, reason ?? project.Name);
-                    if (reason != null)
-                    {
-                        failure.Add(outcome);
-                        continue;
-                    }
-
-                    if (!project.EmployeeList.Contains(member.Id))
-                    {
-                        project.EmployeeList.Add(member.Id);
-                    }
-
-                    success.Add(outcome);
-                }
-            }
-
-            var messages = new List<string>();
-            if (success.Count > 0) messages.Add("Team members assigned to the project(s) successfully.");
-            messages.AddRange(failure.Select(f => f.Reason).Distinct());
-            return Answer.Ok(new AssignResultDto(success, failure), messages.ToArray());
-        }
-    }
-
-    private static IResult GetTeamMembersInProject(string projectId, Store store)
-    {
-        lock (store.Gate)
-        {
-            StoredProject project = FindProject(store, projectId);
-            if (project == null)
-            {
-                return Answer.GetFail("Project not found.");
-            }
-
-            List<ProjectMemberDto> list = project.EmployeeList
-                .Select(store.FindUser)
-                .Where(u => u != null)
-                .OrderBy(u => u.UserName)
-                .Select(u => new ProjectMemberDto(u.UserName, u.Id))
-                .ToList();
-            return Answer.Ok(list, "Project members fetched successfully.");
         }
     }
 

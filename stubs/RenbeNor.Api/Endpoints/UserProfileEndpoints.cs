@@ -10,7 +10,7 @@
 //       Id may name someone the caller manages; a designation of another role is for managers only
 //   PUT UserProfile/UpdateProfileImage (form: Id, ProfileImage file) -> { id }
 //   PUT UserProfile/UpdateUserEmail { email }        -> the new email
-//   GET UserProfile/GetTechnologyList                -> [ { id, name } ] by name
+//   GET UserProfile/GetTechnologyList                -> [ { id, name } ] by name (the project forms' technologies)
 //   GET UserProfile/GetUserTools, GetUserProjects    -> [ UserTool ], [ UserWorkedProject ]
 //   GET UserProfile/GetUserToolsById?id, GetUserProjectsById?id -> one of them
 //   POST UserProfile/AddUserTool, AddUserWorkedProject; PUT UpdateUserTool, UpdateUserWorkedProject
@@ -320,7 +320,7 @@ public static class UserProfileEndpoints
     {
         lock (store.Gate)
         {
-            return Answer.Ok(store.Data.Technologies.OrderBy(t => t.Name, StringComparer.OrdinalIgnoreCase).ToList(), "Technologies fetched successfully.");
+            return Answer.Ok(store.Data.ProjectTechnologies.OrderBy(t => t.Name, StringComparer.OrdinalIgnoreCase).ToList(), "Technologies fetched successfully.");
         }
     }
 
@@ -347,7 +347,7 @@ public static class UserProfileEndpoints
         var errors = new List<string>();
         if (string.IsNullOrWhiteSpace(tool?.Description)) errors.Add("The Description field is required.");
         else if (tool.Description.Length > 1000) errors.Add("Description length can't exceed 1000 characters");
-        if (!int.TryParse(tool?.Technology, out int techId) || store.Data.Technologies.All(t => t.Id != techId)) errors.Add("Please choose a technology.");
+        if (!int.TryParse(tool?.Technology, out int techId) || store.Data.ProjectTechnologies.All(t => t.Id != techId)) errors.Add("Please choose a technology.");
         if (!string.IsNullOrWhiteSpace(tool?.NetworkUrl) && !Regex.IsMatch(tool.NetworkUrl.Trim(), UrlPattern)) errors.Add("Invalid Network URL.");
         if (!string.IsNullOrWhiteSpace(tool?.LocalUrl) && !Regex.IsMatch(tool.LocalUrl.Trim(), UrlPattern)) errors.Add("Invalid Local URL.");
         return errors;

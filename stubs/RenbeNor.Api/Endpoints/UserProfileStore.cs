@@ -1,14 +1,7 @@
-// The backend's stand-in for RenbeNor: the UserProfile area's collections (technologies, a user's
-// tools and the projects they worked on), seeded from seed.json ("technologies", "userTools",
-// "userWorkedProjects").
+// The backend's stand-in for RenbeNor: the UserProfile area's collections (a user's tools and the
+// projects they worked on), seeded from seed.json ("userTools", "userWorkedProjects"). Their
+// technologies are those of ProjectStore.cs ("projectTechnologies").
 namespace RenbeNor.Api;
-
-/// <summary>A technology a tool or project is written in (SelectList { Id, Name }).</summary>
-public sealed class Technology
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-}
 
 /// <summary>A tool a user built (UserTool); Technology holds a technology's id as text.</summary>
 public sealed class UserTool
@@ -39,7 +32,6 @@ public sealed class UserWorkedProject
 
 public sealed partial class SeedData
 {
-    public List<Technology> Technologies { get; set; } = new();
     public List<UserTool> UserTools { get; set; } = new();
     public List<UserWorkedProject> UserWorkedProjects { get; set; } = new();
 }
