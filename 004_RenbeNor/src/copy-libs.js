@@ -14,6 +14,7 @@ const libs = {
   '@vladmandic/face-api/dist/face-api.js': 'face-api/face-api.js',
   '@vladmandic/face-api/model/tiny_face_detector_model-weights_manifest.json': 'face-api/model/tiny_face_detector_model-weights_manifest.json',
   '@vladmandic/face-api/model/tiny_face_detector_model.bin': 'face-api/model/tiny_face_detector_model.bin',
+  'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

@@ -139,6 +139,11 @@ api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
 api.MapSettingEndpoints();
 api.MapTraineeEndpoints();
+api.MapEmployeeStatusEndpoints();
+api.MapManagerDashboardEndpoints();
+api.MapHRDashboardEndpoints();
+api.MapTeamLeadDashboardEndpoints();
+api.MapSuperAdminDashboardEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -18,6 +18,9 @@ namespace RenbeNor.Domain.Models.Toastr
         error = Error,
         SUCCESS = Success,
         success = Success,
-        warning = Warning
+        warning = Warning,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info
     }
 }
