@@ -77,3 +77,5 @@ namespace RenbeNor.Domain.ViewModels.UserProfile { }
 namespace RenbeNor.Infrastructure.ApiRequest { }
 namespace RenbeNor.Infrastructure.Services.ExportToExcel { }
 namespace RenbeNor.Infrastructure.Services.LocalStorageService { }
+namespace RenbeNor.Application.Constants.Application { }
+namespace RenbeNor.Domain.Common.Enum { }

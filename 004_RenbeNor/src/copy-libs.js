@@ -15,6 +15,10 @@ const libs = {
   '@vladmandic/face-api/model/tiny_face_detector_model-weights_manifest.json': 'face-api/model/tiny_face_detector_model-weights_manifest.json',
   '@vladmandic/face-api/model/tiny_face_detector_model.bin': 'face-api/model/tiny_face_detector_model.bin',
   'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
+  'remixicon/fonts/remixicon.css': 'remixicon/remixicon.css',
+  'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',
+  'remixicon/fonts/remixicon.woff': 'remixicon/remixicon.woff',
+  'remixicon/fonts/remixicon.ttf': 'remixicon/remixicon.ttf',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);
