@@ -11,7 +11,7 @@
 //   calls too, are answered with the project pages' calls in ProjectLookupEndpoints.cs.)
 //   POST Setting/AssignBadgeToEmployees { month, year, departmentId } -> ids of the awards given:
 //        "Star Performer" to who billed the most hours that month, "Team Player" to who worked on the
-//        most projects (from the project work logs), once per month each
+//        most projects (from the status entries), once per month each
 //   PUT  Setting/UpdateCanEditStatus { departmentId, teamAdminId, canEditStatus } -> true; sets it for
 //        the department's people (teamAdminId: that manager's people only)
 // Assigning is for Admin, HOD and Project Manager (the pages' IsAdminPMHOD policy).
@@ -59,14 +59,6 @@ public static class SettingEndpoints
     }
 
     private static bool CanAssign(User me) => me.Role is Roles.Admin or Roles.HOD or Roles.ProjectManager;
-
-    /// <summary>The project of an id sent as text, or null (call with Gate held).</summary>
-    public static StoredProject FindProject(Store store, string projectId) =>
-        int.TryParse(projectId?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int id)
-            ? store.Data.Projects.FirstOrDefault(p => p.Id == id)
-            : null;
-
-    public static string ProjectNameOf(Store store, string projectId) => FindProject(store, projectId)?.Name;
 
     /// <summary>How many projects list the user among their members.</summary>
     public static int ProjectCountOf(Store store, string userId) => store.Data.Projects.Count(p => p.EmployeeList.Contains(userId));
@@ -193,16 +185,16 @@ public static class SettingEndpoints
             var month = new DateTime(req.Year, req.Month, 1);
             string monthText = month.ToString("MMMM yyyy", CultureInfo.InvariantCulture);
             var people = store.Users.Where(u => u.IsActive == 1 && u.DepartmentId == department).Select(u => u.Id).ToHashSet();
-            List<ProjectWorkLog> logs = store.Data.ProjectWorkLogs
-                .Where(l => people.Contains(l.EmployeeId) && l.Date.Year == req.Year && l.Date.Month == req.Month)
+            List<EmployeeStatusEntry> logs = store.Data.EmployeeStatuses
+                .Where(l => !l.MarkAsLeave && people.Contains(l.UserId) && l.Date.Year == req.Year && l.Date.Month == req.Month)
                 .ToList();
-            var byPerson = logs.GroupBy(l => l.EmployeeId).ToList();
+            var byPerson = logs.GroupBy(l => l.UserId).ToList();
             var winners = new List<(string BadgeName, string UserId, string Why)>();
-            var top = byPerson.Select(g => (Id: g.Key, Minutes: g.Sum(ProjectMath.BilledMinutes))).Where(x => x.Minutes > 0)
-                .OrderByDescending(x => x.Minutes).ThenBy(x => x.Id).FirstOrDefault();
+            var top = byPerson.Select(g => (Id: g.Key, Hours: g.Sum(l => l.BilledHours))).Where(x => x.Hours > 0)
+                .OrderByDescending(x => x.Hours).ThenBy(x => x.Id).FirstOrDefault();
             if (top.Id != null)
             {
-                winners.Add((StarPerformer, top.Id, $"Billed the most hours in {monthText} ({ProjectMath.FromMinutes(top.Minutes):0.00})."));
+                winners.Add((StarPerformer, top.Id, $"Billed the most hours in {monthText} ({Work.ToHm(top.Hours):0.00})."));
             }
 
             var widest = byPerson.Select(g => (Id: g.Key, Projects: g.Select(l => l.ProjectId).Distinct().Count()))

@@ -432,7 +432,10 @@ public static class UserProfileEndpoints
     private static (string ProjectName, List<string> Errors) CheckWorkedProject(Store store, UserWorkedProject p)
     {
         var errors = new List<string>();
-        string name = SettingEndpoints.ProjectNameOf(store, p?.ProjectsId);
+        // The form offers the projects of EmployeeStatus/ProjectsListByDepartmentId.
+        string name = int.TryParse(p?.ProjectsId?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int projectId)
+            ? store.Data.StatusProjects.FirstOrDefault(x => x.Id == projectId)?.Name
+            : null;
         if (name == null) errors.Add("Project is required");
         if (p?.Description?.Length > 1000) errors.Add("Description length can't exceed 1000 characters");
         if (p?.Technology?.Length > 100) errors.Add("Technology length can't exceed 100 characters");

@@ -426,20 +426,6 @@ window.isElementFocusedInside = popup => !!popup && popup.contains(document.acti
             }
         });
     };
-// My profile: the page hands over its .NET reference, opens the hidden file input behind the camera
-// icon, and checks an uploaded photo for a human face before it is sent (face-api's tiny face
-// detector; its model files are copied into lib/face-api/model).
-window.dotNetReference = ref => { window.profileDotNetRef = ref; };
-window.triggerFileInput = () => document.getElementById('fileInput')?.click();
-window.detectHumanFace = async function (dataUrl) {
-    if (!faceapi.nets.tinyFaceDetector.isLoaded) {
-        await faceapi.nets.tinyFaceDetector.loadFromUri('lib/face-api/model');
-    }
-    const image = new Image();
-    image.src = dataUrl;
-    await image.decode();
-    const faces = await faceapi.detectAllFaces(image, new faceapi.TinyFaceDetectorOptions());
-    return faces.length > 0;
 
 // ----- Dashboards: the team cards (ManagerDashboard, HRDashboard) -----
 // The cards of .employee_card_layout come absolutely placed at 0,0; refreshLayout stacks them in
@@ -560,4 +546,20 @@ window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmi
 // The add panel clears its hour boxes when its off-canvas closes.
 window.attachOffcanvasCloseListener = function (element, dotNetRef) {
     element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
+};
+
+// My profile: the page hands over its .NET reference, opens the hidden file input behind the camera
+// icon, and checks an uploaded photo for a human face before it is sent (face-api's tiny face
+// detector; its model files are copied into lib/face-api/model).
+window.dotNetReference = ref => { window.profileDotNetRef = ref; };
+window.triggerFileInput = () => document.getElementById('fileInput')?.click();
+window.detectHumanFace = async function (dataUrl) {
+    if (!faceapi.nets.tinyFaceDetector.isLoaded) {
+        await faceapi.nets.tinyFaceDetector.loadFromUri('lib/face-api/model');
+    }
+    const image = new Image();
+    image.src = dataUrl;
+    await image.decode();
+    const faces = await faceapi.detectAllFaces(image, new faceapi.TinyFaceDetectorOptions());
+    return faces.length > 0;
 };
