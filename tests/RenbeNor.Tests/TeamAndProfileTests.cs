@@ -8,6 +8,7 @@ using RenbeNor.Application.Interfaces.IServices.ITrainee;
 using RenbeNor.Application.Interfaces.IServices.IUserProfile;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Trainee;
+using RenbeNor.Domain.ViewModels.Profile;
 using RenbeNor.Pages.Common.MyProfile;
 using RenbeNor.Pages.Common.Settings;
 using RenbeNor.Pages.TeamLead.Trainee;
@@ -100,8 +101,13 @@ public class TeamAndProfileTests(Backend backend)
         await page.InvokeAsync(() => page.Find("#AddToolModal form").SubmitAsync());
 
         page.WaitForAssertion(() => Assert.Contains("Leave calendar widget", page.Markup), TimeSpan.FromSeconds(10));
-        var tools = await Service<IUserProfileService>(context).GetTools();
-        Assert.Contains(tools.Model, t => t.Description == "Leave calendar widget" && t.Technology == "3");
+        var profiles = Service<IUserProfileService>(context);
+        Assert.Contains((await profiles.GetTools()).Model, t => t.Description == "Leave calendar widget" && t.Technology == "3");
+
+        // Moving oneself to a designation of another role is for managers only.
+        var refused = await profiles.UpdateUserProfileAsync(new ProfileVM { Id = Sneha, FirstName = "Sneha", LastName = "Reddy", Email = "sneha.reddy@renbenor.local", PhoneNumber = "9876500009", joiningDate = "01/10/2022", DepartmentId = "1", Designation = "Team Lead" });
+        Assert.Null(refused.Model.Id);
+        Assert.Equal(["Only a manager can move you to a designation of another role."], refused.Message);
     }
 
     [Fact]
