@@ -27,9 +27,6 @@ using RenbeNor.Api.Infrastructure;
 
 namespace RenbeNor.Api.Endpoints;
 
-/// <summary>ListItemModel { Value, Text }.</summary>
-public sealed record ListItemDto(string Value, string Text);
-
 /// <summary>ProjectApplicationDomain { id, domainType }.</summary>
 public sealed record DomainDto(int Id, string DomainType);
 

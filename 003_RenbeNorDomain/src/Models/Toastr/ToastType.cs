@@ -13,12 +13,13 @@ namespace RenbeNor.Domain.Models.Toastr
         Info,
         Dark,
         DangerTransparent,
-        /// <summary>Other spellings the pages use for the same two kinds.</summary>
+        /// <summary>Other spellings the pages use for the same kinds.</summary>
         Failed = Error,
         ERROR = Error,
         error = Error,
         SUCCESS = Success,
         success = Success,
+        warning = Warning,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,

@@ -44,6 +44,7 @@ namespace RenbeNor.Application.Helpers.Excel
                 }
             }
 
+            worksheet.Cells.AutoFitColumns();
             await jsInterop.SaveAsFileAsync(fileName + ".xlsx", Convert.ToBase64String(package.GetAsByteArray()));
         }
     }
