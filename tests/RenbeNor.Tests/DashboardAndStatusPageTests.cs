@@ -1,0 +1,74 @@
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IEmployeeStatus;
+using RenbeNor.Components.AddStatus;
+using RenbeNor.Domain.ViewModels.EmployeeStatus;
+using RenbeNor.Pages.Dashboard;
+using RenbeNor.Pages.EmployeeStatus;
+using RenbeNor.Tests.Helpers;
+
+namespace RenbeNor.Tests;
+
+/// <summary>Job 3: "/" shows the signed-in role's dashboard; job 8: My Status adds and deletes the day's entry.</summary>
+[Collection("backend")]
+public class DashboardAndStatusPageTests(Backend backend)
+{
+    [Theory]
+    [InlineData("admin@renbenor.local", "Total Productive Percent")]
+    [InlineData("hr@renbenor.local", "1. Karan Joshi")]
+    [InlineData("teamlead@renbenor.local", "Given Trainees feedback")]
+    [InlineData("employee@renbenor.local", "Select Month")]
+    public async Task TheHomePageShowsTheDashboardOfTheSignedInRole(string email, string shown)
+    {
+        using var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        await context.SignInAsync(email);
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<Home>());
+
+        page.WaitForAssertion(() => Assert.Contains(shown, page.Markup), TimeSpan.FromSeconds(15));
+        Assert.DoesNotContain(shown == "Total Productive Percent" ? "Attendance For" : "Total Productive Percent", page.Markup);
+    }
+
+    // The form re-renders as its loads finish; a change aimed at a replaced element is sent again.
+    private static async Task Change(Func<AngleSharp.Dom.IElement> find, string value)
+    {
+        for (int attempt = 1; ; attempt++)
+        {
+            try { await find().ChangeAsync(new() { Value = value }); return; }
+            catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 10) { await Task.Delay(100); }
+        }
+    }
+
+    [Fact]
+    public async Task MyStatusAddsTheEntryTypedInTheFormAndDeletesTheDay()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("employee@renbenor.local");
+        var page = context.Render<MyStatus>();
+        page.WaitForAssertion(() => Assert.Contains("Acme Billing Portal", page.Markup), TimeSpan.FromSeconds(10));
+
+        await page.Find("button.btn-primary.btn-wave").ClickAsync(new());
+        var modal = page.WaitForComponent<Modalbody>();
+        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
+        await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
+        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='M-202']")));
+        await Change(() => modal.FindAll("select")[1], "M-202");
+        await Change(() => modal.FindAll("select")[2], "3");
+        await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", "01:45")); // what app.js reports on blur
+        await modal.Find("textarea").ChangeAsync(new() { Value = "Reporting endpoint typed in the form" });
+        await modal.Find("form").SubmitAsync(); // the hidden submit button that triggerClick presses
+
+        var statuses = context.Services.GetRequiredService<IEmployeeStatusService>();
+        var today = new RequestStatusForDays { FromDate = DateTime.Today.ToString("yyyy-MM-dd"), ToDate = DateTime.Today.ToString("yyyy-MM-dd") };
+        var stored = Assert.Single((await statuses.GetEmployeeStatus(today)).Model.results);
+        Assert.Equal(("Reporting endpoint typed in the form", 1.45, "M-202"), (stored.Memo, stored.UpworkHours, stored.ModuleId));
+        page.WaitForAssertion(() => Assert.Contains("Reporting Endpoints", page.Find("tbody").TextContent));
+
+        await page.Find("td.maindate a:has(i.ri-delete-bin-line)").ClickAsync(new());
+        await page.Find("button.delete-yes").ClickAsync(new());
+        page.WaitForAssertion(() => Assert.DoesNotContain("Reporting Endpoints", page.Find("tbody").TextContent));
+        Assert.Empty((await statuses.GetEmployeeStatus(today)).Model.results);
+    }
+}
