@@ -14,6 +14,9 @@ namespace RenbeNor.Domain.Models.Toastr
         Dark,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
-        Information = Info
+        Information = Info,
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }

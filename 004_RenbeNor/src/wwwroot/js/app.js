@@ -43,6 +43,73 @@ window.gridOrListView = function () {
     });
 };
 
+// Phone boxes (onkeydown="allowOnlyDigits(event)"): digits, a leading +, and the editing keys; a
+// refused key is named in the #phoneError span beside the box.
+window.allowOnlyDigits = function (event) {
+    const error = document.getElementById('phoneError');
+    const key = event.key;
+    const allowed = key.length !== 1 || event.ctrlKey || event.metaKey || /[0-9]/.test(key)
+        || (key === '+' && event.target.selectionStart === 0 && !event.target.value.includes('+'));
+    if (!allowed) event.preventDefault();
+    if (error) error.textContent = allowed ? '' : 'Only digits are allowed.';
+};
+
+// The Clients page's view buttons: #listBtn shows the cards (#listContent), #GridBtn the table (#GridContent).
+document.addEventListener('click', event => {
+    const button = event.target.closest && event.target.closest('#GridBtn, #listBtn');
+    const layout = button && document.querySelector('.clients_layout');
+    if (layout) layout.classList.toggle('list-view', button.id === 'listBtn');
+});
+// --- Projects and project details (Pages/Common/Project, Components/HighchartsGraphs) ---
+
+// A row's status select (id "projectStatus_{id}") reports its changes to the page's
+// [JSInvokable] OnProjectStatusChange(value, projectId); attached once per element.
+window.attachOnChangeEventListener = function (elementId, dotNetRef) {
+    const el = document.getElementById(elementId);
+    if (!el || el.dataset.statusListener) return;
+    el.dataset.statusListener = '1';
+    const projectId = parseInt(elementId.substring(elementId.lastIndexOf('_') + 1), 10);
+    el.addEventListener('change', e => dotNetRef.invokeMethodAsync('OnProjectStatusChange', e.target.value, projectId));
+};
+
+// Clears a file input, so the name of a file already sent no longer shows.
+window.resetFileInput = function (id) {
+    const el = document.getElementById(id);
+    if (el) el.value = '';
+};
+
+// Downloads a base64 document under its name.
+window.DownloadFile = (fileName, base64) => window.saveAsFile(fileName, base64);
+
+// Opens a bootstrap modal by its id (the add-project form pre-filled from a lead).
+window.openUpsertStatusModal = id => window.showModalById(id);
+
+// Keypress filter of name inputs: letters, digits, spaces and . , & ( ) ' - _ # / only.
+window.validateInput = function (event) {
+    return event.key.length !== 1 || /^[A-Za-z0-9 .,&()'\-_#/]$/.test(event.key);
+};
+
+// ProjectDetailChart: billed hours per day ([year, month - 1, day], hours) as Highcharts columns.
+window.initializeChartForProjectDetails = function (jsonData) {
+    const points = JSON.parse(jsonData).map(p => [Date.UTC(p.x[0], p.x[1], p.x[2]), p.y]);
+    const message = document.getElementById('noRecordsMessage');
+    if (message) message.style.display = 'none';
+    Highcharts.chart('container', {
+        chart: { type: 'column' },
+        title: { text: 'Billed hours per day' },
+        credits: { enabled: false },
+        xAxis: { type: 'datetime' },
+        yAxis: { title: { text: 'Hours' }, min: 0 },
+        legend: { enabled: false },
+        series: [{ name: 'Billed hours', data: points }]
+    });
+};
+
+// ProjectDetailChart without data: shows its "No records found." line.
+window.displayNoRecordsMessage = function () {
+    const message = document.getElementById('noRecordsMessage');
+    if (message) message.style.display = 'block';
+};
 // --- Shared components (Components/CKEditor, DatePicker, Charts) ---
 
 // CKEditor 5 (classic build from npm) over a CKEditorBlazor textarea; edits go back through
