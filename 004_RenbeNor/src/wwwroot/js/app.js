@@ -683,3 +683,34 @@ window.detectHumanFace = async function (dataUrl) {
     const faces = await faceapi.detectAllFaces(image, new faceapi.TinyFaceDetectorOptions());
     return faces.length > 0;
 };
+
+// ----- Dashboards: charts drawn with Highcharts -----
+// Gaugeseries: the six-month productivity gauge (0-100) in #gaugeChartContainer.
+window.createChart = function () {
+    const band = (from, to, color) => ({ from, to, color, thickness: 70, borderColor: 'white', borderWidth: 2 });
+    const labels = { 10: 'VERY POOR', 30: 'POOR', 50: 'FAIR', 70: 'GOOD', 90: 'EXCELLENT' };
+    window.gaugeChart = Highcharts.chart('gaugeChartContainer', {
+        chart: { type: 'gauge', plotBackgroundColor: null, plotBorderWidth: 0, plotShadow: false, height: '84%' },
+        credits: { enabled: false },
+        title: { text: '' },
+        pane: { startAngle: -90, endAngle: 90, background: null, center: ['50%', '75%'], size: '100%' },
+        tooltip: { formatter: function () { return '<b>Productivity</b><br/>Percentage: ' + Highcharts.numberFormat(this.y, 2) + '%'; } },
+        yAxis: {
+            min: 0, max: 100, tickWidth: 0, tickInterval: 10, minorTickInterval: null, lineWidth: 0,
+            labels: { distance: 15, style: { color: 'black', fontSize: '10px', fontWeight: 'bold' }, formatter: function () { return labels[this.value] || ''; } },
+            plotBands: [band(0, 20, 'red'), band(20, 40, 'orange'), band(40, 60, 'yellow'), band(60, 80, 'lime'), band(80, 100, 'green')]
+        },
+        series: [{
+            name: 'Productivity', data: [0],
+            dataLabels: { format: 'Project Productivity: {y:.2f}%', borderWidth: 0, y: 20, style: { fontSize: '16px', fontWeight: 'bold', color: 'black' } },
+            dial: { radius: '50%', backgroundColor: 'black', baseWidth: 10, baseLength: '0%', rearLength: '0%' },
+            pivot: { backgroundColor: 'black', radius: 5 }
+        }]
+    });
+};
+
+window.updateChart = function (value) {
+    if (window.gaugeChart && window.gaugeChart.series) {
+        window.gaugeChart.series[0].setData([Math.min(100, value || 0)], true);
+    }
+};
