@@ -137,9 +137,25 @@ api.MapAccountEndpoints();
 api.MapEmployeeEndpoints();
 api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
+api.MapProjectEndpoints();
+api.MapProjectModuleEndpoints();
+api.MapProjectLookupEndpoints();
+api.MapSettingEndpoints();
+api.MapTraineeEndpoints();
+api.MapEmployeeStatusEndpoints();
+api.MapManagerDashboardEndpoints();
+api.MapHRDashboardEndpoints();
+api.MapTeamLeadDashboardEndpoints();
+api.MapSuperAdminDashboardEndpoints();
 api.MapClientEndpoints();
 api.MapUpworkProfileEndpoints();
 api.MapHolidayEndpoints();
+api.MapTeamStatusEndpoints();
+api.MapToDoEndpoints();
+api.MapReportsEndpoints();
+api.MapPerformanceReportEndpoints();
+api.MapLeadEndpoints();
+api.MapInvoiceEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -12,7 +12,19 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
-        /// <summary>The same as Error (the pages use both names).</summary>
-        Danger = Error
+        DangerTransparent,
+        /// <summary>Other spellings the pages use for the same kinds.</summary>
+        Failed = Error,
+        ERROR = Error,
+        error = Error,
+        SUCCESS = Success,
+        success = Success,
+        warning = Warning,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info,
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }
