@@ -1,5 +1,6 @@
 using Bunit;
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IProject;
@@ -57,7 +58,7 @@ public class ProjectTests(Backend backend)
         await page.WaitForAssertionAsync(() => Assert.Contains("Clinic Appointment Portal", page.Markup), Wait);
 
         var row = page.FindAll("tbody tr").First(r => r.TextContent.Contains("Status Board"));
-        row.QuerySelector("select")!.Change("1");
+        await row.QuerySelector("select")!.ChangeAsync(new ChangeEventArgs { Value = "1" });
 
         var projects = context.Services.GetRequiredService<IProjectService>();
         await page.WaitForAssertionAsync(() => Assert.DoesNotContain("Status Board", page.Markup), Wait); // the list shows open projects
@@ -72,12 +73,12 @@ public class ProjectTests(Backend backend)
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
         await page.WaitForAssertionAsync(() => Assert.Contains("Module Desk", page.Find("#projectTitle").TextContent), Wait);
 
-        page.Find("#AddModuleModal input.form-control").Change("Invoice export");
-        page.Find("#AddModuleModal input[type=number]").Change("24");
-        page.Find("#AddModuleModal #approvalDate").Change("2026-01-05");
-        page.Find("#AddModuleModal #deadline").Change("2026-02-20");
-        page.FindAll("#AddModuleModal select")[0].Change("In Progress");
-        page.FindAll("#AddModuleModal select")[1].Change("Pending");
+        await page.Find("#AddModuleModal input.form-control").ChangeAsync(new ChangeEventArgs { Value = "Invoice export" });
+        await page.Find("#AddModuleModal input[type=number]").ChangeAsync(new ChangeEventArgs { Value = "24" });
+        await page.Find("#AddModuleModal #approvalDate").ChangeAsync(new ChangeEventArgs { Value = "2026-01-05" });
+        await page.Find("#AddModuleModal #deadline").ChangeAsync(new ChangeEventArgs { Value = "2026-02-20" });
+        await page.FindAll("#AddModuleModal select")[0].ChangeAsync(new ChangeEventArgs { Value = "In Progress" });
+        await page.FindAll("#AddModuleModal select")[1].ChangeAsync(new ChangeEventArgs { Value = "Pending" });
         await page.Find("#AddModuleModal form").SubmitAsync();
 
         await page.WaitForAssertionAsync(() => Assert.Contains("Invoice export", page.Find("#modulesTable").TextContent), Wait);

@@ -1,9 +1,8 @@
 // The backend's stand-in for RenbeNor: the calls of other areas that the project pages make for
-// their forms (clients, sales persons, team leads / BDMs / managers, technologies, project members).
+// their forms (sales persons, team leads / BDMs / managers, technologies, project members).
 // Mapped here until those areas' own files answer them; each reads the users of the store and the
 // project collections of ProjectStore.cs. Every route needs a signed-in user (jwt).
 //
-//   GET  Client/GetClientListByDepartment[?departmentId]          -> [ { id, name } ] (no id: every client)
 //   GET  Employee/GetSalesPersonsList[?departmentId]              -> [ { departmentName, salesPersons: [ { id, name } ] } ]
 //        the BDMs grouped by department; 0 or none: every department
 //   GET  Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartment[?departmentId]
@@ -55,7 +54,6 @@ public static class ProjectLookupEndpoints
 
     public static RouteGroupBuilder MapProjectLookupEndpoints(this RouteGroupBuilder api)
     {
-        api.MapGet("Client/GetClientListByDepartment", GetClients).WithTags("Client").RequireAuthorization();
         api.MapGet("Employee/GetSalesPersonsList", GetSalesPersons).WithTags("Employee").RequireAuthorization();
         api.MapGet("Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartment", GetRoleLists).WithTags("Employee").RequireAuthorization();
         api.MapGet("Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartments", GetRoleListsByDepartments).WithTags("Employee").RequireAuthorization();
@@ -63,19 +61,6 @@ public static class ProjectLookupEndpoints
         api.MapGet("Setting/GetTeamMembersInProject", GetTeamMembers).WithTags("Setting").RequireAuthorization();
         api.MapPost("Setting/AddTeamMembersInProject", AddTeamMembers).WithTags("Setting").RequireAuthorization();
         return api;
-    }
-
-    private static IResult GetClients(int? departmentId, Store store)
-    {
-        lock (store.Gate)
-        {
-            List<SelectDto> list = store.Data.ProjectClients
-                .Where(c => departmentId is not > 0 || c.DepartmentId == departmentId)
-                .OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase)
-                .Select(c => new SelectDto(c.Id.ToString(), c.Name))
-                .ToList();
-            return Answer.Ok(list, list.Count == 0 ? "No clients found" : "Clients fetched successfully.");
-        }
     }
 
     private static IResult GetSalesPersons(int? departmentId, Store store)
