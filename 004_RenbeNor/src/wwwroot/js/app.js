@@ -109,6 +109,8 @@ window.initializeChartForProjectDetails = function (jsonData) {
 window.displayNoRecordsMessage = function () {
     const message = document.getElementById('noRecordsMessage');
     if (message) message.style.display = 'block';
+};
+
 // /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
 window.generatePdf = async function () {
     const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
@@ -536,34 +538,6 @@ window.loadContent = function () {
 };
 
 // ----- Dashboards: charts drawn with Highcharts -----
-// Gaugeseries: the six-month productivity gauge (0-100) in #gaugeChartContainer.
-window.createChart = function () {
-    const band = (from, to, color) => ({ from, to, color, thickness: 70, borderColor: 'white', borderWidth: 2 });
-    const labels = { 10: 'VERY POOR', 30: 'POOR', 50: 'FAIR', 70: 'GOOD', 90: 'EXCELLENT' };
-    window.gaugeChart = Highcharts.chart('gaugeChartContainer', {
-        chart: { type: 'gauge', plotBackgroundColor: null, plotBorderWidth: 0, plotShadow: false, height: '84%' },
-        credits: { enabled: false },
-        title: { text: '' },
-        pane: { startAngle: -90, endAngle: 90, background: null, center: ['50%', '75%'], size: '100%' },
-        tooltip: { formatter: function () { return '<b>Productivity</b><br/>Percentage: ' + Highcharts.numberFormat(this.y, 2) + '%'; } },
-        yAxis: {
-            min: 0, max: 100, tickWidth: 0, tickInterval: 10, minorTickInterval: null, lineWidth: 0,
-            labels: { distance: 15, style: { color: 'black', fontSize: '10px', fontWeight: 'bold' }, formatter: function () { return labels[this.value] || ''; } },
-            plotBands: [band(0, 20, 'red'), band(20, 40, 'orange'), band(40, 60, 'yellow'), band(60, 80, 'lime'), band(80, 100, 'green')]
-        },
-        series: [{
-            name: 'Productivity', data: [0],
-            dataLabels: { format: 'Project Productivity: {y:.2f}%', borderWidth: 0, y: 20, style: { fontSize: '16px', fontWeight: 'bold', color: 'black' } },
-            dial: { radius: '50%', backgroundColor: 'black', baseWidth: 10, baseLength: '0%', rearLength: '0%' },
-            pivot: { backgroundColor: 'black', radius: 5 }
-        }]
-    });
-};
-window.updateChart = function (value) {
-    if (window.gaugeChart && window.gaugeChart.series) {
-        window.gaugeChart.series[0].setData([Math.min(100, value || 0)], true);
-    }
-};
 // SuperAdminPieChart: a department's employees by experience range; ranges is the JSON of
 // [{ Range, Count }].
 window.initializeHighchartsAdmin = function (id, totalEmployees, ranges) {
@@ -626,4 +600,117 @@ window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmi
 // The add panel clears its hour boxes when its off-canvas closes.
 window.attachOffcanvasCloseListener = function (element, dotNetRef) {
     element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
+};
+// Reports: opens the tab whose pane has the given id (the admin reports' ?activeTab= link).
+window.setActiveTab = function (paneId) {
+    const link = document.querySelector('[data-bs-target="#' + paneId + '"]');
+    if (link) bootstrap.Tab.getOrCreateInstance(link).show();
+};
+
+// Performance report: a pie chart (Chart.js) of [{ label, value, color }] on the canvas with the
+// given id; null draws it empty. Redrawing replaces the chart already on that canvas.
+window.createPieChart = function (canvasId, items) {
+    const canvas = document.getElementById(canvasId);
+    if (!canvas) return;
+    const old = Chart.getChart(canvas);
+    if (old) old.destroy();
+    const data = items || [];
+    new Chart(canvas, {
+        type: 'pie',
+        data: {
+            labels: data.map(i => i.label),
+            datasets: [{ data: data.map(i => i.value), backgroundColor: data.map(i => i.color) }]
+        },
+        options: {
+            responsive: true,
+            plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
+        }
+    });
+};
+
+// ----- Invoices page (Pages/Common/Invoice) -----
+
+// The create form's date boxes open the browser's picker on any click (the page passes its
+// .NET reference, which the native inputs do not need).
+window.CreateInvoiceDateIssuedDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.CreateInvoiceDueDateDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.openDatePickersOnClick = function (scope) {
+    document.querySelectorAll(scope + ' input[type=date]:not([readonly])').forEach(input =>
+        input.onclick = () => input.showPicker && input.showPicker());
+};
+window.HideCreateInvoiceModal = id => window.hideModalById(id);
+window.HideInvoiceViewModal = id => window.hideModalById(id);
+window.showInvoiceModal = selector => {
+    const el = document.querySelector(selector);
+    if (el) bootstrap.Modal.getOrCreateInstance(el).show();
+};
+
+// Saves one element of the page as an A4 PDF named after the client: html2canvas draws it, jsPDF
+// pages it. Controls marked hidePrint are left out of the picture.
+window.captureElementScreenshot = async function (elementId, fileName) {
+    const el = document.getElementById(elementId);
+    if (!el) return;
+    const canvas = await html2canvas(el, { scale: 1.5, ignoreElements: e => e.classList && e.classList.contains('hidePrint') });
+    const pdf = new jspdf.jsPDF('p', 'mm', 'a4');
+    const width = pdf.internal.pageSize.getWidth(), pageHeight = pdf.internal.pageSize.getHeight();
+    const height = canvas.height * width / canvas.width;
+    const image = canvas.toDataURL('image/jpeg', 0.9);
+    for (let top = 0; top < height; top += pageHeight) {
+        if (top > 0) pdf.addPage();
+        pdf.addImage(image, 'JPEG', 0, -top, width, height);
+    }
+    pdf.save((fileName || 'Invoice') + '.pdf');
+};
+
+// ----- Lead comments page: keeps the highlighted mention in view -----
+window.scrollToHighlightedItem = function (index) {
+    const item = document.querySelector('#suggestedUsersContainer [data-index="' + index + '"]');
+    if (item) item.scrollIntoView({ block: 'nearest' });
+};
+
+// My profile: the page hands over its .NET reference, opens the hidden file input behind the camera
+// icon, and checks an uploaded photo for a human face before it is sent (face-api's tiny face
+// detector; its model files are copied into lib/face-api/model).
+window.dotNetReference = ref => { window.profileDotNetRef = ref; };
+window.triggerFileInput = () => document.getElementById('fileInput')?.click();
+window.detectHumanFace = async function (dataUrl) {
+    if (!faceapi.nets.tinyFaceDetector.isLoaded) {
+        await faceapi.nets.tinyFaceDetector.loadFromUri('lib/face-api/model');
+    }
+    const image = new Image();
+    image.src = dataUrl;
+    await image.decode();
+    const faces = await faceapi.detectAllFaces(image, new faceapi.TinyFaceDetectorOptions());
+    return faces.length > 0;
+};
+
+// ----- Dashboards: charts drawn with Highcharts -----
+// Gaugeseries: the six-month productivity gauge (0-100) in #gaugeChartContainer.
+window.createChart = function () {
+    const band = (from, to, color) => ({ from, to, color, thickness: 70, borderColor: 'white', borderWidth: 2 });
+    const labels = { 10: 'VERY POOR', 30: 'POOR', 50: 'FAIR', 70: 'GOOD', 90: 'EXCELLENT' };
+    window.gaugeChart = Highcharts.chart('gaugeChartContainer', {
+        chart: { type: 'gauge', plotBackgroundColor: null, plotBorderWidth: 0, plotShadow: false, height: '84%' },
+        credits: { enabled: false },
+        title: { text: '' },
+        pane: { startAngle: -90, endAngle: 90, background: null, center: ['50%', '75%'], size: '100%' },
+        tooltip: { formatter: function () { return '<b>Productivity</b><br/>Percentage: ' + Highcharts.numberFormat(this.y, 2) + '%'; } },
+        yAxis: {
+            min: 0, max: 100, tickWidth: 0, tickInterval: 10, minorTickInterval: null, lineWidth: 0,
+            labels: { distance: 15, style: { color: 'black', fontSize: '10px', fontWeight: 'bold' }, formatter: function () { return labels[this.value] || ''; } },
+            plotBands: [band(0, 20, 'red'), band(20, 40, 'orange'), band(40, 60, 'yellow'), band(60, 80, 'lime'), band(80, 100, 'green')]
+        },
+        series: [{
+            name: 'Productivity', data: [0],
+            dataLabels: { format: 'Project Productivity: {y:.2f}%', borderWidth: 0, y: 20, style: { fontSize: '16px', fontWeight: 'bold', color: 'black' } },
+            dial: { radius: '50%', backgroundColor: 'black', baseWidth: 10, baseLength: '0%', rearLength: '0%' },
+            pivot: { backgroundColor: 'black', radius: 5 }
+        }]
+    });
+};
+
+window.updateChart = function (value) {
+    if (window.gaugeChart && window.gaugeChart.series) {
+        window.gaugeChart.series[0].setData([Math.min(100, value || 0)], true);
+    }
 };
