@@ -137,6 +137,17 @@ api.MapAccountEndpoints();
 api.MapEmployeeEndpoints();
 api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
+api.MapProjectEndpoints();
+api.MapProjectModuleEndpoints();
+api.MapProjectLookupEndpoints();
+api.MapEmployeeStatusEndpoints();
+api.MapManagerDashboardEndpoints();
+api.MapHRDashboardEndpoints();
+api.MapTeamLeadDashboardEndpoints();
+api.MapSuperAdminDashboardEndpoints();
+api.MapClientEndpoints();
+api.MapUpworkProfileEndpoints();
+api.MapHolidayEndpoints();
 api.MapTeamStatusEndpoints();
 api.MapToDoEndpoints();
 

@@ -96,7 +96,7 @@ namespace RenbeNor.Api.Endpoints
     public sealed record WarningMailRequest(List<string> EmployeeId, string Description);
 
     /// <summary>TeamStatusEmployee / SelectModel { Id, Name }.</summary>
-    public sealed record TeamMemberDto(string Id, string Name);
+    public sealed record TeamStatusMemberDto(string Id, string Name);
 
     public static class TeamStatusEndpoints
     {
@@ -227,8 +227,8 @@ namespace RenbeNor.Api.Endpoints
         {
             lock (store.Gate)
             {
-                List<TeamMemberDto> list = TeamOf(store, string.IsNullOrEmpty(teamLeaderId) ? store.CurrentUser(http.User).Id : teamLeaderId)
-                    .Select(u => new TeamMemberDto(u.Id, u.UserName))
+                List<TeamStatusMemberDto> list = TeamOf(store, string.IsNullOrEmpty(teamLeaderId) ? store.CurrentUser(http.User).Id : teamLeaderId)
+                    .Select(u => new TeamStatusMemberDto(u.Id, u.UserName))
                     .ToList();
                 return Answer.Ok(list, list.Count == 0 ? "No team members found." : "Employees fetched successfully.");
             }

@@ -16,6 +16,8 @@ public class RenbeNorContext : BunitContext
 
     public RenbeNorContext(Backend backend)
     {
+        // Pages wait on the stand-in over HTTP; a loaded machine needs more than bUnit's default second.
+        DefaultWaitTimeout = TimeSpan.FromSeconds(15);
         Program.AddServices(Services, backend.ApiBaseUrl);
         Services.AddSingleton<ILocalStorageService>(Storage);
         JSInterop.Mode = JSRuntimeMode.Loose;

@@ -11,6 +11,12 @@ namespace RenbeNor.Domain.Models.Toastr
         Error,
         Warning,
         Info,
-        Dark
+        Dark,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info,
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }
