@@ -150,6 +150,10 @@ api.MapUpworkProfileEndpoints();
 api.MapHolidayEndpoints();
 api.MapTeamStatusEndpoints();
 api.MapToDoEndpoints();
+api.MapReportsEndpoints();
+api.MapPerformanceReportEndpoints();
+api.MapLeadEndpoints();
+api.MapInvoiceEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -12,6 +12,13 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
+        DangerTransparent,
+        /// <summary>Other spellings the pages use for the same two kinds.</summary>
+        Failed = Error,
+        ERROR = Error,
+        error = Error,
+        SUCCESS = Success,
+        success = Success,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,

@@ -43,36 +43,6 @@ window.gridOrListView = function () {
     });
 };
 
-// /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
-window.generatePdf = async function () {
-    const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
-    const doc = await PDFDocument.create();
-    const page = doc.addPage([600, 400]);
-    const { height } = page.getSize();
-    const font = await doc.embedFont(StandardFonts.Helvetica);
-    const fontSize = 30;
-    page.drawText('Hello, world!', { x: 50, y: height / 2 + fontSize / 2, size: fontSize, font, color: rgb(0, 0.53, 0.71) });
-    const blob = new Blob([await doc.save()], { type: 'application/pdf' });
-    const link = document.createElement('a');
-    link.href = URL.createObjectURL(blob);
-    link.download = 'document.pdf';
-    link.click();
-};
-
-// To-do page (TeamsToDos), after each render: the card's loader gives way once the boxes are drawn.
-window.loadTODOContent = function () {
-    document.querySelectorAll('.todo_layout').forEach(layout => {
-        const loader = layout.parentElement.querySelector('.loader');
-        if (loader) loader.style.display = 'none';
-    });
-};
-
-// To-do page, after the list is reloaded: each to-do box grows to its text.
-window.refreshTODOLayout = function () {
-    document.querySelectorAll('.todo_layout textarea').forEach(box => {
-        box.style.height = 'auto';
-        box.style.height = Math.max(box.scrollHeight, 100) + 'px';
-    });
 // Phone boxes (onkeydown="allowOnlyDigits(event)"): digits, a leading +, and the editing keys; a
 // refused key is named in the #phoneError span beside the box.
 window.allowOnlyDigits = function (event) {
@@ -139,6 +109,36 @@ window.initializeChartForProjectDetails = function (jsonData) {
 window.displayNoRecordsMessage = function () {
     const message = document.getElementById('noRecordsMessage');
     if (message) message.style.display = 'block';
+// /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
+window.generatePdf = async function () {
+    const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
+    const doc = await PDFDocument.create();
+    const page = doc.addPage([600, 400]);
+    const { height } = page.getSize();
+    const font = await doc.embedFont(StandardFonts.Helvetica);
+    const fontSize = 30;
+    page.drawText('Hello, world!', { x: 50, y: height / 2 + fontSize / 2, size: fontSize, font, color: rgb(0, 0.53, 0.71) });
+    const blob = new Blob([await doc.save()], { type: 'application/pdf' });
+    const link = document.createElement('a');
+    link.href = URL.createObjectURL(blob);
+    link.download = 'document.pdf';
+    link.click();
+};
+
+// To-do page (TeamsToDos), after each render: the card's loader gives way once the boxes are drawn.
+window.loadTODOContent = function () {
+    document.querySelectorAll('.todo_layout').forEach(layout => {
+        const loader = layout.parentElement.querySelector('.loader');
+        if (loader) loader.style.display = 'none';
+    });
+};
+
+// To-do page, after the list is reloaded: each to-do box grows to its text.
+window.refreshTODOLayout = function () {
+    document.querySelectorAll('.todo_layout textarea').forEach(box => {
+        box.style.height = 'auto';
+        box.style.height = Math.max(box.scrollHeight, 100) + 'px';
+    });
 };
 // --- Shared components (Components/CKEditor, DatePicker, Charts) ---
 
@@ -626,4 +626,69 @@ window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmi
 // The add panel clears its hour boxes when its off-canvas closes.
 window.attachOffcanvasCloseListener = function (element, dotNetRef) {
     element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
+};
+// Reports: opens the tab whose pane has the given id (the admin reports' ?activeTab= link).
+window.setActiveTab = function (paneId) {
+    const link = document.querySelector('[data-bs-target="#' + paneId + '"]');
+    if (link) bootstrap.Tab.getOrCreateInstance(link).show();
+};
+
+// Performance report: a pie chart (Chart.js) of [{ label, value, color }] on the canvas with the
+// given id; null draws it empty. Redrawing replaces the chart already on that canvas.
+window.createPieChart = function (canvasId, items) {
+    const canvas = document.getElementById(canvasId);
+    if (!canvas) return;
+    const old = Chart.getChart(canvas);
+    if (old) old.destroy();
+    const data = items || [];
+    new Chart(canvas, {
+        type: 'pie',
+        data: {
+            labels: data.map(i => i.label),
+            datasets: [{ data: data.map(i => i.value), backgroundColor: data.map(i => i.color) }]
+        },
+        options: {
+            responsive: true,
+            plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
+        }
+    });
+
+// ----- Invoices page (Pages/Common/Invoice) -----
+
+// The create form's date boxes open the browser's picker on any click (the page passes its
+// .NET reference, which the native inputs do not need).
+window.CreateInvoiceDateIssuedDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.CreateInvoiceDueDateDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.openDatePickersOnClick = function (scope) {
+    document.querySelectorAll(scope + ' input[type=date]:not([readonly])').forEach(input =>
+        input.onclick = () => input.showPicker && input.showPicker());
+};
+window.HideCreateInvoiceModal = id => window.hideModalById(id);
+window.HideInvoiceViewModal = id => window.hideModalById(id);
+window.showInvoiceModal = selector => {
+    const el = document.querySelector(selector);
+    if (el) bootstrap.Modal.getOrCreateInstance(el).show();
+};
+
+// Saves one element of the page as an A4 PDF named after the client: html2canvas draws it, jsPDF
+// pages it. Controls marked hidePrint are left out of the picture.
+window.captureElementScreenshot = async function (elementId, fileName) {
+    const el = document.getElementById(elementId);
+    if (!el) return;
+    const canvas = await html2canvas(el, { scale: 1.5, ignoreElements: e => e.classList && e.classList.contains('hidePrint') });
+    const pdf = new jspdf.jsPDF('p', 'mm', 'a4');
+    const width = pdf.internal.pageSize.getWidth(), pageHeight = pdf.internal.pageSize.getHeight();
+    const height = canvas.height * width / canvas.width;
+    const image = canvas.toDataURL('image/jpeg', 0.9);
+    for (let top = 0; top < height; top += pageHeight) {
+        if (top > 0) pdf.addPage();
+        pdf.addImage(image, 'JPEG', 0, -top, width, height);
+    }
+    pdf.save((fileName || 'Invoice') + '.pdf');
+};
+
+// ----- Lead comments page: keeps the highlighted mention in view -----
+window.scrollToHighlightedItem = function (index) {
+    const item = document.querySelector('#suggestedUsersContainer [data-index="' + index + '"]');
+    if (item) item.scrollIntoView({ block: 'nearest' });
 };
