@@ -6,7 +6,8 @@
 // attendanceRules. Seeded dates are given as "daysAgo" (0 = the day the stand-in starts), so the
 // dashboards of the current month always have data.
 //
-// Attendance of a day (Work.AttendanceCode): a leave entry -> "L"; biometric punches of 8 hours
+// Attendance of a day (Work.AttendanceCode): the code a team lead marked on Team Status
+// (attendanceMarks, TeamStatusEndpoints.cs); else a leave entry -> "L"; biometric punches of 8 hours
 // or more -> "P", of 4 to 8 hours -> "HA", shorter -> "A"; no punches on a weekend -> "WO", on a
 // past weekday -> "A"; today without punches and future days have none.
 // A day's potential (expected billable) hours are 8 for "P", 4 for "HA", else 0; productivity is
@@ -145,6 +146,12 @@ public static class Work
         if (day > DateTime.Today)
         {
             return null;
+        }
+
+        AttendanceMark mark = store.Data.AttendanceMarks.FirstOrDefault(a => a.UserId == user.Id && a.Date == day);
+        if (mark != null)
+        {
+            return mark.Code;
         }
 
         if (store.Data.EmployeeStatuses.Any(s => s.UserId == user.Id && s.Date == day && s.MarkAsLeave))

@@ -2,9 +2,10 @@
 // sees of the day's statuses of their team and the attendance they mark.
 //   GET TeamStatus/GetTeamStatusByTeamLead?filterByDate=yyyy-MM-dd&teamLeadId= (jwt)
 //       -> [ TeamStatusModel ]: per active member of the team (by name), one row per status entry of
-//       that day, or a single row with moduleId null when the member logged nothing; attendance is
-//       the code marked for that day ("P", "AB", "L", "HA", "HL", "SL") or null. No teamLeadId: the
-//       caller's team. A team with no members answers a null model.
+//       that day (this area's teamStatuses, then the entries of My Status, employeeStatuses), or a
+//       single row with moduleId null when the member logged nothing; attendance is the code marked
+//       for that day ("P", "AB", "L", "HA", "HL", "SL"), else "L" for a day My Status marks as leave,
+//       else null. No teamLeadId: the caller's team. A team with no members answers a null model.
 //   PUT TeamStatus/UpdateAttendanceStatus (jwt) { empId: [..], filterByDate, attendanceStatus 1..6 }
 //       -> [ { employeeId, date, attendance } ]: marks the day's attendance of each employee, codes
 //       1 P, 2 AB, 3 L, 4 HA, 5 HL, 6 SL. A Team Lead marks only their own team; Admin, HOD and
@@ -13,6 +14,9 @@
 //       mail is kept in the store (warningMails), one per call, naming its recipients.
 //   GET Employee/GetEmployeeListByTeamLead?teamLeaderId= (jwt) -> [ { id, name } ] of the team's
 //       active members by name (no teamLeaderId: the caller's team).
+//   GET Project/GetListOfOpenAssignedProjectsByTeamLeadId?teamLeadId=&departmentId= (jwt) -> [ { id,
+//       name } ] of the active open projects (Project area's store) the team lead is assigned to, of
+//       that department (0: any), by name; for the team scrum page.
 // Hours are h.mm numbers as the client writes them (2.30 = two and a half hours); billingHours is
 // upworkHours + fixedHours added as times.
 // Seed keys owned here: teamStatuses (the status entries this area shows), attendanceMarks and
@@ -98,6 +102,9 @@ namespace RenbeNor.Api.Endpoints
     /// <summary>TeamStatusEmployee / SelectModel { Id, Name }.</summary>
     public sealed record TeamLeadMemberDto(string Id, string Name);
 
+    /// <summary>OpenAssignedProjects { id, name }.</summary>
+    public sealed record OpenAssignedProjectDto(int Id, string Name);
+
     public static class TeamStatusEndpoints
     {
         /// <summary>Attendance codes by the number the page sends (1 present ... 6 short leave).</summary>
@@ -110,6 +117,7 @@ namespace RenbeNor.Api.Endpoints
             g.MapPut("UpdateAttendanceStatus", UpdateAttendanceStatus);
             g.MapPost("SendWarningMailToEmployees", SendWarningMail);
             api.MapGet("Employee/GetEmployeeListByTeamLead", GetEmployeeListByTeamLead).WithTags("TeamStatus").RequireAuthorization();
+            api.MapGet("Project/GetListOfOpenAssignedProjectsByTeamLeadId", GetOpenAssignedProjects).WithTags("TeamStatus").RequireAuthorization();
             return g;
         }
 
@@ -131,8 +139,11 @@ namespace RenbeNor.Api.Endpoints
                 var rows = new List<TeamStatusDto>();
                 foreach (User user in team)
                 {
-                    string attendance = store.Data.AttendanceMarks.FirstOrDefault(a => a.UserId == user.Id && a.Date == day.Date)?.Code;
-                    List<TeamStatusEntry> entries = store.Data.TeamStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date).OrderBy(s => s.Id).ToList();
+                    bool onLeave = store.Data.EmployeeStatuses.Any(s => s.UserId == user.Id && s.Date == day.Date && s.MarkAsLeave);
+                    string attendance = store.Data.AttendanceMarks.FirstOrDefault(a => a.UserId == user.Id && a.Date == day.Date)?.Code ?? (onLeave ? "L" : null);
+                    List<TeamStatusEntry> entries = store.Data.TeamStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date).OrderBy(s => s.Id)
+                        .Concat(store.Data.EmployeeStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date && !s.MarkAsLeave).OrderBy(s => s.Id).Select(s => FromMyStatus(store, s)))
+                        .ToList();
                     if (entries.Count == 0)
                     {
                         rows.Add(new TeamStatusDto(user.Id, user.Email, user.UserName, null, null, null, null, null, 0, 0, 0, 0, attendance, 0, 0, null, 0));
@@ -234,7 +245,45 @@ namespace RenbeNor.Api.Endpoints
             }
         }
 
+        private static IResult GetOpenAssignedProjects(string teamLeadId, int? departmentId, HttpContext http, Store store)
+        {
+            lock (store.Gate)
+            {
+                string leadId = string.IsNullOrEmpty(teamLeadId) ? store.CurrentUser(http.User).Id : teamLeadId;
+                List<OpenAssignedProjectDto> list = store.Data.Projects
+                    .Where(p => p.IsActive == 1 && p.ProjectStatus == 2 && p.EmployeeList.Contains(leadId)
+                        && (departmentId is null or 0 || p.DepartmentIds.Contains(departmentId.Value)))
+                    .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
+                    .Select(p => new OpenAssignedProjectDto(p.Id, p.Name))
+                    .ToList();
+                return Answer.Ok(list, list.Count == 0 ? "No open projects assigned." : "Open assigned projects fetched successfully.");
+            }
+        }
+
         // ----- helpers (call with Store.Gate held) -----
+
+        /// <summary>A status entry of My Status (EmployeeStatusStore.cs) with the names this area shows.</summary>
+        private static TeamStatusEntry FromMyStatus(Store store, EmployeeStatusEntry s)
+        {
+            StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == s.ProjectId);
+            return new TeamStatusEntry
+            {
+                Id = s.Id,
+                UserId = s.UserId,
+                Date = s.Date,
+                ProjectId = s.ProjectId,
+                ProjectName = project?.Name,
+                ClientName = project?.ClientName,
+                ModuleId = s.ModuleId,
+                ModuleName = store.Data.StatusModules.FirstOrDefault(m => m.Id == s.ModuleId)?.Name,
+                ProfileId = s.ProfileId ?? 0,
+                ProfileName = store.Data.StatusProfiles.FirstOrDefault(p => p.Id == s.ProfileId)?.Name,
+                Memo = s.Memo,
+                UpworkHours = s.UpworkHours,
+                FixedHours = s.FixedHours,
+                NonBillableHours = s.OfflineHours,
+            };
+        }
 
         private static List<User> TeamOf(Store store, string teamLeadId) =>
             store.Users.Where(u => u.IsActive == 1 && u.TeamAdminId == teamLeadId)
