@@ -140,6 +140,8 @@ api.MapFileEndpoints();
 api.MapProjectEndpoints();
 api.MapProjectModuleEndpoints();
 api.MapProjectLookupEndpoints();
+api.MapSettingEndpoints();
+api.MapTraineeEndpoints();
 api.MapEmployeeStatusEndpoints();
 api.MapManagerDashboardEndpoints();
 api.MapHRDashboardEndpoints();
