@@ -12,6 +12,12 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
+        /// <summary>The names the add-status panel uses for Error and Info.</summary>
+        Failure = Error,
+        Information = Info,
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error,
         DangerTransparent
     }
 }
