@@ -109,6 +109,8 @@ window.initializeChartForProjectDetails = function (jsonData) {
 window.displayNoRecordsMessage = function () {
     const message = document.getElementById('noRecordsMessage');
     if (message) message.style.display = 'block';
+};
+
 // /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
 window.generatePdf = async function () {
     const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
@@ -506,32 +508,6 @@ window.isElementFocusedInside = popup => !!popup && popup.contains(document.acti
             }
         });
     };
-// Reports: opens the tab whose pane has the given id (the admin reports' ?activeTab= link).
-window.setActiveTab = function (paneId) {
-    const link = document.querySelector('[data-bs-target="#' + paneId + '"]');
-    if (link) bootstrap.Tab.getOrCreateInstance(link).show();
-};
-
-// Performance report: a pie chart (Chart.js) of [{ label, value, color }] on the canvas with the
-// given id; null draws it empty. Redrawing replaces the chart already on that canvas.
-window.createPieChart = function (canvasId, items) {
-    const canvas = document.getElementById(canvasId);
-    if (!canvas) return;
-    const old = Chart.getChart(canvas);
-    if (old) old.destroy();
-    const data = items || [];
-    new Chart(canvas, {
-        type: 'pie',
-        data: {
-            labels: data.map(i => i.label),
-            datasets: [{ data: data.map(i => i.value), backgroundColor: data.map(i => i.color) }]
-        },
-        options: {
-            responsive: true,
-            plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
-        }
-    });
-};
 
 // ----- Dashboards: the team cards (ManagerDashboard, HRDashboard) -----
 // The cards of .employee_card_layout come absolutely placed at 0,0; refreshLayout stacks them in
@@ -652,4 +628,70 @@ window.triggerAddStatusClick = () => document.getElementById('AddStatusFormsubmi
 // The add panel clears its hour boxes when its off-canvas closes.
 window.attachOffcanvasCloseListener = function (element, dotNetRef) {
     element?.addEventListener('hidden.bs.offcanvas', () => dotNetRef.invokeMethodAsync('ResetValidationState'));
+};
+// Reports: opens the tab whose pane has the given id (the admin reports' ?activeTab= link).
+window.setActiveTab = function (paneId) {
+    const link = document.querySelector('[data-bs-target="#' + paneId + '"]');
+    if (link) bootstrap.Tab.getOrCreateInstance(link).show();
+};
+
+// Performance report: a pie chart (Chart.js) of [{ label, value, color }] on the canvas with the
+// given id; null draws it empty. Redrawing replaces the chart already on that canvas.
+window.createPieChart = function (canvasId, items) {
+    const canvas = document.getElementById(canvasId);
+    if (!canvas) return;
+    const old = Chart.getChart(canvas);
+    if (old) old.destroy();
+    const data = items || [];
+    new Chart(canvas, {
+        type: 'pie',
+        data: {
+            labels: data.map(i => i.label),
+            datasets: [{ data: data.map(i => i.value), backgroundColor: data.map(i => i.color) }]
+        },
+        options: {
+            responsive: true,
+            plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
+        }
+    });
+};
+
+// ----- Invoices page (Pages/Common/Invoice) -----
+
+// The create form's date boxes open the browser's picker on any click (the page passes its
+// .NET reference, which the native inputs do not need).
+window.CreateInvoiceDateIssuedDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.CreateInvoiceDueDateDatePicker = () => window.openDatePickersOnClick('#CreateInvoiceModal');
+window.openDatePickersOnClick = function (scope) {
+    document.querySelectorAll(scope + ' input[type=date]:not([readonly])').forEach(input =>
+        input.onclick = () => input.showPicker && input.showPicker());
+};
+window.HideCreateInvoiceModal = id => window.hideModalById(id);
+window.HideInvoiceViewModal = id => window.hideModalById(id);
+window.showInvoiceModal = selector => {
+    const el = document.querySelector(selector);
+    if (el) bootstrap.Modal.getOrCreateInstance(el).show();
+};
+
+// Saves one element of the page as an A4 PDF named after the client: html2canvas draws it, jsPDF
+// pages it. Controls marked hidePrint are left out of the picture.
+window.captureElementScreenshot = async function (elementId, fileName) {
+    const el = document.getElementById(elementId);
+    if (!el) return;
+    const canvas = await html2canvas(el, { scale: 1.5, ignoreElements: e => e.classList && e.classList.contains('hidePrint') });
+    const pdf = new jspdf.jsPDF('p', 'mm', 'a4');
+    const width = pdf.internal.pageSize.getWidth(), pageHeight = pdf.internal.pageSize.getHeight();
+    const height = canvas.height * width / canvas.width;
+    const image = canvas.toDataURL('image/jpeg', 0.9);
+    for (let top = 0; top < height; top += pageHeight) {
+        if (top > 0) pdf.addPage();
+        pdf.addImage(image, 'JPEG', 0, -top, width, height);
+    }
+    pdf.save((fileName || 'Invoice') + '.pdf');
+};
+
+// ----- Lead comments page: keeps the highlighted mention in view -----
+window.scrollToHighlightedItem = function (index) {
+    const item = document.querySelector('#suggestedUsersContainer [data-index="' + index + '"]');
+    if (item) item.scrollIntoView({ block: 'nearest' });
 };
