@@ -18,6 +18,6 @@ namespace RenbeNor.Domain.Models.Toastr
         /// <summary>The names the project pages use for Error.</summary>
         Danger = Error,
         Fail = Error,
-        DangerTransparent
+        DangerTransparent = Dark + 1
     }
 }

@@ -1,0 +1,137 @@
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IPerformance;
+using RenbeNor.Application.Interfaces.IServices.IReports;
+using RenbeNor.Domain.Common;
+using RenbeNor.Tests.Helpers;
+using HrReports = RenbeNor.Pages.HR.Report.Reports;
+using PerformancePage = RenbeNor.Pages.Manager.Performance.PerformanceReport;
+
+namespace RenbeNor.Tests;
+
+/// <summary>Reports (HR, admin, team lead) and performance reports, figured by the stand-in from its seeded time entries.</summary>
+[Collection("backend")]
+public class ReportsTests(Backend backend)
+{
+    private const string TeamLead = "f571c319-44ae-4060-adef-aea94b32fa45";
+    private const string Karan = "57fa1071-bafc-486d-9214-7e9b669b682d";
+    private const string Sneha = "6a9e8afc-1f85-47c4-8c94-3052d0e5c8fc";
+    private const string Rohit = "2ebb97e9-7379-422e-a4a5-1fb70b85356c";
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
+
+    /// <summary>The seed's "workdaysAgo": the n-th working day before the last one up to today.</summary>
+    private static DateTime WorkdaysAgo(int n)
+    {
+        var day = DateTime.Today;
+        while (Weekend(day)) day = day.AddDays(-1);
+        for (int i = 0; i < n; i++)
+        {
+            do day = day.AddDays(-1); while (Weekend(day));
+        }
+        return day;
+        static bool Weekend(DateTime d) => d.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday;
+    }
+
+    [Fact]
+    public async Task HrSearchesTheMonthlyReportAndExportsTheEmployeesReport()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("hr@renbenor.local");
+        var page = context.Render<HrReports>();
+        page.WaitForAssertion(() => Assert.Contains("Sneha Reddy", page.Find("#MonthlyReport tbody").TextContent), Wait);
+
+        page.Find("#MonthlyReport input[placeholder='Search Here']").Input("karan");
+        page.WaitForAssertion(() =>
+        {
+            var rows = page.FindAll("#MonthlyReport tbody tr");
+            Assert.Single(rows);
+            Assert.Contains("Karan Joshi", rows[0].TextContent);
+        }, Wait);
+
+        page.WaitForAssertion(() => Assert.Contains("Arjun Patel", page.Find("#EmployeesReport tbody").TextContent), Wait);
+        page.Find("#EmployeesReport button.btn-primary").Click();
+        page.WaitForAssertion(() => Assert.Contains(context.JSInterop.Invocations, i => i.Identifier == "saveAsFile" && (string)i.Arguments[0] == "EmployeesReport.xlsx"), Wait);
+    }
+
+    [Fact]
+    public async Task TeamLeadReportsKeepToTheTeamAndTheFiltersAndAddHoursAsHoursAndMinutes()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("teamlead@renbenor.local");
+        var reports = context.Services.GetRequiredService<IReportsService>();
+        var from = new DateTime(DateTime.Today.Year, 1, 1).AddYears(-1);
+
+        var rows = (await reports.GetReportsDetailsByTLAsync(new ReportsPaginationModel { ClientId = 3, FromDate = from, ToDate = DateTime.Today })).Model;
+        Assert.NotEmpty(rows);
+        Assert.All(rows, r => Assert.Equal("Fabrikam Logistics", r.ClientName));
+        Assert.DoesNotContain(rows, r => r.ApplicationUsersId == TeamLead);
+
+        var months = (await reports.GetMonthlyHoursReportByTLAsync(new ReportsPaginationModel { EmployeeId = Sneha, FromDate = from, ToDate = DateTime.Today })).Model;
+        var entries = (await reports.GetReportsDetailsByTLAsync(new ReportsPaginationModel { EmployeeId = Sneha, FromDate = from, ToDate = DateTime.Today })).Model;
+        int Minutes(double hm) => (int)hm * 60 + (int)Math.Round((hm - (int)hm) * 100);
+        Assert.Equal(entries.Sum(e => Minutes(e.NonBillableHours)), months.Sum(m => Minutes(m.TotalNonBillableHours!.Value)));
+        Assert.All(months, m => Assert.Equal(m.TotalUpworkHours + m.TotalFixedHours, m.TotalProductiveHours));
+    }
+
+    [Fact]
+    public async Task AttendanceShowsTheMarkOrTheLoggedHoursAndTheFullReportNeedsAnEmployee()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("hr@renbenor.local");
+        var reports = context.Services.GetRequiredService<IReportsService>();
+
+        async Task<(string Status, double Hours)> Day(string user, DateTime day)
+        {
+            var report = (await reports.GetEmployeesAttendenceReport(new HrReportsPaginationModel { Month = day.Month, Year = day.Year })).Model;
+            var entry = report.Results.Single(r => r.EmployeeId == user).AttendanceReports.Single(a => a.Day == day.Day);
+            return (entry.AttendanceStatus, entry.DayHours);
+        }
+
+        Assert.Equal(("SL", 0), await Day(Rohit, WorkdaysAgo(6)));
+        Assert.Equal(("HA", 4), await Day(Sneha, WorkdaysAgo(2)));
+        Assert.Equal("P", (await Day(Karan, WorkdaysAgo(3))).Status);
+
+        var monthly = await reports.GetMonthlyHoursReport(new ReportsPaginationModel { FromDate = DateTime.Today.AddMonths(-1), ToDate = DateTime.Today });
+        Assert.Null(monthly.Model);
+    }
+
+    [Fact]
+    public async Task TeamLeadsPerformanceReportShowsTheTeamsNumbers()
+    {
+        using var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        await context.SignInAsync("teamlead@renbenor.local");
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<PerformancePage>());
+
+        page.WaitForAssertion(() => Assert.Contains("Team Productivity", page.Markup), Wait);
+        page.WaitForAssertion(() =>
+        {
+            var team = page.FindAll("table")[1].QuerySelectorAll("tbody tr").Select(r => r.Children[0].TextContent).ToList();
+            Assert.Equal(["Arjun Patel", "Karan Joshi", "Rohit Das", "Sneha Reddy"], team);
+        }, Wait);
+        Assert.Contains("Top ", page.Markup);
+    }
+
+    [Fact]
+    public async Task ProductivityIsTheBilledShareOfAllHoursAndAnUnknownEmployeeIsRefused()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var performance = context.Services.GetRequiredService<IPerformanceService>();
+        var from = DateTime.Today.AddMonths(-2);
+
+        var summary = (await performance.GetEmployeeWorkedProjectSummaryAsync(Rohit, from, DateTime.Today)).Model.Single();
+        double Minutes(double hm) => (int)hm * 60 + Math.Round((hm - (int)hm) * 100);
+        double billed = Minutes(summary.UpworkHours) + Minutes(summary.FixedBillingHours);
+        Assert.Equal(Math.Round(billed * 100 / (billed + Minutes(summary.NonBillableHours)), 2), summary.ProductivityPercentage);
+
+        var attendance = (await performance.GetTeamAttendanceSummaryAsync(TeamLead, from, DateTime.Today)).Model;
+        Assert.Equal(100, Math.Round(attendance.PresentPercentage + attendance.LeavePercentage + attendance.AbsentPercentage));
+        Assert.True(attendance.LeavePercentage > 0);
+
+        var unknown = await performance.GetTeamProductivitySummaryAsync("nobody", from, DateTime.Today);
+        Assert.Equal(["Employee not found."], unknown.Message);
+    }
+}
