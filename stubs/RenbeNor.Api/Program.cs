@@ -140,6 +140,8 @@ api.MapFileEndpoints();
 api.MapProjectEndpoints();
 api.MapProjectModuleEndpoints();
 api.MapProjectLookupEndpoints();
+api.MapSettingEndpoints();
+api.MapTraineeEndpoints();
 api.MapEmployeeStatusEndpoints();
 api.MapManagerDashboardEndpoints();
 api.MapHRDashboardEndpoints();
@@ -152,6 +154,8 @@ api.MapTeamStatusEndpoints();
 api.MapToDoEndpoints();
 api.MapReportsEndpoints();
 api.MapPerformanceReportEndpoints();
+api.MapLeadEndpoints();
+api.MapInvoiceEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

@@ -1,6 +1,7 @@
 using AutoMapper;
 using RenbeNor.Domain.Models.Account;
 using RenbeNor.Domain.Models.Projects;
+using RenbeNor.Domain.Models.Employee;
 using RenbeNor.Domain.ViewModels.Account;
 
 namespace RenbeNor.Application.Mapper
@@ -15,6 +16,7 @@ namespace RenbeNor.Application.Mapper
             CreateMap<RegisterModel, RegisterVM>();
             CreateMap<UpdateProjectVM, ProjectViewModel>();
             CreateMap<ModuleDetails, ModuleDetails>();
+            CreateMap<EmployeeProfileDto, UpdateEmployeeByManager>();
         }
     }
 }
