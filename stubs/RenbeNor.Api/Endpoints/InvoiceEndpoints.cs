@@ -115,6 +115,10 @@ namespace RenbeNor.Api.Endpoints
             return g;
         }
 
+        /// <summary>A refused DELETE: the client reads its body as ResponseModel&lt;bool&gt;, so the model is false, not null.</summary>
+        private static IResult Refuse(int status, string message) =>
+            Results.Json(new Envelope<bool>(new List<string> { message }, false), statusCode: status);
+
         private static IResult Statuses(bool withAll) =>
             Answer.Ok((withAll ? InvoiceLists.PaymentStatuses.Prepend((Value: "0", Text: "All")) : InvoiceLists.PaymentStatuses)
                 .Select(s => new InvoiceSelectItemDto(s.Value, s.Text)).ToList(), "Payment statuses fetched successfully.");
@@ -248,10 +252,10 @@ namespace RenbeNor.Api.Endpoints
             StoredInvoice invoice = store.Data.Invoices.FirstOrDefault(i => i.Id == id);
             if (invoice == null || !Sees(me, invoice))
             {
-                return (null, Answer.Fail(StatusCodes.Status404NotFound, "Invoice not found."));
+                return (null, Refuse(StatusCodes.Status404NotFound, "Invoice not found."));
             }
 
-            return invoice.Status && locked != null ? (null, Answer.Fail(StatusCodes.Status400BadRequest, locked)) : (invoice, null);
+            return invoice.Status && locked != null ? (null, Refuse(StatusCodes.Status400BadRequest, locked)) : (invoice, null);
         }
 
         private static IResult UpdateInvoice(InvoiceInput input, HttpContext http, Store store)

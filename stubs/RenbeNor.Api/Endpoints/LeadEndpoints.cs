@@ -154,6 +154,10 @@ public static class LeadEndpoints
         return g;
     }
 
+    /// <summary>A refused DELETE: the client reads its body as ResponseModel&lt;bool&gt;, so the model is false, not null.</summary>
+    private static IResult Refuse(int status, string message) =>
+        Results.Json(new Envelope<bool>(new List<string> { message }, false), statusCode: status);
+
     private static IResult List(IEnumerable<(int Value, string Text)> items, string what) =>
         Answer.Ok(items.Select(i => new LeadListItemDto(i.Value.ToString(CultureInfo.InvariantCulture), i.Text)).ToList(), what + " fetched successfully.");
 
@@ -440,12 +444,12 @@ public static class LeadEndpoints
             StoredLead lead = Find(store, leadId);
             if (lead == null)
             {
-                return Answer.Fail(StatusCodes.Status404NotFound, "Lead not found.");
+                return Refuse(StatusCodes.Status404NotFound, "Lead not found.");
             }
 
             if (store.Data.LeadComments.Any(c => c.LeadId == lead.Id) && me.Role != Roles.Admin)
             {
-                return Answer.Fail(StatusCodes.Status400BadRequest, "This lead has comments; only an Admin can delete it.");
+                return Refuse(StatusCodes.Status400BadRequest, "This lead has comments; only an Admin can delete it.");
             }
 
             store.Data.LeadComments.RemoveAll(c => c.LeadId == lead.Id);
@@ -620,12 +624,12 @@ public static class LeadEndpoints
             StoredLeadComment comment = store.Data.LeadComments.FirstOrDefault(c => c.Id == commentId);
             if (comment == null)
             {
-                return Answer.Fail(StatusCodes.Status404NotFound, "Comment not found.");
+                return Refuse(StatusCodes.Status404NotFound, "Comment not found.");
             }
 
             if (comment.ApplicationUserId != me.Id && me.Role != Roles.Admin)
             {
-                return Answer.Fail(StatusCodes.Status400BadRequest, "You can delete only your own comments.");
+                return Refuse(StatusCodes.Status400BadRequest, "You can delete only your own comments.");
             }
 
             store.Data.LeadComments.Remove(comment);

@@ -1,0 +1,89 @@
+using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.ILead;
+using RenbeNor.Domain.Models.Lead;
+using RenbeNor.Tests.Helpers;
+
+namespace RenbeNor.Tests;
+
+/// <summary>The lead tracker (/LeadsTracker) and a lead's comments (/LeadsTracker/LeadComments/...).</summary>
+[Collection("backend")]
+public class LeadTests(Backend backend)
+{
+    private const string SalesPerson = "c19db436-418a-47f9-a239-6adef94a3b85"; // the seeded BDM
+    private const string TeamLead = "f571c319-44ae-4060-adef-aea94b32fa45";
+
+    private static LeadModel NewLead(string title, int status = 2, int platform = 3) => new()
+    {
+        LeadTitle = title, LeadLink = "https://jobs.example/" + title.Replace(' ', '-'), ClientName = "Test Client",
+        ClientCompanyName = "Test Co", Country = "USA", Description = "<p>Made by a test.</p>", SalesPersonId = SalesPerson,
+        HiringPlatform = platform, ProfileId = platform is 1 or 2 ? 1 : 0, FirstOfferValue = "$20/hr", SaleStage = 1,
+        TechStage = 0, CallStage = -1, FinalStage = -1, LeadStatus = status, Skills = "C#, Blazor", ApplicationDomains = "Finance",
+        DepartmentIds = new List<int> { 1 }, AssignedEmployeeId = new List<string> { TeamLead },
+    };
+
+    private static async Task<(RenbeNorContext Context, ILeadService Leads)> SignedIn(Backend backend, string email)
+    {
+        var context = new RenbeNorContext(backend);
+        await context.SignInAsync(email);
+        return (context, context.Services.GetRequiredService<ILeadService>());
+    }
+
+    private static async Task<LeadResponseModel> Find(ILeadService leads, string search, int status = 0) =>
+        (await leads.GetAllLeadsAsync(new LeadPaginationModel { SearchColumn = search, LeadStatus = status, PageSize = 50, PageNumber = 1 })).Model;
+
+    [Fact]
+    public async Task TheGridFiltersTheLeadsAndCountsThemByStatusPlatformAndPerson()
+    {
+        var (context, leads) = await SignedIn(backend, "bdm@renbenor.local");
+        using var _ = context;
+        string token = "Grid" + Guid.NewGuid().ToString("N")[..6];
+        await leads.SaveLeadAsync(NewLead(token + " open"));
+        var won = NewLead(token + " won", platform: 1);
+        won.AssignedEmployeeId.Add(SalesPerson);
+        await leads.SaveLeadAsync(won);
+        int wonId = (await Find(leads, token + " won")).results.leadDataGet.leadMainGridModel.Single().leadId;
+        await leads.UpdateLeadStatus(new UpdateLeadStatus { LeadId = wonId, LeadStatus = 3 }); // a new lead starts open
+
+        var all = await Find(leads, token);
+        var onlyWon = await Find(leads, token, status: 3);
+
+        Assert.Equal(2, all.totalCount);
+        var counts = all.results.leadDataGetCount;
+        Assert.Equal((1, 1, 1), (counts.leadByStatus.openLeadsCount, counts.leadByPlatform.directCount, counts.leadByPlatform.upworkFreelancerCount));
+        Assert.Equal((2, 1), (counts.leadBySalesPerson.Single().leadCount, counts.leadBySalesPerson.Single().wonCount));
+        Assert.Equal(("Neha Gupta", 2), (counts.leadByTechLeads.Single().assignedPersonName, counts.leadByTechLeads.Single().leadCount)); // only team leads
+        Assert.Equal(token + " won", onlyWon.results.leadDataGet.leadMainGridModel.Single().leadTitle);
+        var stored = (await leads.GetLeadDataByIdAsync(wonId.ToString())).Model;
+        Assert.Equal("5", stored.ApplicationDomains); // the id of "Finance" in the project domains
+    }
+
+    [Fact]
+    public async Task ADeadStatusNeedsALastCommentAndClosedOrCommentedLeadsAreAdminsToChange()
+    {
+        var (bdmContext, byBdm) = await SignedIn(backend, "bdm@renbenor.local");
+        var (adminContext, byAdmin) = await SignedIn(backend, "admin@renbenor.local");
+        using var _ = bdmContext;
+        using var __ = adminContext;
+        string title = "Closing " + Guid.NewGuid().ToString("N")[..6];
+        await byBdm.SaveLeadAsync(NewLead(title));
+        var lead = (await byBdm.GetLeadDataByIdAsync((await Find(byBdm, title)).results.leadDataGet.leadMainGridModel.Single().leadId.ToString())).Model;
+
+        var silent = await byBdm.UpdateLeadStatus(new UpdateLeadStatus { LeadId = lead.LeadId, LeadStatus = 6 });
+        var closed = await byBdm.UpdateLeadStatus(new UpdateLeadStatus { LeadId = lead.LeadId, LeadStatus = 6, LeadComment = "Failed the test task." });
+        lead.LeadTitle += " (edited)";
+        var editByBdm = await byBdm.UpdateLeadAsync(lead);
+        var editByAdmin = await byAdmin.UpdateLeadAsync(lead);
+        var deleteByBdm = await byBdm.DeleteLeadAsync(lead.LeadId.ToString());
+        var comment = (await byBdm.GetAllLeadCommentsByIdAsync(lead.LeadId.ToString(), "")).Model.Single();
+        var commentEditByAdmin = await byAdmin.UpdateLeadCommentbyIdAsync(new LeadCommmentUpdateModel { CommentId = comment.Id, NewComment = "Changed." });
+        var deleteByAdmin = await byAdmin.DeleteLeadAsync(lead.LeadId.ToString());
+
+        Assert.Equal((0, "Please add last comment."), (silent.Model, silent.Message.Single()));
+        Assert.Equal((1, "Failed the test task."), (closed.Model, comment.Comments));
+        Assert.Equal((false, true), (editByBdm.Model, editByAdmin.Model));
+        Assert.Equal((false, "This lead has comments; only an Admin can delete it."), (deleteByBdm.Model, deleteByBdm.Message.Single()));
+        Assert.Null(commentEditByAdmin.Model); // only its author edits a comment
+        Assert.True(deleteByAdmin.Model);
+        Assert.Equal(0, (await Find(byAdmin, title)).totalCount);
+    }
+}
