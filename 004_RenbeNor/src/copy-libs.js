@@ -13,11 +13,15 @@ const libs = {
   'highcharts/highcharts.js': 'highcharts/highcharts.js',
   'html2canvas/dist/html2canvas.min.js': 'html2canvas/html2canvas.min.js',
   'jspdf/dist/jspdf.umd.min.js': 'jspdf/jspdf.umd.min.js',
+  '@vladmandic/face-api/dist/face-api.js': 'face-api/face-api.js',
+  '@vladmandic/face-api/model/tiny_face_detector_model-weights_manifest.json': 'face-api/model/tiny_face_detector_model-weights_manifest.json',
+  '@vladmandic/face-api/model/tiny_face_detector_model.bin': 'face-api/model/tiny_face_detector_model.bin',
   'highcharts/highcharts-more.js': 'highcharts/highcharts-more.js',
   'remixicon/fonts/remixicon.css': 'remixicon/remixicon.css',
   'remixicon/fonts/remixicon.woff2': 'remixicon/remixicon.woff2',
   'remixicon/fonts/remixicon.woff': 'remixicon/remixicon.woff',
   'remixicon/fonts/remixicon.ttf': 'remixicon/remixicon.ttf',
+  'pdf-lib/dist/pdf-lib.min.js': 'pdf-lib/pdf-lib.min.js',
 };
 for (const [from, to] of Object.entries(libs)) {
   const target = path.join(__dirname, 'wwwroot', 'lib', to);

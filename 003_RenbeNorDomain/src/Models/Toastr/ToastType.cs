@@ -12,12 +12,14 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
-        /// <summary>Other spellings the pages use for the same two kinds.</summary>
+        DangerTransparent,
+        /// <summary>Other spellings the pages use for the same kinds.</summary>
         Failed = Error,
         ERROR = Error,
         error = Error,
         SUCCESS = Success,
         success = Success,
+        warning = Warning,
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,
