@@ -5,8 +5,9 @@
 // "projectTechnologies", "projectDomains". Uploaded documents live in "projectDocuments" (empty at
 // start) with their bytes in Store.Files.
 //
-// Hours follow the client's "hours.minutes" convention (SumDecimalTimes, FormatTime): 1.30 is one
-// hour thirty minutes. Sums are taken in minutes and written back in that form.
+// Hours follow the client's "hours.minutes" convention (SumDecimalTimes, FormatTime of the details
+// page): 1.30 is one hour thirty minutes. Sums are taken in minutes and written back in that form;
+// only the list's last-15-days figure is in decimal hours, as the list's own FormatTime reads it.
 namespace RenbeNor.Api;
 
 /// <summary>A project: the fields of UpdateProjectVM / ProjectModel the pages send and read.</summary>
@@ -186,7 +187,10 @@ public static class ProjectMath
             && (to == null || l.Date.Date <= to.Value.Date));
     }
 
-    /// <summary>Billed hours of the project in the 15 days up to today (the list's "Last 15 days" column).</summary>
+    /// <summary>
+    /// Billed hours of the project in the 15 days up to today (the list's "Last 15 days" column), in
+    /// decimal hours, since the list's FormatTime reads 1.5 as "01:30".
+    /// </summary>
     public static double Last15DaysBilling(Store store, int projectId, DateTime today) =>
-        FromMinutes(LogsOf(store, projectId, today.Date.AddDays(-14), today).Sum(BilledMinutes));
+        Math.Round(LogsOf(store, projectId, today.Date.AddDays(-14), today).Sum(BilledMinutes) / 60.0, 2);
 }
