@@ -137,6 +137,9 @@ api.MapAccountEndpoints();
 api.MapEmployeeEndpoints();
 api.MapUserProfileEndpoints();
 api.MapFileEndpoints();
+api.MapProjectEndpoints();
+api.MapProjectModuleEndpoints();
+api.MapProjectLookupEndpoints();
 api.MapSettingEndpoints();
 api.MapTraineeEndpoints();
 api.MapEmployeeStatusEndpoints();
@@ -147,6 +150,12 @@ api.MapSuperAdminDashboardEndpoints();
 api.MapClientEndpoints();
 api.MapUpworkProfileEndpoints();
 api.MapHolidayEndpoints();
+api.MapTeamStatusEndpoints();
+api.MapToDoEndpoints();
+api.MapReportsEndpoints();
+api.MapPerformanceReportEndpoints();
+api.MapLeadEndpoints();
+api.MapInvoiceEndpoints();
 
 // Any other /api call: 404 with the envelope, and a console line naming what is not there yet.
 api.MapFallback((HttpContext context) =>

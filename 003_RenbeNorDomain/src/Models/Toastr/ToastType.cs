@@ -12,6 +12,7 @@ namespace RenbeNor.Domain.Models.Toastr
         Warning,
         Info,
         Dark,
+        DangerTransparent,
         /// <summary>Other spellings the pages use for the same kinds.</summary>
         Failed = Error,
         ERROR = Error,
@@ -22,7 +23,8 @@ namespace RenbeNor.Domain.Models.Toastr
         /// <summary>The names the add-status panel uses for Error and Info.</summary>
         Failure = Error,
         Information = Info,
-        /// <summary>The same as Error (the pages use both names).</summary>
-        Danger = Error
+        /// <summary>The names the project pages use for Error.</summary>
+        Danger = Error,
+        Fail = Error
     }
 }

@@ -1,5 +1,6 @@
 using AutoMapper;
 using RenbeNor.Domain.Models.Account;
+using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Domain.Models.Employee;
 using RenbeNor.Domain.ViewModels.Account;
 
@@ -13,6 +14,8 @@ namespace RenbeNor.Application.Mapper
         public RegisterMappingProfile()
         {
             CreateMap<RegisterModel, RegisterVM>();
+            CreateMap<UpdateProjectVM, ProjectViewModel>();
+            CreateMap<ModuleDetails, ModuleDetails>();
             CreateMap<EmployeeProfileDto, UpdateEmployeeByManager>();
         }
     }
