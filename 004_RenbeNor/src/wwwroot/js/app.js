@@ -109,6 +109,8 @@ window.initializeChartForProjectDetails = function (jsonData) {
 window.displayNoRecordsMessage = function () {
     const message = document.getElementById('noRecordsMessage');
     if (message) message.style.display = 'block';
+};
+
 // /generate-pdf: a one-page PDF drawn with pdf-lib (window.PDFLib), downloaded as document.pdf.
 window.generatePdf = async function () {
     const { PDFDocument, StandardFonts, rgb } = window.PDFLib;
@@ -624,6 +626,7 @@ window.createPieChart = function (canvasId, items) {
             plugins: { tooltip: { callbacks: { label: c => c.label + ': ' + c.parsed + '%' } } }
         }
     });
+};
 
 // ----- Invoices page (Pages/Common/Invoice) -----
 
@@ -663,6 +666,7 @@ window.captureElementScreenshot = async function (elementId, fileName) {
 window.scrollToHighlightedItem = function (index) {
     const item = document.querySelector('#suggestedUsersContainer [data-index="' + index + '"]');
     if (item) item.scrollIntoView({ block: 'nearest' });
+};
 
 // My profile: the page hands over its .NET reference, opens the hidden file input behind the camera
 // icon, and checks an uploaded photo for a human face before it is sent (face-api's tiny face
