@@ -72,12 +72,12 @@ public class ProjectTests(Backend backend)
         var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
         await page.WaitForAssertionAsync(() => Assert.Contains("Module Desk", page.Find("#projectTitle").TextContent), Wait);
 
-        page.Find("#AddModuleModal input.form-control").Change("Invoice export");
-        page.Find("#AddModuleModal input[type=number]").Change("24");
-        page.Find("#AddModuleModal #approvalDate").Change("2026-01-05");
-        page.Find("#AddModuleModal #deadline").Change("2026-02-20");
-        page.FindAll("#AddModuleModal select")[0].Change("In Progress");
-        page.FindAll("#AddModuleModal select")[1].Change("Pending");
+        await page.Find("#AddModuleModal input.form-control").ChangeAsync(new() { Value = "Invoice export" });
+        await page.Find("#AddModuleModal input[type=number]").ChangeAsync(new() { Value = "24" });
+        await page.Find("#AddModuleModal #approvalDate").ChangeAsync(new() { Value = "2026-01-05" });
+        await page.Find("#AddModuleModal #deadline").ChangeAsync(new() { Value = "2026-02-20" });
+        await page.FindAll("#AddModuleModal select")[0].ChangeAsync(new() { Value = "In Progress" });
+        await page.FindAll("#AddModuleModal select")[1].ChangeAsync(new() { Value = "Pending" });
         await page.Find("#AddModuleModal form").SubmitAsync();
 
         await page.WaitForAssertionAsync(() => Assert.Contains("Invoice export", page.Find("#modulesTable").TextContent), Wait);

@@ -398,7 +398,7 @@ public static class ProjectEndpoints
         }
 
         if (string.IsNullOrWhiteSpace(input.Description)) errors.Add("Description is required");
-        if (store.Data.ProjectClients.All(c => c.Id != input.ClientId)) errors.Add("Please select a client.");
+        if (store.Data.Clients.All(c => c.IsDeleted || c.Id != input.ClientId)) errors.Add("Please select a client.");
         if (ProjectLists.ProjectStatuses.All(s => s.Value != input.ProjectStatus)) errors.Add("Project status must be Hold, Open, or Complete.");
         if (ProjectLists.BillingTypes.All(s => s.Value != input.IsBilling)) errors.Add("Select a valid billing type.");
         if (ProjectLists.HiringStatuses.All(s => s.Value != input.HiringStatus)) errors.Add("Select a valid hiring status.");
@@ -509,7 +509,7 @@ public static class ProjectEndpoints
         p.ApplicationDomains,
         p.DepartmentIds.ToList());
 
-    public static string ClientName(Store store, int clientId) => store.Data.ProjectClients.FirstOrDefault(c => c.Id == clientId)?.Name;
+    public static string ClientName(Store store, int clientId) => store.Data.Clients.FirstOrDefault(c => c.Id == clientId)?.Name;
 
     /// <summary>A date of the query: "yyyy-MM-dd" or the client's DateTime text; empty or unreadable gives null.</summary>
     public static DateTime? ParseDate(string text) =>

@@ -1,16 +1,14 @@
 // The backend's stand-in for RenbeNor: the calls of other areas that the project pages make for
-// their forms (clients, sales persons, team leads / BDMs / managers, technologies, project members).
+// their forms (sales persons, team leads / BDMs / managers, project members).
 // Mapped here until those areas' own files answer them; each reads the users of the store and the
 // project collections of ProjectStore.cs. Every route needs a signed-in user (jwt).
 //
-//   GET  Client/GetClientListByDepartment[?departmentId]          -> [ { id, name } ] (no id: every client)
 //   GET  Employee/GetSalesPersonsList[?departmentId]              -> [ { departmentName, salesPersons: [ { id, name } ] } ]
 //        the BDMs grouped by department; 0 or none: every department
 //   GET  Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartment[?departmentId]
 //        -> { teamLead: [ { id, name } ], bdm: [...], manager: [...] } (none: the caller's department)
 //   GET  Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartments?departmentId=1&departmentId=2
 //        -> [ { department, teamLead: [ { department, id, name } ], bdm: [...], manager: [...] } ]
-//   GET  UserProfile/GetTechnologyList                             -> [ { id, name } ]
 //   GET  Setting/GetTeamMembersInProject?projectId&departmentId   -> [ { fullName, employeeId } ] (department 0: all)
 //   POST Setting/AddTeamMembersInProject { projectId: [..], employeeId: [..] }
 //        -> { success: [...], failure: [...] }: each project's members become the ids sent (the forms
@@ -34,9 +32,6 @@ public sealed record DepartmentPersonDto(string Department, string Id, string Na
 /// <summary>AllDepartmentAssignedPersons.</summary>
 public sealed record DepartmentRolesDto(string Department, List<DepartmentPersonDto> Manager, List<DepartmentPersonDto> TeamLead, List<DepartmentPersonDto> Bdm);
 
-/// <summary>SelectList { Id, Name }.</summary>
-public sealed record TechnologyDto(int Id, string Name);
-
 /// <summary>GetTeamMembersInProject { fullName, employeeId }.</summary>
 public sealed record ProjectMemberRowDto(string FullName, string EmployeeId);
 
@@ -55,27 +50,12 @@ public static class ProjectLookupEndpoints
 
     public static RouteGroupBuilder MapProjectLookupEndpoints(this RouteGroupBuilder api)
     {
-        api.MapGet("Client/GetClientListByDepartment", GetClients).WithTags("Client").RequireAuthorization();
         api.MapGet("Employee/GetSalesPersonsList", GetSalesPersons).WithTags("Employee").RequireAuthorization();
         api.MapGet("Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartment", GetRoleLists).WithTags("Employee").RequireAuthorization();
         api.MapGet("Employee/GetProjectManagerOrTeamLeadOrBDMListByDepartments", GetRoleListsByDepartments).WithTags("Employee").RequireAuthorization();
-        api.MapGet("UserProfile/GetTechnologyList", GetTechnologies).WithTags("UserProfile").RequireAuthorization();
         api.MapGet("Setting/GetTeamMembersInProject", GetTeamMembers).WithTags("Setting").RequireAuthorization();
         api.MapPost("Setting/AddTeamMembersInProject", AddTeamMembers).WithTags("Setting").RequireAuthorization();
         return api;
-    }
-
-    private static IResult GetClients(int? departmentId, Store store)
-    {
-        lock (store.Gate)
-        {
-            List<SelectDto> list = store.Data.ProjectClients
-                .Where(c => departmentId is not > 0 || c.DepartmentId == departmentId)
-                .OrderBy(c => c.Name, StringComparer.OrdinalIgnoreCase)
-                .Select(c => new SelectDto(c.Id.ToString(), c.Name))
-                .ToList();
-            return Answer.Ok(list, list.Count == 0 ? "No clients found" : "Clients fetched successfully.");
-        }
     }
 
     private static IResult GetSalesPersons(int? departmentId, Store store)
@@ -124,18 +104,6 @@ public static class ProjectLookupEndpoints
 
     private static IEnumerable<User> ActiveUsers(Store store, params string[] roles) =>
         store.Users.Where(u => u.IsActive == 1 && roles.Contains(u.Role));
-
-    private static IResult GetTechnologies(Store store)
-    {
-        lock (store.Gate)
-        {
-            List<TechnologyDto> list = store.Data.ProjectTechnologies
-                .OrderBy(t => t.Name, StringComparer.OrdinalIgnoreCase)
-                .Select(t => new TechnologyDto(t.Id, t.Name))
-                .ToList();
-            return Answer.Ok(list, "Technologies fetched successfully.");
-        }
-    }
 
     private static IResult GetTeamMembers(int? projectId, int? departmentId, Store store)
     {

@@ -1,9 +1,9 @@
 // The backend's stand-in for RenbeNor: the records of the Project and ProjectModule areas and the
 // sums the project pages show.
 //
-// Seed keys (seed.json): "projects", "projectModules", "projectWorkLogs", "projectClients",
-// "projectTechnologies", "projectDomains". Uploaded documents live in "projectDocuments" (empty at
-// start) with their bytes in Store.Files.
+// Seed keys (seed.json): "projects", "projectModules", "projectWorkLogs", "projectTechnologies",
+// "projectDomains"; a project's client is one of the Client area's (ClientEndpoints.cs). Uploaded
+// documents live in "projectDocuments" (empty at start) with their bytes in Store.Files.
 //
 // Hours follow the client's "hours.minutes" convention (SumDecimalTimes, FormatTime of the details
 // page): 1.30 is one hour thirty minutes. Sums are taken in minutes and written back in that form;
@@ -100,14 +100,6 @@ public sealed class ProjectWorkLog
     public double OfflineHours { get; set; }
 }
 
-/// <summary>A client the project forms offer (SelectModel { Id, Name }) and its department.</summary>
-public sealed class ProjectClient
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-    public int DepartmentId { get; set; }
-}
-
 /// <summary>A document uploaded to a project (FileUpload { fileId, FileName }).</summary>
 public sealed class ProjectDocument
 {
@@ -138,7 +130,6 @@ public sealed partial class SeedData
     public List<StoredProject> Projects { get; set; } = new();
     public List<StoredModule> ProjectModules { get; set; } = new();
     public List<ProjectWorkLog> ProjectWorkLogs { get; set; } = new();
-    public List<ProjectClient> ProjectClients { get; set; } = new();
     public List<ProjectDocument> ProjectDocuments { get; set; } = new();
     public List<ProjectDomain> ProjectDomains { get; set; } = new();
     public List<ProjectTechnology> ProjectTechnologies { get; set; } = new();
