@@ -15,6 +15,9 @@
 //   GET UserProfile/GetUserToolsById?id, GetUserProjectsById?id -> one of them
 //   POST UserProfile/AddUserTool, AddUserWorkedProject; PUT UpdateUserTool, UpdateUserWorkedProject
 //       -> the stored record; DELETE DeleteUserTool?userToolId, DeleteUserWorkedProject?userProjectID -> true
+// Another user's profile (UserProfileService, though under EmployeeStatus/):
+//   GET EmployeeStatus/GetEmployeeStatusByManager?Month&Year&EmployeeId&departmentId -> [ GetEmployeeStatus ]
+//       the employee's status entries of that month, newest first; for the employee and who manages them
 using System.Globalization;
 using System.Text.RegularExpressions;
 using RenbeNor.Api.Infrastructure;
@@ -77,6 +80,11 @@ public sealed record ProfileDto(
     string Address,
     int? ExperienceOnJoining);
 
+/// <summary>GetEmployeeStatus: one status entry as another user's profile lists it.</summary>
+public sealed record ProfileStatusDto(
+    DateTime Date, string Name, string ProjectName, string ClientName, string ModuleName, string ProfileName, string Memo,
+    double UpworkHours, double FixedHours, double OfflineHours, DateTime StatusSubmitDate, int ProfileID);
+
 /// <summary>UpdateProfileImage without the file.</summary>
 public sealed record ProfileImageDto(string Id);
 
@@ -102,6 +110,7 @@ public static class UserProfileEndpoints
         g.MapPost("AddUserWorkedProject", AddUserWorkedProject).RequireAuthorization();
         g.MapPut("UpdateUserWorkedProject", UpdateUserWorkedProject).RequireAuthorization();
         g.MapDelete("DeleteUserWorkedProject", DeleteUserWorkedProject).RequireAuthorization();
+        api.MapGet("EmployeeStatus/GetEmployeeStatusByManager", GetEmployeeStatusByManager).WithTags("UserProfile").RequireAuthorization();
         return g;
     }
 
@@ -552,5 +561,33 @@ public static class UserProfileEndpoints
         if (string.IsNullOrWhiteSpace(text)) return null;
         if (DateTime.TryParseExact(text, new[] { "MM/dd/yyyy", "M/d/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out DateTime d)) return d;
         return DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AllowWhiteSpaces, out d) ? d : null;
+    }
+
+    private static IResult GetEmployeeStatusByManager(int month, int year, string employeeId, HttpContext http, Store store)
+    {
+        lock (store.Gate)
+        {
+            User me = store.CurrentUser(http.User);
+            User employee = store.FindUser(employeeId);
+            if (employee == null || (employee.Id != me.Id && !EmployeeEndpoints.CanManage(store, me, employee)))
+            {
+                return Answer.GetFail("No status found.");
+            }
+
+            List<ProfileStatusDto> list = store.Data.EmployeeStatuses
+                .Where(e => e.UserId == employee.Id && e.Date.Year == year && e.Date.Month == month)
+                .OrderByDescending(e => e.Date).ThenBy(e => e.Id)
+                .Select(e =>
+                {
+                    StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == e.ProjectId);
+                    return new ProfileStatusDto(
+                        e.Date, employee.UserName, e.MarkAsLeave ? "Leave" : project?.Name, project?.ClientName,
+                        store.Data.StatusModules.FirstOrDefault(m => m.Id == e.ModuleId)?.Name,
+                        store.Data.StatusProfiles.FirstOrDefault(p => p.Id == e.ProfileId)?.Name ?? "No Profile",
+                        e.Memo, e.UpworkHours, e.FixedHours, e.OfflineHours, e.Date, e.ProfileId ?? 0);
+                })
+                .ToList();
+            return Answer.Ok(list, list.Count == 0 ? "No status found." : "Status fetched successfully.");
+        }
     }
 }
