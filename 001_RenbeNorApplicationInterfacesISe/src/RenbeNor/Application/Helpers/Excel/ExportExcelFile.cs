@@ -18,7 +18,8 @@ namespace RenbeNor.Application.Helpers.Excel
 
         /// <summary>
         /// The file is "{fileName}.xlsx" with one sheet; each row's values go into the columns in
-        /// the order of the headers.
+        /// the order of the headers. No AutoFitColumns: EPPlus 4.5 measures text with
+        /// System.Drawing, which the browser does not have.
         /// </summary>
         public static async Task ExportToExcelAsync(string fileName, List<string> sheetHeaders, List<object[]> rows)
         {
@@ -44,7 +45,6 @@ namespace RenbeNor.Application.Helpers.Excel
                 }
             }
 
-            worksheet.Cells.AutoFitColumns();
             await jsInterop.SaveAsFileAsync(fileName + ".xlsx", Convert.ToBase64String(package.GetAsByteArray()));
         }
     }
