@@ -23,6 +23,8 @@ public class App : ComponentBase
     public string managerId { get; set; }
     [Inject]
     private AdminService adminService { get; set; }
+    [Inject]
+    private RenbeNor.Infrastructure.Services.SyncUserProfileService syncUserProfileService { get; set; }
     IDisposable _onChangeSubscription;
 
     /// <summary>
@@ -109,6 +111,8 @@ public class App : ComponentBase
         // This subscribes before the profile load, so a change raised during that await is still
         // handled. The lambda is never removed from OnChange.
         adminService.OnChange += async () => await HandleOnChange();
+        // A sign-in after the start loads the new user's profile too.
+        authenticationStateProvider.AuthenticationStateChanged += async _ => { await GetUserProfileData(); syncUserProfileService.SyncProfile(); };
         await GetUserProfileData();
     }
 
