@@ -4,9 +4,11 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.ITeamLead;
 using RenbeNor.Application.Interfaces.IServices.IToDos;
+using RenbeNor.Application.Interfaces.IServices.IUserProfile;
 using RenbeNor.Domain.Models.ToDos;
 using RenbeNor.Infrastructure.Services.ToastService;
 using RenbeNor.Pages.Common.ToDos;
+using RenbeNor.Pages.TeamLead.Scrum;
 using RenbeNor.Pages.TeamLead.Status;
 using RenbeNor.Tests.Helpers;
 using static RenbeNor.Domain.ViewModels.TeamStatus.TeamStatusVM;
@@ -28,14 +30,33 @@ public class TeamStatusTests(Backend backend)
         var page = context.Render<TeamStatus>();
         page.WaitForState(() => page.Markup.Contains("Showing 1 to"), TimeSpan.FromSeconds(10));
 
-        page.Find($"input[name=checkbox_{Karan}]").Input(true);
-        page.FindAll("button").First(b => b.TextContent == "A").Click();
+        await page.InvokeAsync(() => page.Find($"input[name=checkbox_{Karan}]").Input(true));
+        await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent == "A").Click());
         page.WaitForAssertion(() => Assert.Contains("absent_row", page.Find($"input[name=checkbox_{Karan}]").Closest(".user_statusbox")!.ClassName), TimeSpan.FromSeconds(10));
 
-        page.Find($"input[name=checkbox_{Rohit}]").Input(true);
-        page.FindAll("button").First(b => b.TextContent.Contains("Send Warning Mail")).Click();
+        await page.InvokeAsync(() => page.Find($"input[name=checkbox_{Rohit}]").Input(true));
+        await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent.Contains("Send Warning Mail")).Click());
         var toasts = context.Services.GetRequiredService<ToastService>();
         page.WaitForAssertion(() => Assert.Contains(toasts.GetToasts(), t => t.Message == "Warning mail sent to Rohit Das."), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task TheScrumGivesAMemberTheRewardChosenInItsForm()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("teamlead@renbenor.local");
+        var page = context.Render<TeamLeadscrum>();
+        page.WaitForState(() => page.FindAll(".developers_table tbody tr").Any(r => r.TextContent.Contains("Karan Joshi")), TimeSpan.FromSeconds(15));
+
+        // The page keeps loading its other cards meanwhile, so each element is found and used in one go.
+        await page.InvokeAsync(() => page.FindAll(".developers_table tbody tr").First(r => r.TextContent.Contains("Karan Joshi")).QuerySelector("a.action_successLink")!.Click());
+        page.WaitForState(() => page.Find("#RewardAwards h4").TextContent.Contains("Karan"), TimeSpan.FromSeconds(10));
+        await page.InvokeAsync(() => page.Find("#RewardAwards input[type=radio][value='2']").Change("2"));
+        await page.InvokeAsync(() => page.Find("#RewardAwards textarea").Change("Closed the stock sync conflicts."));
+        await page.InvokeAsync(() => page.Find("#RewardAwards form").SubmitAsync());
+
+        var profile = await context.Services.GetRequiredService<IUserProfileService>().GetEmployeeProfileById(Karan, 1);
+        Assert.Contains(profile.Model.userBadges, b => b.BadgeId == 2 && b.BadgeDescription == "Closed the stock sync conflicts.");
     }
 
     [Fact]
