@@ -1,6 +1,13 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.ILead;
+using RenbeNor.Components.CKEditor;
 using RenbeNor.Domain.Models.Lead;
+using RenbeNor.Pages.Manager.LeadTracker;
 using RenbeNor.Tests.Helpers;
 
 namespace RenbeNor.Tests;
@@ -30,6 +37,49 @@ public class LeadTests(Backend backend)
 
     private static async Task<LeadResponseModel> Find(ILeadService leads, string search, int status = 0) =>
         (await leads.GetAllLeadsAsync(new LeadPaginationModel { SearchColumn = search, LeadStatus = status, PageSize = 50, PageNumber = 1 })).Model;
+
+    [Fact]
+    public async Task ALeadTypedIntoTheAddFormIsStoredAndListed()
+    {
+        using var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        context.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
+        await context.SignInAsync("admin@renbenor.local");
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<LeadsTracker>());
+        page.WaitForAssertion(() => Assert.Contains("E-commerce storefront rebuild", page.Find("table.Lead_table").TextContent));
+        IElement Field(string label, string control) => page.FindAll("#AddLeadModal .form-group")
+            .First(g => g.QuerySelector("label")?.TextContent.Trim() == label).QuerySelector(control);
+        async Task Pick(string label, string text)
+        {
+            await page.InvokeAsync(() => Field(label, "input.autocomplete-input").InputAsync(new ChangeEventArgs { Value = text }));
+            page.WaitForAssertion(() => Assert.NotNull(Field(label, ".autocomplete-result")));
+            await page.InvokeAsync(() => Field(label, ".autocomplete-result").MouseDownAsync(new()));
+        }
+
+        await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent == "Add Lead").Click());
+        await page.InvokeAsync(() => Field("Lead Title", "input").Change("Route planner app"));
+        await page.InvokeAsync(() => Field("Link", "input").Change("https://jobs.example/route-planner"));
+        await page.InvokeAsync(() => Field("Client Name", "input").Change("Omar Haddad"));
+        await page.InvokeAsync(() => page.Find("#AddLeadModal .client_Company_name input").Change("Haddad Freight"));
+        await page.InvokeAsync(() => Field("Sale Person", "select").Change(SalesPerson));
+        await page.InvokeAsync(() => Field("Lead Platform", "select").Change("3"));
+        await page.InvokeAsync(() => page.Find("#AddLeadModal #amountInput").Change("35"));
+        await page.InvokeAsync(() => Field("Country", "select").Change("UAE"));
+        await Pick("Skills Set", "Blazor");
+        await Pick("Application Domains", "Logistics");
+        await page.InvokeAsync(() => page.FindComponents<CKEditorBlazor>()[0].Instance.EditorDataChanged("<p>Routes for 40 vans.</p>"));
+        await page.InvokeAsync(() => Field("Sale Stage", "select").Change("1"));
+        await Pick("Assigned To", "Neha");
+        await page.InvokeAsync(() => Field("Current Status", "select").Change("4"));
+        await page.InvokeAsync(() => page.Find("#AddLeadModal form").SubmitAsync());
+
+        page.WaitForAssertion(() => Assert.Contains("Route planner app", page.Find("table.Lead_table").TextContent));
+        var leads = context.Services.GetRequiredService<ILeadService>();
+        int id = (await Find(leads, "Route planner app")).results.leadDataGet.leadMainGridModel.Single().leadId;
+        var stored = (await leads.GetLeadDataByIdAsync(id.ToString())).Model;
+        Assert.Equal(("Omar Haddad", "$35", "UAE", "Blazor", "2", 4), (stored.ClientName, stored.FirstOfferValue, stored.Country, stored.Skills, stored.ApplicationDomains, stored.LeadStatus));
+        Assert.Equal(TeamLead, stored.AssignedEmployeeId.Single());
+    }
 
     [Fact]
     public async Task TheGridFiltersTheLeadsAndCountsThemByStatusPlatformAndPerson()

@@ -10,7 +10,7 @@
 //       Id may name someone the caller manages; a designation of another role is for managers only
 //   PUT UserProfile/UpdateProfileImage (form: Id, ProfileImage file) -> { id }
 //   PUT UserProfile/UpdateUserEmail { email }        -> the new email
-//   (UserProfile/GetTechnologyList, the project forms' technologies, is answered in ProjectLookupEndpoints.cs.)
+//   GET UserProfile/GetTechnologyList                -> [ { id, name } ] by name (the project forms' technologies)
 //   GET UserProfile/GetUserTools, GetUserProjects    -> [ UserTool ], [ UserWorkedProject ]
 //   GET UserProfile/GetUserToolsById?id, GetUserProjectsById?id -> one of them
 //   POST UserProfile/AddUserTool, AddUserWorkedProject; PUT UpdateUserTool, UpdateUserWorkedProject
@@ -92,6 +92,7 @@ public static class UserProfileEndpoints
         g.MapPut("UpdateProfile", UpdateProfile).RequireAuthorization();
         g.MapPut("UpdateProfileImage", UpdateProfileImage).RequireAuthorization();
         g.MapPut("UpdateUserEmail", UpdateUserEmail).RequireAuthorization();
+        g.MapGet("GetTechnologyList", GetTechnologyList).RequireAuthorization();
         g.MapGet("GetUserTools", GetUserTools).RequireAuthorization();
         g.MapGet("GetUserToolsById", GetUserToolById).RequireAuthorization();
         g.MapPost("AddUserTool", AddUserTool).RequireAuthorization();
@@ -312,6 +313,14 @@ public static class UserProfileEndpoints
 
             me.Email = email;
             return Answer.Ok(email, "Email updated successfully.");
+        }
+    }
+
+    private static IResult GetTechnologyList(Store store)
+    {
+        lock (store.Gate)
+        {
+            return Answer.Ok(store.Data.ProjectTechnologies.OrderBy(t => t.Name, StringComparer.OrdinalIgnoreCase).ToList(), "Technologies fetched successfully.");
         }
     }
 

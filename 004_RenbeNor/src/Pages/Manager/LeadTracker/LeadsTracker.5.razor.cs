@@ -27,6 +27,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
 using RenbeNor.Components.CKEditor;
+using RenbeNor.Components.Autocomplete;
 
 namespace RenbeNor.Pages.Manager.LeadTracker
 {
