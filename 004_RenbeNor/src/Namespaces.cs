@@ -77,13 +77,11 @@ namespace RenbeNor.Domain.Entities.ApplicationCountries { }
 namespace RenbeNor.Domain.Entities.Projects { }
 namespace RenbeNor.Domain.Entities.TimeSheet { }
 namespace RenbeNor.Domain.Entities.UserProfile { }
-namespace RenbeNor.Domain.Enum { }
 namespace RenbeNor.Domain.HelperModels { }
 namespace RenbeNor.Domain.IdentityModels { }
 namespace RenbeNor.Domain.Models.ActionTypes { }
 namespace RenbeNor.Domain.Models.Auth { }
 namespace RenbeNor.Domain.Models.Cases { }
-namespace RenbeNor.Domain.Models.Client { }
 namespace RenbeNor.Domain.Models.Common { }
 namespace RenbeNor.Domain.Models.Company { }
 namespace RenbeNor.Domain.Models.Compnay { }
@@ -93,7 +91,6 @@ namespace RenbeNor.Domain.Models.Institution { }
 namespace RenbeNor.Domain.Models.Jobs { }
 namespace RenbeNor.Domain.Models.Location { }
 namespace RenbeNor.Domain.Models.Notification { }
-namespace RenbeNor.Domain.Models.Project { }
 namespace RenbeNor.Domain.Models.Project_Campaign { }
 namespace RenbeNor.Domain.Models.Referral { }
 namespace RenbeNor.Domain.Models.Resource { }
@@ -145,7 +142,6 @@ namespace RenbeNor.Domain.Models.MyProfile.Interview { }
 namespace RenbeNor.Infrastructure.Services.MyProfile.InterviewProcess { }
 namespace RenbeNor.Pages.InductionProgram.Platform { }
 namespace RenbeNor.Application.Models.Employee { }
-namespace RenbeNor.Application.Constants { }
 namespace RenbeNor.Application.Helpers.StateManagement { }
 namespace RenbeNor.Application.ProjectAssigned.Commands.AddUserTool { }
 namespace RenbeNor.Application.ProjectAssigned.Commands.AddUserWorked { }
@@ -164,8 +160,6 @@ namespace RenbeNor.Models.TechnologyVM { }
 namespace RenbeNor.Pages.Manager.Designations { }
 namespace RenbeNor.components.RightModal { }
 namespace RenbeNor.Constants { }
-namespace RenbeNor.Domain.Constants { }
-namespace RenbeNor.Domain.Models.User { }
 namespace RenbeNor.Domain.ViewModels.Projects { }
 namespace RenbeNor.Domain.ViewModels.TimeSheet { }
 namespace RenbeNor.Domain.ViewModels.UserProfile { }
@@ -193,20 +187,15 @@ namespace RenbeNor.Application.Service.UserProfileService { }
 namespace RenbeNor.Components.DepartmentDropDown { }
 namespace RenbeNor.Domain.Enums.TL { }
 namespace RenbeNor.Domain.Exceptions { }
-namespace RenbeNor.Domain.Helpers { }
 namespace RenbeNor.Domain.Models.Admin { }
-namespace RenbeNor.Domain.Models.Common { }
 namespace RenbeNor.Domain.Models.Holidays { }
 namespace RenbeNor.Domain.Models.Insert { }
 namespace RenbeNor.Domain.Models.Invitation { }
-namespace RenbeNor.Domain.Models.Jobs { }
 namespace RenbeNor.Domain.Models.Setting { }
 namespace RenbeNor.Domain.ViewModels.Job { }
 namespace RenbeNor.Domain.ViewModels.Manager { }
-namespace RenbeNor.Domain.ViewModels.Projects { }
 namespace RenbeNor.Domain.ViewModels.TL { }
 namespace RenbeNor.Domain.ViewModels.ToDos { }
-namespace RenbeNor.Domain.ViewModels.UserProfile { }
 namespace RenbeNor.Infrastructure.ApiRequest { }
 namespace RenbeNor.Infrastructure.Services.ExportToExcel { }
 namespace RenbeNor.Infrastructure.Services.LocalStorageService { }
@@ -217,7 +206,6 @@ namespace RenbeNor.Domain.Models.Requests.DownloadApplication { }
 namespace RenbeNor.Domain.Models.Responses.Download { }
 namespace RenbeNor.Infrastructure.Services.Api { }
 namespace RenbeNor.Infrastructure.Services.DownloadCertificate { }
-namespace RenbeNor.Application.Interfaces.IServices.IAdmin { }
 namespace RenbeNor.Component.Profile.UserProfile { }
 namespace RenbeNor.Domain.ViewModels.UsersVM { }
 namespace RenbeNor.Application.Helpers.Log { }
@@ -229,7 +217,6 @@ namespace RenbeNor.Application.Helpers.CurrentUrlHelper { }
 namespace RenbeNor.Components.Blazoring.SearchInput { }
 namespace RenbeNor.Components.ProjectReport.DevelopersReport { }
 namespace RenbeNor.Components.ProjectReport.ProjectReport { }
-namespace RenbeNor.Application.Interfaces.IServices.IAdmin { }
 namespace RenbeNor.Domain.Models.Request { }
 namespace RenbeNor.Domain.Providers { }
 namespace RenbeNor.Infrastructure.Services.Http { }
@@ -240,4 +227,3 @@ namespace RenbeNor.Domain.Consts.EmployeeStatus { }
 namespace RenbeNor.Application.Common.CurrentUser { }
 namespace RenbeNor.Application.Consts.ReportConstants { }
 namespace RenbeNor.Application.Interfaces.IRepositories.IAPIRepository { }
-namespace RenbeNor.Application.Response { }
