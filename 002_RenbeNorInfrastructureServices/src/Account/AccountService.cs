@@ -320,6 +320,8 @@ namespace RenbeNor.Infrastructure.Services.Account
                 formDataContent.Add(new StringContent(register.EmployeeNumber ?? string.Empty), nameof(register.EmployeeNumber));
                 formDataContent.Add(new StringContent(register.Address ?? string.Empty), nameof(register.Address));
                 formDataContent.Add(new StringContent(register.PhoneNumber ?? string.Empty), nameof(register.PhoneNumber));
+                // Months of experience before joining, under the name the backend stores it.
+                formDataContent.Add(new StringContent(register.TotalExperience.ToString()), "ExperienceOnJoining");
 
                 if (register.ProfileImage != null)
                 {

@@ -157,7 +157,7 @@ namespace RenbeNor.Domain.Models.Account
         public string EmployeeNumber { get; set; }
 
         [Required(ErrorMessage = "Total Experience is required.")]
-        [Range(0, 12, ErrorMessage = "Total Experience must be between 0 and 12.")]
+        [Range(0, 155, ErrorMessage = "Total Experience must be between 0 and 155 months.")]
         public int TotalExperience { get; set; }
 
         [Required(ErrorMessage = "Please enter your address")]

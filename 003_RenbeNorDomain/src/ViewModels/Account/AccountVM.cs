@@ -18,6 +18,7 @@ namespace RenbeNor.Domain.ViewModels.Account
         public string JoiningDate { get; set; }
         public string EmployeeNumber { get; set; }
         public string Address { get; set; }
+        public int TotalExperience { get; set; }
         public IBrowserFile ProfileImage { get; set; }
     }
 
