@@ -68,6 +68,8 @@ namespace RenbeNor.Domain.Models.Account
         public string? Password { get; set; }
         public string? Token { get; set; }
 
+        [Compare("Password", ErrorMessage = "The passwords don't match.")]
+        public string? ConfirmPassword { get; set; }
     }
 
     public class ValidateToken
