@@ -1,7 +1,10 @@
 using System.Security.Claims;
+using System.Text.RegularExpressions;
 using Bunit;
+using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IUserProfile;
 using RenbeNor.Pages.Account;
 using RenbeNor.Tests.Helpers;
 
@@ -65,7 +68,7 @@ public class AccountTests(Backend backend)
     }
 
     [Fact]
-    public async Task ANewAccountRegisteredOnTheFormCanSignIn()
+    public async Task ANewAccountRefusedThenCorrectedOnTheFormCanSignInWithItsExperience()
     {
         using var context = new RenbeNorContext(backend);
         var page = context.Render<Register>();
@@ -87,12 +90,40 @@ public class AccountTests(Backend backend)
             catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 10) { }
         }
         Change(() => page.Find("#designation"), "Software Engineer");
-        Change(() => page.Find("#employeeNumber"), "EMP900002");
+        Change(() => page.Find("#totalExperienceYears"), "2");
+        Change(() => page.Find("#totalExperienceMonths"), "5");
         Change(() => page.Find("#address"), "4 Park Street, Kolkata");
+        // Refused for a taken employee number first; the corrected form must go through.
+        Change(() => page.Find("#employeeNumber"), "EMP100001");
+        await page.Find("form").SubmitAsync();
+        Change(() => page.Find("#employeeNumber"), "EMP900002");
         await page.Find("form").SubmitAsync();
 
         await context.SignInAsync("meera.iyer@staffmail.example", "Secret@12");
         var state = await context.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync();
         Assert.Equal("meera.iyer@staffmail.example", state.User.FindFirst(ClaimTypes.Email)?.Value);
+        var profile = await context.Services.GetRequiredService<IUserProfileService>().GetUserProfileAsync();
+        Assert.Equal(29, profile.Model.UserProfile.ExperienceOnJoining);
+    }
+
+    [Fact]
+    public async Task TheMailedResetLinkSetsANewPasswordOnce()
+    {
+        using var context = new RenbeNorContext(backend);
+        var forgot = context.Render<ForgotPasswordPage>();
+        forgot.Find("#email").Change("rohit.das@renbenor.local");
+        await forgot.Find("form").SubmitAsync();
+        Match link = null;
+        forgot.WaitForState(() => (link = Regex.Match(backend.Log, @"rohit\.das@renbenor\.local: (\S+)")).Success);
+
+        context.Services.GetRequiredService<NavigationManager>().NavigateTo(link.Groups[1].Value);
+        var reset = context.Render<ResetPasswordPage>();
+        reset.WaitForElement("#password").Change("Newer@456");
+        reset.Find("#confirmPassword").Change("Newer@456");
+        await reset.Find("form").SubmitAsync();
+        await context.SignInAsync("rohit.das@renbenor.local", "Newer@456");
+
+        var again = context.Render<ResetPasswordPage>();
+        again.WaitForAssertion(() => Assert.Contains("Invalid", again.Find("#token-error").TextContent));
     }
 }

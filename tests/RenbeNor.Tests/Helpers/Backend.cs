@@ -10,7 +10,11 @@ namespace RenbeNor.Tests.Helpers;
 public sealed class Backend : IDisposable
 {
     private readonly Process process;
+    private readonly System.Text.StringBuilder log = new();
     public string ApiBaseUrl { get; }
+
+    /// <summary>The stand-in's console so far (it "mails" reset links there).</summary>
+    public string Log { get { lock (log) return log.ToString(); } }
 
     public Backend()
     {
@@ -25,7 +29,7 @@ public sealed class Backend : IDisposable
             RedirectStandardError = true,
         };
         process = Process.Start(info)!;
-        process.OutputDataReceived += (_, _) => { };
+        process.OutputDataReceived += (_, e) => { lock (log) log.AppendLine(e.Data); };
         process.ErrorDataReceived += (_, _) => { };
         process.BeginOutputReadLine();
         process.BeginErrorReadLine();
