@@ -1,7 +1,7 @@
 // The backend's stand-in for RenbeNor: a local ASP.NET Core app (minimal APIs) that answers the
 // client's REST calls (shared/api-endpoints.md) from an in-memory store seeded from seed.json.
 //
-// Start:  cd /work/main && dotnet run --project stubs/RenbeNor.Api
+// Start (from the repository's root):  dotnet run --project stubs/RenbeNor.Api
 //         -> http://127.0.0.1:5080 ("Urls" in appsettings.json), every route under /api/, so the
 //         client's HttpClient BaseAddress is http://127.0.0.1:5080/api/.
 // Hash a password for seed.json:  dotnet run --project stubs/RenbeNor.Api -- hash "Pass@123"

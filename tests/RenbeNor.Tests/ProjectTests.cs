@@ -2,6 +2,7 @@ using Bunit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IProject;
 using RenbeNor.Application.Interfaces.IServices.IProjectDetail;
@@ -63,6 +64,25 @@ public class ProjectTests(Backend backend)
         var projects = context.Services.GetRequiredService<IProjectService>();
         await page.WaitForAssertionAsync(() => Assert.DoesNotContain("Status Board", page.Markup), Wait); // the list shows open projects
         Assert.Equal(1, (await projects.GetProjectById(id)).Model.ProjectStatus);
+    }
+
+    [Fact]
+    public async Task ADocumentUploadedOnTheListDownloadsWithItsBytes()
+    {
+        var (context, _) = await SignedInWithProject(backend, "Doc Shelf " + Guid.NewGuid().ToString("N")[..6]);
+        using var __ = context;
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectsPage>());
+        await page.WaitForAssertionAsync(() => Assert.Contains("Doc Shelf", page.Markup), Wait);
+        await page.FindAll("tbody tr").First(r => r.TextContent.Contains("Doc Shelf")).QuerySelector("a[data-bs-target='#DownloadModal']")!.ClickAsync();
+
+        var name = $"scope-{Guid.NewGuid():N}.txt";
+        page.FindComponents<InputFile>().First(f => Equals(f.Instance.AdditionalAttributes?["id"], "file-upload1")).UploadFiles(InputFileContent.CreateFromText("Scope v1", name));
+        await page.FindAll("#DownloadModal button").First(b => b.TextContent.Contains("Upload")).ClickAsync();
+        await page.WaitForAssertionAsync(() => Assert.Contains(name, page.Find("#DownloadModal").TextContent), Wait);
+        await page.FindAll("#DownloadModal button").First(b => b.TextContent.Contains("Download")).ClickAsync();
+
+        // The page fetches the document from FilesBaseUrl and hands its bytes to the browser.
+        await page.WaitForAssertionAsync(() => Assert.Contains(context.JSInterop.Invocations, i => i.Identifier == "DownloadFile" && (string)i.Arguments[1] == Convert.ToBase64String("Scope v1"u8.ToArray())), Wait);
     }
 
     [Fact]

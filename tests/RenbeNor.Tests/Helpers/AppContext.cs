@@ -1,5 +1,6 @@
 using Blazored.LocalStorage;
 using Bunit;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IAccountService;
 using RenbeNor.Domain.Models.Account;
@@ -20,6 +21,8 @@ public class RenbeNorContext : BunitContext
         DefaultWaitTimeout = TimeSpan.FromSeconds(15);
         Program.AddServices(Services, backend.ApiBaseUrl);
         Services.AddSingleton<ILocalStorageService>(Storage);
+        // The app's wwwroot/appsettings.json: where the stand-in serves the stored files.
+        Services.AddSingleton<IConfiguration>(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["FilesBaseUrl"] = backend.ApiBaseUrl + "images/" }).Build());
         JSInterop.Mode = JSRuntimeMode.Loose;
         RenbeNor.Application.Helpers.API.APIHelper.Client = new HttpClient { BaseAddress = new Uri(backend.ApiBaseUrl) };
     }

@@ -61,6 +61,8 @@ namespace RenbeNor.Pages.Common.Employee
 		private ToastService ToastService { get; set; }
 		[Inject]
 		private IAuthorizationService AuthorizationService { get; set; }
+		[Inject]
+		private IConfiguration Configuration { get; set; }
 		#endregion
 		private string? errorMessage { get; set; }
 		public string? UserID { get; set; }
@@ -800,7 +802,7 @@ namespace RenbeNor.Pages.Common.Employee
 					builder.OpenElement(75, "div");
 					builder.AddAttribute(76, "class", "d-flex align-items-center fw-semibold");
 					builder.OpenComponent<RenbeNor.Components.UserImage.UserImage>(77);
-					builder.AddComponentParameter(78, "ImageUrl", "https://api.example/images/" + employee.profileImage);
+					builder.AddComponentParameter(78, "ImageUrl", Configuration["FilesBaseUrl"] + employee.profileImage);
 					// The fallback letter is the first character of the user name, so that name
 					// must not be empty.
 					builder.AddComponentParameter(79, "FallbackText", employee.employeeUserName.Substring(0, 1));
@@ -941,7 +943,7 @@ namespace RenbeNor.Pages.Common.Employee
 					builder.OpenElement(148, "div");
 					builder.AddAttribute(149, "class", "lh-1");
 					builder.OpenComponent<RenbeNor.Components.UserImage.UserImage>(150);
-					builder.AddComponentParameter(151, "ImageUrl", "https://api.example/images/" + newRequest.profileImage);
+					builder.AddComponentParameter(151, "ImageUrl", Configuration["FilesBaseUrl"] + newRequest.profileImage);
 					builder.AddComponentParameter(152, "FallbackText", newRequest.employeeUserName.Substring(0, 1));
 					builder.AddComponentParameter(153, "UserId", newRequest.employeeID);
 					builder.CloseComponent();

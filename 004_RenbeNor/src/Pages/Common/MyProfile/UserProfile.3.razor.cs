@@ -40,7 +40,8 @@ namespace RenbeNor.Pages.Common.MyProfile
 {
     public partial class UserProfile : ComponentBase
     {
-        private const string ProfileImageBaseUrl = "https://profile-api.example/images/";
+        [Inject] private IConfiguration Configuration { get; set; }
+        private string ProfileImageBaseUrl => Configuration["FilesBaseUrl"];
 
         private const string OffcanvasClass = "offcanvas offcanvas-end ModalW500";
 
@@ -154,7 +155,7 @@ namespace RenbeNor.Pages.Common.MyProfile
             else if (!string.IsNullOrEmpty(profile.ProfileImage))
             {
                 builder.OpenElement(21, "img");
-                // The stored file name is appended to the fixed image base URL, so ProfileImage
+                // The stored file name is appended to the image base URL, so ProfileImage
                 // must be a relative name, not a full URL.
                 builder.AddAttribute(22, "src", ProfileImageBaseUrl + profile.ProfileImage);
                 builder.AddAttribute(23, "alt", "User Profile Image");

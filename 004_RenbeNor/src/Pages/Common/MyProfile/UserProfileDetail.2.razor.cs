@@ -30,11 +30,12 @@ namespace RenbeNor.Pages.Common.MyProfile
 {
     public partial class UserProfileDetail : ComponentBase
     {
+        [Inject] private IConfiguration Configuration { get; set; }
         /// <summary>
         /// The base address that profile image file names are joined to, both for the avatar and
         /// for the preview modal.
         /// </summary>
-        private const string ProfileImageBaseUrl = "https://profile-api.example/images/";
+        private string ProfileImageBaseUrl => Configuration["FilesBaseUrl"];
 
         /// <summary>
         /// Every sequence number passed to the builder is a fixed literal, so the diff can match

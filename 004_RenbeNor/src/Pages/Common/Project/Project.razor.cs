@@ -46,6 +46,7 @@ namespace RenbeNor.Pages.Common.Project
         [Inject] private AuthenticationStateProvider authenticationStateProvider { get; set; }
         [Inject] private IAuthorizationService AuthorizationService { get; set; }
         [Inject] private IMapper mapper { get; set; }
+        [Inject] private IConfiguration Configuration { get; set; }
         [Inject] protected IJSRuntime jsRuntime { get; set; }
         [Inject] protected IDepartmentService departmentService { get; set; }
         [Inject] protected IEmployeeService employeeService { get; set; }

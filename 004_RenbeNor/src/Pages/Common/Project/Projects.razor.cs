@@ -538,7 +538,7 @@ public partial class Project
             {
                 // The file name is appended straight onto the documents base URL to build the
                 // download address.
-                var fileContent = await DownloadFileAsBrowserFileAsync("https://docs-api.example/images/Documents/" + file);
+                var fileContent = await DownloadFileAsBrowserFileAsync(Configuration["FilesBaseUrl"] + "Documents/" + file);
                 await DownloadFileAsync(file, fileContent);
             }
             else

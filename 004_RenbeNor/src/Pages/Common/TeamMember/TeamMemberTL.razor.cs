@@ -30,6 +30,7 @@ namespace RenbeNor.Pages.Common.TeamMember
         [Inject] private IEmployeeService employeeService { get; set; } = default!;
         [Inject] private AuthenticationStateProvider AuthenticationStateProvider { get; set; } = null!;
         [Inject] private ToastService ToastService { get; set; } = default!;
+        [Inject] private IConfiguration Configuration { get; set; } = default!;
         protected int currentPage { get; set; } = 1;
         protected int pageSize { get; set; } = 50;
         private string searchValue { get; set; } = string.Empty;
@@ -274,7 +275,7 @@ namespace RenbeNor.Pages.Common.TeamMember
                     if (!string.IsNullOrEmpty(employee.profileImageName))
                     {
                         builder.OpenElement(61, "img");
-                        builder.AddAttribute(62, "src", "https://images-api.example/images/" + employee.profileImageName);
+                        builder.AddAttribute(62, "src", Configuration["FilesBaseUrl"] + employee.profileImageName);
                         builder.AddAttribute(63, "style", "width: 100%; height: 100%; object-fit: cover;");
                         builder.CloseElement();
                     }

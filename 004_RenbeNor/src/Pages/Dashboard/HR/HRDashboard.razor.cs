@@ -42,7 +42,8 @@ namespace RenbeNor.Pages.Dashboard.HR
         private string? SelectedManager { get; set; }
         public bool isDashboardJS_Render { get; set; } = false;
 
-        private const string ProfileImageBaseUrl = "https://images-api.example/images/";
+        [Inject] private IConfiguration Configuration { get; set; }
+        private string ProfileImageBaseUrl => Configuration["FilesBaseUrl"];
         private const string LoaderMarkup = "<div id=\"loader\" class=\"loader\"><div class=\"spinner\"></div></div>";
         private const string ExperienceLegendMarkup =
             "<div class=\"row\"><div class=\"col-lg-12 col-md-12 col-sm-12 col-xl-12\"><div class=\"team_colorBox mb-3 card_margin\"><ul>" +

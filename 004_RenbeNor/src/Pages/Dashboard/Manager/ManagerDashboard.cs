@@ -71,6 +71,7 @@ namespace RenbeNor.Pages.Dashboard.Manager
 
      
         [Inject] private IAuthorizationService AuthorizationService { get; set; }
+        [Inject] private IConfiguration Configuration { get; set; }
         [Inject]
         private AuthenticationStateProvider AuthenticationStateProvider { get; set; }
         /// <summary>
@@ -566,7 +567,7 @@ namespace RenbeNor.Pages.Dashboard.Manager
                     builder.OpenElement(46, "div");
                     builder.AddAttribute(47, "class", "me-2");
                     builder.OpenComponent<UserImage>(48);
-                    builder.AddComponentParameter(49, "ImageUrl", "https://app-server.example/images/" + member.teamMemberProfilePicture);
+                    builder.AddComponentParameter(49, "ImageUrl", Configuration["FilesBaseUrl"] + member.teamMemberProfilePicture);
                     builder.AddComponentParameter(50, "Style", colorStyle);
                     builder.AddComponentParameter(51, "FallbackText", member.teamMemberName.Substring(0, 1));
                     builder.AddComponentParameter(52, "UserId", member.teamMemberId.ToString());
