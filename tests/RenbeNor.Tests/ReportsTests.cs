@@ -7,6 +7,7 @@ using RenbeNor.Application.Interfaces.IServices.IReports;
 using RenbeNor.Domain.Common;
 using RenbeNor.Tests.Helpers;
 using HrReports = RenbeNor.Pages.HR.Report.Reports;
+using TeamLeadReports = RenbeNor.Pages.TeamLead.Report.Reports;
 using PerformancePage = RenbeNor.Pages.Manager.Performance.PerformanceReport;
 
 namespace RenbeNor.Tests;
@@ -73,6 +74,25 @@ public class ReportsTests(Backend backend)
         int Minutes(double hm) => (int)hm * 60 + (int)Math.Round((hm - (int)hm) * 100);
         Assert.Equal(entries.Sum(e => Minutes(e.NonBillableHours)), months.Sum(m => Minutes(m.TotalNonBillableHours!.Value)));
         Assert.All(months, m => Assert.Equal(m.TotalUpworkHours + m.TotalFixedHours, m.TotalProductiveHours));
+    }
+
+    [Fact]
+    public async Task TheTeamLeadsReportOffersTheLeadsProjectsAndFiltersByOne()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("teamlead@renbenor.local");
+        var page = context.Render<TeamLeadReports>();
+        page.WaitForAssertion(() => Assert.Equal(["Select Project", "Clinic Appointment Portal", "Fleet Tracker", "Internal Training Hub", "Trip Planner Revamp", "Warehouse Scanner App"],
+            page.FindAll("select").Skip(1).Take(1).SelectMany(s => s.QuerySelectorAll("option")).Select(o => o.TextContent)), Wait);
+
+        page.Find("#fromDeveloperReport").Input(DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd"));
+        page.FindAll("select")[1].Change("2");
+        page.WaitForAssertion(() =>
+        {
+            var rows = page.FindAll("tbody tr").Where(r => r.Children.Length > 1).ToList();
+            Assert.NotEmpty(rows);
+            Assert.All(rows, r => Assert.Equal("Fleet Tracker", r.Children[1].TextContent));
+        }, Wait);
     }
 
     [Fact]

@@ -21,6 +21,8 @@
 //   POST Project/UploadDocument        form { ProjectId, File } -> the document's id
 //   GET  Project/GetUploadedDocuments?projectId                 -> [ { fileId, fileName } ]
 //   DELETE Project/DeleteDocument?documentId&projectId          -> true
+//   GET  Project/GetProjectListByTeamLead?teamLeaderId&departmentId -> [ { id, name } ] of the active projects
+//        the team lead is assigned to, of the department (0: any), by name (the team lead's report filter)
 using System.Globalization;
 using System.Text.RegularExpressions;
 using RenbeNor.Api.Infrastructure;
@@ -152,6 +154,7 @@ public static class ProjectEndpoints
         g.MapPost("UploadDocument", UploadDocument);
         g.MapGet("GetUploadedDocuments", GetUploadedDocuments);
         g.MapDelete("DeleteDocument", DeleteDocument);
+        g.MapGet("GetProjectListByTeamLead", GetProjectListByTeamLead);
         return g;
     }
 
@@ -175,6 +178,19 @@ public static class ProjectEndpoints
                 .Select(d => new DomainDto(d.Id, d.DomainType))
                 .ToList();
             return Answer.Ok(list, "Application domains fetched successfully.");
+        }
+    }
+
+    private static IResult GetProjectListByTeamLead(string teamLeaderId, int? departmentId, Store store)
+    {
+        lock (store.Gate)
+        {
+            List<IdNameDto> list = store.Data.Projects
+                .Where(p => p.IsActive == 1 && p.EmployeeList.Contains(teamLeaderId) && (departmentId is not > 0 || p.DepartmentIds.Contains(departmentId.Value)))
+                .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
+                .Select(p => new IdNameDto(p.Id.ToString(), p.Name))
+                .ToList();
+            return Answer.Ok(list, list.Count == 0 ? "No projects found." : "Projects fetched successfully.");
         }
     }
 
