@@ -101,7 +101,11 @@ public sealed class User
     public string UserName => $"{FirstName} {LastName}".Trim();
 }
 
-/// <summary>An award that can be given (AwardListViewModel { Id, Name, Base64Image }).</summary>
+/// <summary>
+/// An award that can be given (AwardListViewModel { Id, Name, Base64Image }). The Scrum page's reward
+/// form leaves out ids 7-9 and its warning form ids 2, 3 and 6, so the seed's rewards are 2, 3, 6 and
+/// its warnings 7, 8, 9.
+/// </summary>
 public sealed class Badge
 {
     public int Id { get; set; }

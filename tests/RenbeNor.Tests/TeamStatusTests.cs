@@ -41,7 +41,7 @@ public class TeamStatusTests(Backend backend)
     }
 
     [Fact]
-    public async Task TheScrumGivesAMemberTheRewardChosenInItsForm()
+    public async Task TheScrumGivesAMemberTheRewardOrWarningChosenInItsForm()
     {
         using var context = new RenbeNorContext(backend);
         await context.SignInAsync("teamlead@renbenor.local");
@@ -57,6 +57,16 @@ public class TeamStatusTests(Backend backend)
 
         var profile = await context.Services.GetRequiredService<IUserProfileService>().GetEmployeeProfileById(Karan, 1);
         Assert.Contains(profile.Model.userBadges, b => b.BadgeId == 2 && b.BadgeDescription == "Closed the stock sync conflicts.");
+
+        // The warning form offers the warnings only, and the one chosen is stored.
+        await page.InvokeAsync(() => page.FindAll(".developers_table tbody tr").First(r => r.TextContent.Contains("Karan Joshi")).QuerySelector("a.action_deleteLink")!.Click());
+        page.WaitForState(() => page.FindAll("#WarningAwards .awards_list").Count > 0, TimeSpan.FromSeconds(10));
+        Assert.All(page.FindAll("#WarningAwards .awards_list"), a => Assert.Matches("Warning|PIP", a.TextContent));
+        await page.InvokeAsync(() => page.FindAll("#WarningAwards .awards_list").First(a => a.TextContent.Contains("Discipline Warning")).QuerySelector("input")!.Change("9"));
+        await page.InvokeAsync(() => page.Find("#WarningAwards textarea").Change("Missed three stand-ups."));
+        await page.InvokeAsync(() => page.Find("#WarningAwards form").SubmitAsync());
+        profile = await context.Services.GetRequiredService<IUserProfileService>().GetEmployeeProfileById(Karan, 1);
+        Assert.Contains(profile.Model.userBadges, b => b.BadgeName == "Discipline Warning" && b.BadgeDescription == "Missed three stand-ups.");
     }
 
     [Fact]
