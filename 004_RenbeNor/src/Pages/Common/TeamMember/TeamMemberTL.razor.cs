@@ -66,7 +66,9 @@ namespace RenbeNor.Pages.Common.TeamMember
                     var pagination = new PaginationModel
                     {
                         DepartmentId = Convert.ToInt32(depId),
-                        SearchValue = searchValue                        
+                        SearchValue = searchValue,
+                        SortColumn = sortColumn,
+                        SortOrder = sortOrder
                     };
                     var response = await employeeService.GetEmployeeByTLAsync(pagination);
                     // A null Model means the lookup failed. The previous employeeByTL is kept so
