@@ -1,16 +1,21 @@
+using AutoMapper;
 using Bunit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IAccountService;
 using RenbeNor.Application.Interfaces.IServices.IEmployee;
 using RenbeNor.Application.Interfaces.IServices.ISetting;
 using RenbeNor.Application.Interfaces.IServices.ITrainee;
 using RenbeNor.Application.Interfaces.IServices.IUserProfile;
 using RenbeNor.Domain.Common;
+using RenbeNor.Domain.Models.Employee;
 using RenbeNor.Domain.Models.Trainee;
+using RenbeNor.Domain.ViewModels.Account;
 using RenbeNor.Domain.ViewModels.Profile;
 using RenbeNor.Pages.Common.MyProfile;
 using RenbeNor.Pages.Common.Settings;
+using RenbeNor.Pages.Common.TeamMember;
 using RenbeNor.Pages.TeamLead.Trainee;
 using RenbeNor.Tests.Helpers;
 using static RenbeNor.Domain.ViewModels.SettingVM;
@@ -68,6 +73,42 @@ public class TeamAndProfileTests(Backend backend)
         Assert.NotNull(await ManagerOf(context, Sneha));
 
         await Service<IUserProfileService>(context).UpdateEmployeeManager(new ActiveStatus { employeeId = Sneha, teamAdminId = TeamLead });
+    }
+
+    [Fact]
+    public async Task AManagersEditOfANewMemberIsKeptAndTheBinDeletesThem()
+    {
+        using var context = Context();
+        var id = (await Service<IAccountService>(context).RegisterAsync(new RegisterVM { FirstName = "Nisha", LastName = "Verma", Email = "nisha.verma@staffmail.example", PhoneNumber = "9123456782", Password = "Secret@12", DepartmentId = 1, Designation = "Software Engineer" })).Model;
+        await context.SignInAsync("admin@renbenor.local");
+        await Service<IEmployeeService>(context).UpdateEmployeeStatus(new ActiveStatus { employeeId = id, isActive = 1 });
+
+        // The profile's edit panel sends the loaded profile with the changes made in it.
+        var profiles = Service<IUserProfileService>(context);
+        var profile = (await profiles.GetEmployeeProfileById(id, 1)).Model;
+        profile.CanEditStatus = true;
+        await profiles.UpdateUserByManagerProfileAsync(Service<IMapper>(context).Map<UpdateEmployeeByManager>(profile));
+        Assert.True((await profiles.GetEmployeeProfileById(id, 1)).Model.CanEditStatus);
+
+        var page = context.Render<EmployeePage>();
+        page.WaitForState(() => page.FindAll("tr").Any(r => r.TextContent.Contains("Nisha Verma")), TimeSpan.FromSeconds(10));
+        await page.InvokeAsync(() => page.FindAll("tr").First(r => r.TextContent.Contains("Nisha Verma")).QuerySelector("a.btn-danger-transparent")!.Click());
+        await Eventually(async () => (await profiles.GetEmployeeProfileById(id, 1)).Model == null);
+    }
+
+    [Fact]
+    public async Task ATeamLeadsMembersSortByNameBothWays()
+    {
+        using var context = Context();
+        await context.SignInAsync("teamlead@renbenor.local");
+        var page = context.Render<TeamMemberTL>();
+        string First() => page.Find("tbody tr").TextContent;
+        page.WaitForAssertion(() => Assert.Contains("Arjun", First()), TimeSpan.FromSeconds(10));
+
+        await page.InvokeAsync(() => page.FindAll("th").First(h => h.TextContent.Contains("User Name")).Click());
+        page.WaitForAssertion(() => Assert.Contains("Sneha", First()), TimeSpan.FromSeconds(10));
+        await page.InvokeAsync(() => page.FindAll("th").First(h => h.TextContent.Contains("User Name")).Click());
+        page.WaitForAssertion(() => Assert.Contains("Arjun", First()), TimeSpan.FromSeconds(10));
     }
 
     [Fact]

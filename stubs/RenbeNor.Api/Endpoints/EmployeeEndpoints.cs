@@ -17,7 +17,10 @@
 //   PUT Employee/UpdateEmployeeManagerAndStatus { employeeId, teamAdminId?, isActive? } -> employee id;
 //       activating someone without a team (accepting a request) puts them in the caller's team
 //   PUT Employee/RemoveEmployeeByManager { employeeId } -> employee id; the user leaves the team
-//   PUT Employee/UpdateEmployeeProfileDetails (UpdateEmployeeByManager) -> employee id
+//   DELETE Employee/DeleteEmployee?employeeId -> true; the user is gone from the store (cannot sign
+//       in again), the people who reported to them move up to their manager
+//   PUT Employee/UpdateEmployeeProfileDetails (UpdateEmployeeByManager) -> employee id; stores the
+//       edit panel's fields, its department, status (isActive 1, 0 or 2) and canEditStatus too
 //   POST Employee/AssignAward { badgeId, userId, badgeDescription } -> the new award's id (text)
 //   DELETE Employee/DeleteAssignAwards?employeeId&UserBadgeId -> true
 // Changing someone is for Admin, HR, HOD, Project Manager, or the person's own manager.
@@ -140,6 +143,7 @@ public static class EmployeeEndpoints
         g.MapGet("GetEmployeeProfileDetails", GetEmployeeProfileDetails).RequireAuthorization();
         g.MapPut("UpdateEmployeeManagerAndStatus", UpdateEmployeeManagerAndStatus).RequireAuthorization();
         g.MapPut("RemoveEmployeeByManager", RemoveEmployeeByManager).RequireAuthorization();
+        g.MapDelete("DeleteEmployee", DeleteEmployee).RequireAuthorization();
         g.MapPut("UpdateEmployeeProfileDetails", UpdateEmployeeProfileDetails).RequireAuthorization();
         g.MapPost("AssignAward", AssignAward).RequireAuthorization();
         g.MapDelete("DeleteAssignAwards", DeleteAssignAwards).RequireAuthorization();
@@ -427,6 +431,32 @@ public static class EmployeeEndpoints
         }
     }
 
+    private static IResult DeleteEmployee(string employeeId, HttpContext http, Store store)
+    {
+        lock (store.Gate)
+        {
+            User me = store.CurrentUser(http.User);
+            User target = store.FindUser(employeeId);
+            if (target == null)
+            {
+                return Answer.Fail(StatusCodes.Status404NotFound, "Employee not found.");
+            }
+
+            if (!CanManage(store, me, target) || target.Id == me.Id)
+            {
+                return Answer.Fail(StatusCodes.Status400BadRequest, "You may not delete this employee.");
+            }
+
+            foreach (User u in store.Users.Where(u => u.TeamAdminId == target.Id))
+            {
+                u.TeamAdminId = target.TeamAdminId;
+            }
+
+            store.Users.Remove(target);
+            return Answer.Ok(true, $"{target.UserName} has been deleted.");
+        }
+    }
+
     private static IResult UpdateEmployeeProfileDetails(UpdateEmployeeRequest req, HttpContext http, Store store)
     {
         lock (store.Gate)
@@ -451,8 +481,10 @@ public static class EmployeeEndpoints
             if (!string.IsNullOrWhiteSpace(req.PhoneNumber) && !Regex.IsMatch(req.PhoneNumber.Trim(), @"^\d{10,13}$")) errors.Add("Please enter a valid phone number");
             if (!string.IsNullOrWhiteSpace(req.EmployeeNumber) && store.Users.Any(u => u.Id != target.Id && string.Equals(u.EmployeeNumber, req.EmployeeNumber.Trim(), StringComparison.OrdinalIgnoreCase))) errors.Add("This employee number is already in use.");
             if (req.ExperienceOnJoining is < 0) errors.Add("Total experience cannot be negative");
+            int department = store.FindDepartment(req.DepartmentId)?.Id ?? target.DepartmentId;
+            if (req.IsActive is not (0 or 1 or 2)) errors.Add("Unknown status.");
             Designation designation = string.IsNullOrWhiteSpace(req.Designation) ? null
-                : store.DesignationsOf(target.DepartmentId).FirstOrDefault(d => string.Equals(d.Name, req.Designation.Trim(), StringComparison.OrdinalIgnoreCase));
+                : store.DesignationsOf(department).FirstOrDefault(d => string.Equals(d.Name, req.Designation.Trim(), StringComparison.OrdinalIgnoreCase));
             if (!string.IsNullOrWhiteSpace(req.Designation) && designation == null) errors.Add($"The designation '{req.Designation}' does not belong to the department.");
             if (errors.Count > 0)
             {
@@ -468,6 +500,9 @@ public static class EmployeeEndpoints
             target.Skills = req.Skills?.Trim();
             target.SkypeMail = req.SkypeMail?.Trim();
             target.ExperienceOnJoining = req.ExperienceOnJoining ?? target.ExperienceOnJoining;
+            target.DepartmentId = department;
+            target.IsActive = req.IsActive;
+            target.CanEditStatus = req.CanEditStatus;
             if (req.JoiningDate != default)
             {
                 target.JoiningDate = req.JoiningDate.Date;

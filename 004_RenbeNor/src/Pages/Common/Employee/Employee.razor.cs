@@ -855,7 +855,13 @@ namespace RenbeNor.Pages.Common.Employee
 					builder.AddAttribute(105, "class", "btn btn-icon btn-wave waves-effect waves-light btn-xs btn-warning-transparent btn-sm-badge");
 					builder.AddContent(106, "Remove From Team");
 					builder.CloseElement();
-					builder.AddMarkupContent(107, "<a aria-label=\"anchor\" href=\"javascript:void(0);\" class=\"btn btn-icon btn-sm btn-danger-transparent btn-sm-badge\"><i class=\"ri-delete-bin-line\"></i></a>");
+					builder.OpenElement(107, "a");
+					builder.AddAttribute(1071, "aria-label", "anchor");
+					builder.AddAttribute(1072, "href", "javascript:void(0);");
+					builder.AddAttribute(1073, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => DeleteEmployee(employee.EmployeeID)));
+					builder.AddAttribute(1074, "class", "btn btn-icon btn-sm btn-danger-transparent btn-sm-badge");
+					builder.AddMarkupContent(1075, "<i class=\"ri-delete-bin-line\"></i>");
+					builder.CloseElement();
 					builder.CloseElement();
 					builder.CloseElement();
 
