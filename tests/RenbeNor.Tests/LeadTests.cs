@@ -31,6 +31,8 @@ public class LeadTests(Backend backend)
     private static async Task<(RenbeNorContext Context, ILeadService Leads)> SignedIn(Backend backend, string email)
     {
         var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        context.Services.AddSingleton<IAuthorizationPolicyProvider, DefaultAuthorizationPolicyProvider>();
         await context.SignInAsync(email);
         return (context, context.Services.GetRequiredService<ILeadService>());
     }
@@ -77,8 +79,47 @@ public class LeadTests(Backend backend)
         var leads = context.Services.GetRequiredService<ILeadService>();
         int id = (await Find(leads, "Route planner app")).results.leadDataGet.leadMainGridModel.Single().leadId;
         var stored = (await leads.GetLeadDataByIdAsync(id.ToString())).Model;
-        Assert.Equal(("Omar Haddad", "$35", "UAE", "Blazor", "2", 4), (stored.ClientName, stored.FirstOfferValue, stored.Country, stored.Skills, stored.ApplicationDomains, stored.LeadStatus));
+        Assert.Equal(("Omar Haddad", "$35/hr", "UAE", "Blazor", "2", 4), (stored.ClientName, stored.FirstOfferValue, stored.Country, stored.Skills, stored.ApplicationDomains, stored.LeadStatus));
         Assert.Equal(TeamLead, stored.AssignedEmployeeId.Single());
+    }
+
+    [Fact]
+    public async Task AfterALeadIsUpdatedTheStatusFilterStillHoldsItsOptions()
+    {
+        var (context, leads) = await SignedIn(backend, "admin@renbenor.local");
+        using var _ = context;
+        string title = "Update " + Guid.NewGuid().ToString("N")[..6];
+        await leads.SaveLeadAsync(NewLead(title));
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<LeadsTracker>());
+        page.WaitForAssertion(() => Assert.Contains(title, page.Find("table.Lead_table").TextContent));
+        int options = page.FindAll(".status_width option").Count;
+
+        await page.InvokeAsync(() => page.FindAll("table.Lead_table tr").First(r => r.TextContent.Contains(title)).QuerySelector("a.edit-anchor").Click());
+        page.WaitForAssertion(() => Assert.Equal(title, page.Find("#UpdateLeadModal input").GetAttribute("value")));
+        await page.InvokeAsync(() => page.Find("#UpdateLeadModal form").SubmitAsync());
+
+        page.WaitForAssertion(() => Assert.Empty(page.Find("#UpdateLeadModal input").GetAttribute("value") ?? "")); // saved: the form is reset
+        Assert.True(options > 1);
+        Assert.Equal(options, page.FindAll(".status_width option").Count);
+    }
+
+    [Fact]
+    public async Task ChoosingLowerDateOrderPutsTheOldestCommentFirstAtOnce()
+    {
+        var (context, leads) = await SignedIn(backend, "bdm@renbenor.local");
+        using var _ = context;
+        string title = "Sorted " + Guid.NewGuid().ToString("N")[..6];
+        await leads.SaveLeadAsync(NewLead(title));
+        int id = (await Find(leads, title)).results.leadDataGet.leadMainGridModel.Single().leadId;
+        await leads.AddLeadCommentByIdAsync(new LeadCommmentModel { LeadId = id, Comment = "First call." });
+        await leads.AddLeadCommentByIdAsync(new LeadCommmentModel { LeadId = id, Comment = "Second call." });
+        string leadId = Convert.ToBase64String(System.Text.Encoding.UTF32.GetBytes(id.ToString()));
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<LeadComments>(c => c.Add(x => x.LeadId, leadId).Add(x => x.LeadTitle, title)));
+        page.WaitForAssertion(() => Assert.Contains("Second call.", page.Find(".comment_list_main").TextContent));
+
+        await page.InvokeAsync(() => page.Find("select").Change("desc"));
+
+        page.WaitForAssertion(() => Assert.Contains("First call.", page.Find(".comment_list_main").TextContent));
     }
 
     [Fact]

@@ -320,7 +320,7 @@ namespace RenbeNor.Pages.Manager.LeadTracker
         }
         #endregion
 
-        private async void SortComments(ChangeEventArgs args)
+        private async Task SortComments(ChangeEventArgs args)
         {
             sortOrder = args.Value.ToString();
             await GetAllCommentsByLeadId();
@@ -503,6 +503,7 @@ namespace RenbeNor.Pages.Manager.LeadTracker
                 string userId = await Helper.GetUserIdAsync(authenticationStateProvider);
                 leadCommmentModel.LeadId = Convert.ToInt32(LeadId);
                 leadCommmentModel.ApplicationUserId = userId;
+                leadCommmentModel.mentionedUsers = MentionCommentUserID.ToList();
                 ResponseModel<LeadCommments> response = await leadService.AddLeadCommentByIdAsync(leadCommmentModel);
                 if (response.Model is not null)
                 {

@@ -389,11 +389,9 @@ public partial class LeadsTracker
                     _selectedUpdateMember?.Clear();
                     ToastService.ShowToast(response.Message, ToastType.SUCCESS);
                     await jsInterop.CloseModal(updateLeadCanvasRef);
-                    // These lists are reset so the next opened update form does not show data from
+                    // The model is reset so the next opened update form does not show data from
                     // this lead.
                     leadVM.UpdateLeadModel = new LeadModel();
-                    leadVM.ProfileList = new List<UpWorkProfile>();
-                    leadVM.LeadStatusFilterList = new List<ListItemModel>();
                     await GetLeadData();
                 }
                 else

@@ -416,6 +416,7 @@ namespace RenbeNor.Pages.Manager.LeadTracker
             leadVM.LeadStatusFilterList = responseLeadStatusFilterList.Model != null ? responseLeadStatusFilterList.Model : new List<ListItemModel>();
             var responseOfferPeriodTagsList = await LeadService.GetOfferPeriodTagsAsync();
             leadVM.OfferPeriodTags = responseOfferPeriodTagsList.Model != null ? responseOfferPeriodTagsList.Model : new List<OfferPeriod>();
+            OfferPeriodTag = leadVM.OfferPeriodTags.OrderBy(x => x.Value).FirstOrDefault()?.Value; // the option the select shows first
             var responseLeadStatusListForAddLeadList = await LeadService.GetLeadStatusListForAddLeadAsync();
             leadVM.LeadStatusListForAddLead = responseLeadStatusListForAddLeadList.Model != null ? responseLeadStatusListForAddLeadList.Model : new List<ListItemModel>();
         }
