@@ -123,6 +123,22 @@ public class LeadTests(Backend backend)
     }
 
     [Fact]
+    public async Task MakeProjectOpensTheAddProjectFormWithTheLeadsSalePerson()
+    {
+        var (context, _) = await SignedIn(backend, "bdm@renbenor.local");
+        using var __ = context;
+        // What Make Project (LeadsTracker.RedirectToProjectsWithModal) leaves in sessionStorage.
+        context.JSInterop.Setup<string>("sessionStorage.getItem", "openModal").SetResult("true");
+        context.JSInterop.Setup<string>("sessionStorage.getItem", "leadModel").SetResult(System.Text.Json.JsonSerializer.Serialize(NewLead("Won lead", status: 3)));
+        context.JSInterop.Setup<string>("sessionStorage.getItem", "salePersonName").SetResult("\"Rahul Mehta\"");
+
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<RenbeNor.Pages.Common.Project.Project>());
+
+        page.WaitForAssertion(() => Assert.Equal(SalesPerson, page.FindAll("#AddNewProjectModal .form-group")
+            .First(g => g.QuerySelector("label")?.TextContent.StartsWith("Sale Person") == true).QuerySelector("select").GetAttribute("value")));
+    }
+
+    [Fact]
     public async Task TheGridFiltersTheLeadsAndCountsThemByStatusPlatformAndPerson()
     {
         var (context, leads) = await SignedIn(backend, "bdm@renbenor.local");

@@ -160,6 +160,9 @@ window.CKEditorInterop = (() => {
                 return editor;
             });
         },
+        setData(id, data) {
+            editors[id]?.then(editor => editor.setData(data ?? ''));
+        },
         updateDisabledState(id, disabled) {
             editors[id]?.then(editor => disabled ? editor.enableReadOnlyMode(id) : editor.disableReadOnlyMode(id));
         },

@@ -223,6 +223,7 @@ namespace RenbeNor.Pages.Common.Project
 
                         projectVM.AddNewProject.Selectedtech = UpdateLeadModel.SelectedSkills;
                         projectVM.AddNewProject.Description = UpdateLeadModel.Description;
+                        await jsRuntime.InvokeVoidAsync("CKEditorInterop.setData", "addDescription", UpdateLeadModel.Description); // its editor is made already
                         projectVM.AddNewProject.HiringStatus = UpdateLeadModel.HiringPlatform;
                         // Projects created from a lead always start with project status 2.
                         projectVM.AddNewProject.ProjectStatus = 2;
@@ -236,7 +237,7 @@ namespace RenbeNor.Pages.Common.Project
                         string salePersonNameJson = await jsRuntime.InvokeAsync<string>("sessionStorage.getItem", "salePersonName");
                         if (!string.IsNullOrEmpty(salePersonNameJson))
                         {
-                            projectVM.AddNewProject.SalesPerson = System.Text.Json.JsonSerializer.Deserialize<string>(salePersonNameJson);
+                            projectVM.AddNewProject.SalesPerson = UpdateLeadModel.SalesPersonId; // the select's options are user ids
                         }
                     }
                     // The modal opens even when no lead JSON was found, and then has no pre-filled
