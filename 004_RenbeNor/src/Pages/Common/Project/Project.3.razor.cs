@@ -278,6 +278,8 @@ namespace RenbeNor.Pages.Common.Project
                     }
                 }
                 projectVM.AddNewProject = updateProjectVM;
+                // The domain chips of the add form hold the copied domains (AddNewProject saves from them).
+                _selectedDomain = (updateProjectVM.applicationDomains ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => new ProjectApplicationDomain { domainType = s.Trim() }).ToList();
                 // Name and URLs are blanked so the copy has to get its own identity before saving.
                 projectVM.AddNewProject.Name = string.Empty;
                 projectVM.AddNewProject.ProductionUrl = string.Empty;

@@ -542,7 +542,7 @@ namespace RenbeNor.Pages.Common.Project
                     // Create request model for updating module status
                     var moduleStatusPost = new ModuleStatusUpdate
                     {
-                        ModuleId = projectVm.editModule.Id, // Use the correct moduleId from `editModule`
+                        ModuleId = moduleId, // the module of the row whose select changed
                         ModuleStatus = moduleStatus
                     };
 

@@ -343,6 +343,8 @@ namespace RenbeNor.Pages.Common.Project
                 // The copied project keeps its other fields but loses name and URLs, which must be
                 // entered again for the duplicate.
                 projectVm.AddNewProject = updateProjectVM;
+                // The domain chips of the add form hold the copied domains (AddNewProject saves from them).
+                _selectedDomain = (updateProjectVM.applicationDomains ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(s => new ProjectApplicationDomain { domainType = s.Trim() }).ToList();
                 projectVm.AddNewProject.Name = string.Empty;
                 projectVm.AddNewProject.ProductionUrl = string.Empty;
                 projectVm.AddNewProject.StageUrl = string.Empty;
