@@ -54,7 +54,7 @@ namespace RenbeNor.Pages.Common.Project
         private IList<Domain.Models.Technology.SelectList> _selectedtech;
         private IList<Domain.Models.Technology.SelectList> _selectedtechlist;
         private IList<ProjectApplicationDomain> _selectedUpdDomain;
-        private IList<ProjectApplicationDomain> _selectedDomain;
+        private IList<ProjectApplicationDomain> _selectedDomain = new List<ProjectApplicationDomain>();
         [Parameter]
         public string ProjectID { get; set; }
         [Inject]
@@ -381,6 +381,18 @@ namespace RenbeNor.Pages.Common.Project
             if (response.Model != null)
             {
                 projectVm.assignedEmployeeLists = response.Model;
+                // The same people fill the resource table (its filter and PDF), each with the role
+                // of the lead list they are in.
+                projectVm.projectResourceAllocationsList = response.Model.Select(e => new ProjectResourceAllocation
+                {
+                    ResourceName = e.fullName,
+                    RoleName = projectVm.TeamLeadersLists.Any(l => l.Value == e.employeeId) ? "Team Lead"
+                        : projectVm.BusinessAnalystesLists.Any(l => l.Value == e.employeeId) ? "BDM"
+                        : projectVm.ManagerList.Any(l => l.Value == e.employeeId) ? "Manager" : "",
+                    Technology = "",
+                    InteractionType = "",
+                }).ToList();
+                GetFilteredList(null);
                 // The projection's result is thrown away, so this statement has no effect on the
                 // assigned list.
                 projectVm.assignedEmployeeLists.Select(e => new ListItemModel
