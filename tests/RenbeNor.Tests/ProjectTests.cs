@@ -8,6 +8,8 @@ using RenbeNor.Application.Interfaces.IServices.IProject;
 using RenbeNor.Application.Interfaces.IServices.IProjectDetail;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.Projects;
+using RenbeNor.Domain.Models.Toastr;
+using RenbeNor.Infrastructure.Services.ToastService;
 using RenbeNor.Pages.Common.Project;
 using RenbeNor.Tests.Helpers;
 using ProjectsPage = RenbeNor.Pages.Common.Project.Project;
@@ -83,6 +85,87 @@ public class ProjectTests(Backend backend)
 
         // The page fetches the document from FilesBaseUrl and hands its bytes to the browser.
         await page.WaitForAssertionAsync(() => Assert.Contains(context.JSInterop.Invocations, i => i.Identifier == "DownloadFile" && (string)i.Arguments[1] == Convert.ToBase64String("Scope v1"u8.ToArray())), Wait);
+    }
+
+    /// <summary>Types into an Autocomplete box and picks the first thing its search found.</summary>
+    private static async Task PickAsync(Func<AngleSharp.Dom.IElement> box, string text)
+    {
+        await box().QuerySelector("input")!.InputAsync(new ChangeEventArgs { Value = text });
+        await box().QuerySelector(".autocomplete-result")!.MouseDownAsync(new());
+    }
+
+    [Fact]
+    public async Task ADomainChipPickedInTheAddFormSatisfiesItsRequiredDomains()
+    {
+        var (context, _) = await SignedInWithProject(backend, "Chip Board " + Guid.NewGuid().ToString("N")[..6]);
+        using var __ = context;
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectsPage>());
+        await page.WaitForAssertionAsync(() => Assert.Contains("Chip Board", page.Markup), Wait);
+
+        await PickAsync(() => page.FindAll("#AddNewProjectModal .autocomplete")[1], "Fin");
+        await page.Find("#AddNewProjectModal form").SubmitAsync();
+
+        // The form is refused for its empty fields, but not for the domain the chip names.
+        Assert.Contains("Project Name", page.Find("#AddNewProjectModal").TextContent);
+        Assert.DoesNotContain("Domain Name is required", page.Find("#AddNewProjectModal").TextContent);
+    }
+
+    [Fact]
+    public async Task ADuplicateFromTheListOrTheDetailsKeepsTheDomains()
+    {
+        var suffix = Guid.NewGuid().ToString("N")[..6];
+        var (context, id) = await SignedInWithProject(backend, "Twin Source " + suffix);
+        using var __ = context;
+        var projects = context.Services.GetRequiredService<IProjectService>();
+        async Task SaveCopyAsync(IRenderedComponent<CascadingAuthenticationState> page, string modal, string name)
+        {
+            await page.FindAll("#UpdateProjectModal button").First(b => b.TextContent.Contains("Create Duplicate Project")).ClickAsync();
+            await page.Find(modal + " input.form-control").ChangeAsync(new ChangeEventArgs { Value = name });
+            foreach (var tech in new[] { "C", "Java", "SQL" })
+            {
+                await PickAsync(() => page.FindAll(modal + " .autocomplete")[0], tech);
+            }
+            await page.Find(modal + " form").SubmitAsync();
+            await page.WaitForAssertionAsync(() => Assert.Contains(context.Services.GetRequiredService<ToastService>().GetToasts(), t => t.Message == "Project added successfully."), Wait);
+        }
+
+        var list = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectsPage>());
+        await list.WaitForAssertionAsync(() => Assert.Contains("Twin Source", list.Markup), Wait);
+        await list.FindAll("tbody tr").First(r => r.TextContent.Contains("Twin Source")).QuerySelector("[data-bs-target='#UpdateProjectModal']")!.ClickAsync();
+        await list.WaitForAssertionAsync(() => Assert.Contains("Finance", list.Find("#UpdateProjectModal").TextContent), Wait);
+        await SaveCopyAsync(list, "#AddNewProjectModal", "Twin List " + suffix);
+
+        var details = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
+        await details.WaitForAssertionAsync(() => Assert.Contains("Twin Source", details.Find("#projectTitle").TextContent), Wait);
+        await details.Find("#editProjectButton").ClickAsync();
+        await details.WaitForAssertionAsync(() => Assert.Contains("Finance", details.Find("#UpdateProjectModal").TextContent), Wait);
+        await SaveCopyAsync(details, "#AddProjectModal", "Twin Details " + suffix);
+
+        var copies = (await projects.GetAllProjects(new PaginationModel { DepartmentId = 0, PageNumber = 1, PageSize = 10, SearchValue = "Twin", IsFilteredProject = true })).Model.Results;
+        Assert.Equal(["Finance", "Finance"], copies.Where(p => p.Name.EndsWith(suffix) && p.Id != id).Select(p => p.applicationDomains));
+        Assert.DoesNotContain(context.Services.GetRequiredService<ToastService>().GetToasts(), t => t.Type == ToastType.Danger);
+    }
+
+    [Fact]
+    public async Task AModuleStatusChosenInItsRowWithoutAClickIsSavedOnThatModule()
+    {
+        var (context, id) = await SignedInWithProject(backend, "Status Rows " + Guid.NewGuid().ToString("N")[..6]);
+        using var __ = context;
+        var details = context.Services.GetRequiredService<IProjectDetailService>();
+        foreach (var name in new[] { "Alpha", "Beta" })
+        {
+            await details.AddProjectModule(new AddProjectModule { Name = name, ProjectId = id, EstimatedHours = 10, ModuleStatus = "Not Started", PaymentStatus = "Pending" });
+        }
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<ProjectDetail>(d => d.Add(x => x.ProjectID, id.ToString())));
+        await page.WaitForAssertionAsync(() => Assert.Equal(2, page.FindAll("select.module-status").Count), Wait);
+
+        var row = page.FindAll("#modulesTable tbody tr").First(r => r.TextContent.Contains("Beta"));
+        await row.QuerySelector("select.module-status")!.ChangeAsync(new ChangeEventArgs { Value = "Completed" });
+
+        var query = new PaginationModel { ProjectId = id, PageNumber = 1, PageSize = 50 };
+        await page.WaitForAssertionAsync(() => Assert.Contains(context.Services.GetRequiredService<ToastService>().GetToasts(), t => t.Type == ToastType.Success), Wait);
+        var modules = (await details.GetProjectModuleDetailsByProjectId(query)).Model.results;
+        Assert.Equal(("Not Started", "Completed"), (modules.Single(m => m.Name == "Alpha").ModuleStatus, modules.Single(m => m.Name == "Beta").ModuleStatus));
     }
 
     [Fact]

@@ -54,7 +54,7 @@ namespace RenbeNor.Pages.Common.Project
         private IList<Domain.Models.Technology.SelectList> _selectedtech;
         private IList<Domain.Models.Technology.SelectList> _selectedtechlist;
         private IList<ProjectApplicationDomain> _selectedUpdDomain;
-        private IList<ProjectApplicationDomain> _selectedDomain = new List<ProjectApplicationDomain>();
+        private IList<ProjectApplicationDomain> _selectedDomain;
         [Parameter]
         public string ProjectID { get; set; }
         [Inject]
