@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IPerformance;
 using RenbeNor.Application.Interfaces.IServices.IReports;
+using RenbeNor.Application.Interfaces.IServices.IReports.Manger;
 using RenbeNor.Domain.Common;
 using RenbeNor.Tests.Helpers;
 using HrReports = RenbeNor.Pages.HR.Report.Reports;
@@ -115,6 +116,19 @@ public class ReportsTests(Backend backend)
 
         var monthly = await reports.GetMonthlyHoursReport(new ReportsPaginationModel { FromDate = DateTime.Today.AddMonths(-1), ToDate = DateTime.Today });
         Assert.Null(monthly.Model);
+    }
+
+    [Fact]
+    public async Task TheAdminsDeveloperExportListHoldsEachDeveloperWithTheirId()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var developers = await context.Services.GetRequiredService<IEmployeeReportForManagerService>().GetActiveEmployeeReport(new()
+        {
+            PageNumber = 1, PageSize = 50, DepartmentId = 1,
+            FromDate = DateTime.Today.AddMonths(-2).ToString("yyyy-MM-dd"), ToDate = DateTime.Today.ToString("yyyy-MM-dd"),
+        });
+        Assert.Contains(developers.Model, d => d.EmployeeId == Karan && d.FullName == "Karan Joshi");
     }
 
     [Fact]

@@ -35,8 +35,9 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
                     url += $"&TeamAdminId={requestStatusForDays.TeamAdminId}";
                 }
 
-                // Call the API to fetch the report
-                var report = await GetAsync<List<DeveloperReportForManagerModel>>(url);
+                // Call the API to fetch the report: the backend answers this route in the paged form
+                // that ReportsService.GetDevelopersReport reads, so its results are taken here.
+                var report = await GetAsync<RenbeNor.Domain.ViewModels.Reports.DeveloperReportResponse>(url);
 
                 // Return a default response if the report is null
                 if (report == null)
@@ -53,7 +54,11 @@ namespace RenbeNor.Infrastructure.Services.Reports.Manger
                 return new ResponseModel<List<DeveloperReportForManagerModel>>
                 {
                     Message = report.Message,
-                    Model = report.Model
+                    Model = report.Model?.Results?.Select(r => new DeveloperReportForManagerModel
+                    {
+                        EmployeeId = r.EmployeeId, FullName = r.FullName, TotalUpworkHours = r.TotalUpworkHours, TotalFixedHours = r.TotalFixedHours,
+                        TotalOfflineHours = r.TotalOfflineHours, TotalBillingHours = r.TotalBillingHours, ProjectNames = r.ProjectNames,
+                    }).ToList()
                 };
             }
             catch (Exception ex)
