@@ -2,8 +2,10 @@ using Bunit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.IAccountService;
 using RenbeNor.Application.Interfaces.IServices.IEmployeeStatus;
 using RenbeNor.Components.AddStatus;
+using RenbeNor.Domain.ViewModels.Account;
 using RenbeNor.Domain.ViewModels.EmployeeStatus;
 using RenbeNor.Pages.Dashboard;
 using RenbeNor.Pages.EmployeeStatus;
@@ -31,6 +33,23 @@ public class DashboardAndStatusPageTests(Backend backend)
         Assert.DoesNotContain(shown == "Total Productive Percent" ? "Attendance For" : "Total Productive Percent", page.Markup);
     }
 
+    [Fact]
+    public async Task TheAdminsHomeShowsItsFiguresOnceANewUserHasNoTeamLead()
+    {
+        using var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        var registered = await context.Services.GetRequiredService<IAccountService>().RegisterAsync(new RegisterVM
+        {
+            FirstName = "Tara", LastName = "Sen", Email = $"tara.{Guid.NewGuid():N}@staffmail.example", PhoneNumber = "9123456781", Password = "Secret@12",
+            Designation = "Software Engineer", DepartmentId = 1, EmployeeNumber = "EMP900011", Address = "9 Lake Road, Pune",
+        });
+        Assert.False(string.IsNullOrEmpty(registered.Model), string.Join(" ", registered.Message));
+        await context.SignInAsync("admin@renbenor.local");
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<Home>());
+
+        page.WaitForAssertion(() => Assert.Contains("Total Productive Percent", page.Markup), TimeSpan.FromSeconds(15));
+    }
+
     // The form re-renders as its loads finish; a change aimed at a replaced element is sent again.
     private static async Task Change(Func<AngleSharp.Dom.IElement> find, string value)
     {
@@ -47,15 +66,15 @@ public class DashboardAndStatusPageTests(Backend backend)
         using var context = new RenbeNorContext(backend);
         await context.SignInAsync("employee@renbenor.local");
         var page = context.Render<MyStatus>();
-        page.WaitForAssertion(() => Assert.Contains("Acme Billing Portal", page.Markup), TimeSpan.FromSeconds(10));
+        page.WaitForAssertion(() => Assert.Contains("Clinic Appointment Portal", page.Markup), TimeSpan.FromSeconds(10));
 
         await page.Find("button.btn-primary.btn-wave").ClickAsync(new());
         var modal = page.WaitForComponent<Modalbody>();
         modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
         await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
-        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='M-202']")));
-        await Change(() => modal.FindAll("select")[1], "M-202");
-        await Change(() => modal.FindAll("select")[2], "3");
+        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='m-202']")));
+        await Change(() => modal.FindAll("select")[1], "m-202");
+        await Change(() => modal.FindAll("select")[2], "2");
         await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", "01:45")); // what app.js reports on blur
         await modal.Find("textarea").ChangeAsync(new() { Value = "Reporting endpoint typed in the form" });
         await modal.Find("form").SubmitAsync(); // the hidden submit button that triggerClick presses
@@ -63,12 +82,12 @@ public class DashboardAndStatusPageTests(Backend backend)
         var statuses = context.Services.GetRequiredService<IEmployeeStatusService>();
         var today = new RequestStatusForDays { FromDate = DateTime.Today.ToString("yyyy-MM-dd"), ToDate = DateTime.Today.ToString("yyyy-MM-dd") };
         var stored = Assert.Single((await statuses.GetEmployeeStatus(today)).Model.results);
-        Assert.Equal(("Reporting endpoint typed in the form", 1.45, "M-202"), (stored.Memo, stored.UpworkHours, stored.ModuleId));
-        page.WaitForAssertion(() => Assert.Contains("Reporting Endpoints", page.Find("tbody").TextContent));
+        Assert.Equal(("Reporting endpoint typed in the form", 1.45, "m-202"), (stored.Memo, stored.UpworkHours, stored.ModuleId));
+        page.WaitForAssertion(() => Assert.Contains("Delivery dashboard", page.Find("tbody").TextContent));
 
         await page.Find("td.maindate a:has(i.ri-delete-bin-line)").ClickAsync(new());
         await page.Find("button.delete-yes").ClickAsync(new());
-        page.WaitForAssertion(() => Assert.DoesNotContain("Reporting Endpoints", page.Find("tbody").TextContent));
+        page.WaitForAssertion(() => Assert.DoesNotContain("Delivery dashboard", page.Find("tbody").TextContent));
         Assert.Empty((await statuses.GetEmployeeStatus(today)).Model.results);
     }
 }

@@ -76,9 +76,9 @@ public class InvoiceTests(Backend backend)
         using var context = await SignedIn(backend, "admin@renbenor.local");
         var details = (await context.Services.GetRequiredService<IInvoiceService>().GetInvoiceProjectsDetails(2, DateTime.Today.AddDays(-13), DateTime.Now, 0)).Model;
 
-        // The booking calendar's Upwork hours 6.30, 7.00, 5.45, 8.00 and 6.00 of the last 13 days and the reports' 4.00.
+        // The seeded statuses of the last 13 days on the clinic portal: Upwork hours (two of 5.30) and offline ones left out.
         var hours = details.projectsDetails.GroupBy(r => r.module).ToDictionary(g => g.Key, g => g.Sum(r => r.hourBilled));
-        Assert.Equal(new Dictionary<string, double> { ["Booking calendar"] = 33.25, ["Admin reports"] = 4 }, hours);
+        Assert.Equal(new Dictionary<string, double> { ["Booking calendar"] = 57, ["Admin reports"] = 14 }, hours);
         Assert.Equal("RN-0001", details.invoiceIds);
     }
 

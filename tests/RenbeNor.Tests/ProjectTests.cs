@@ -138,9 +138,9 @@ public class ProjectTests(Backend backend)
         var billing = (await details.GetProjectBillingDetailsByProjectId(new PaginationModel { ProjectId = 1, EndDate = DateTime.Now })).Model;
         var deleted = await details.DeleteModuleAsync("m-101");
 
-        // Arjun's 6.30 + 7.00 + 6.00 Upwork hours and 0.30 + 0.45 offline ones on the booking calendar.
+        // Arjun's sixteen seeded statuses on the booking calendar: Upwork hours and the offline 0.30s and 0.15s.
         var row = billing.Single(b => b.DeveloperName == "Arjun Patel" && b.ProjectModuleName == "Booking calendar");
-        Assert.Equal((19.30m, 1.15m, 19.30m), (row.UpworkHours, row.NonBillableHours, row.TotalBilledHours));
+        Assert.Equal((80.30m, 2.15m, 80.30m), (row.UpworkHours, row.NonBillableHours, row.TotalBilledHours));
         Assert.Null(deleted.Model);
         Assert.Contains(deleted.Message, m => m.Contains("cannot be deleted"));
     }

@@ -1,9 +1,13 @@
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IEmployeeStatus;
 using RenbeNor.Application.Interfaces.IServices.IManagerDashboard;
+using RenbeNor.Application.Interfaces.IServices.IProject;
+using RenbeNor.Application.Interfaces.IServices.IProjectDetail;
+using RenbeNor.Application.Interfaces.IServices.IReports;
 using RenbeNor.Application.Interfaces.IServices.ISuperAdmin;
 using RenbeNor.Domain.Common;
 using RenbeNor.Domain.Models.EmployeeStatus;
+using RenbeNor.Domain.Models.Projects;
 using RenbeNor.Domain.ViewModels.EmployeeStatus;
 using RenbeNor.Tests.Helpers;
 
@@ -13,9 +17,11 @@ namespace RenbeNor.Tests;
 [Collection("backend")]
 public class StatusRulesTests(Backend backend)
 {
+    private const string Karan = "57fa1071-bafc-486d-9214-7e9b669b682d";
+
     private static EmployeeStatusModel Entry(DateTime day, double upwork, string memo) => new()
     {
-        ProjectId = 2, ModuleId = "M-202", ProfileId = 2, Date = day.ToString("yyyy-MM-dd"),
+        ProjectId = 2, ModuleId = "m-202", ProfileId = 2, Date = day.ToString("yyyy-MM-dd"),
         Memo = memo, UpworkHours = upwork, FixedHours = 0, OfflineHours = 0,
     };
 
@@ -61,5 +67,35 @@ public class StatusRulesTests(Backend backend)
         await context.SignInAsync("admin@renbenor.local");
         double after = (await dashboard.GetTeamsProductivitySummaryByManager(month, null, "1")).Model.Single().productivityHours;
         Assert.Equal(before + 2.5, after, 2);
+    }
+
+    [Fact]
+    public async Task AStatusOnAProjectMadeOnTheProjectsPageCountsInItsBillingAndTheTeamLeadsReportUntilDeleted()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("admin@renbenor.local");
+        var details = context.Services.GetRequiredService<IProjectDetailService>();
+        int id = (await context.Services.GetRequiredService<IProjectService>().AddNewProject(new UpdateProjectVM
+        {
+            Name = "Ledger " + Guid.NewGuid().ToString("N")[..6], Description = "<p>Books.</p>", ClientId = 1, SalesPerson = "c19db436-418a-47f9-a239-6adef94a3b85",
+            ProjectStatus = 2, IsBilling = 2, HiringStatus = 3, applicationDomains = "Finance", Skills = "C#", EmployeeList = [Karan], departmentIds = [1],
+        })).Model;
+        string module = (await details.AddProjectModule(new AddProjectModule { ProjectId = id, Name = "Ledger API", EstimatedHours = 40, ModuleStatus = "In Progress", PaymentStatus = "Pending" })).Model;
+
+        await context.SignInAsync("karan.joshi@renbenor.local");
+        var statuses = context.Services.GetRequiredService<IEmployeeStatusService>();
+        Assert.Contains((await statuses.GetProjectList()).Model, p => p.Id == id);
+        var entry = new EmployeeStatusModel { ProjectId = id, ModuleId = module, ProfileId = 1, Date = DateTime.Today.ToString("yyyy-MM-dd"), Memo = "ledger", UpworkHours = 1.30, FixedHours = 0, OfflineHours = 0 };
+        Assert.Single((await statuses.AddMultipleEmployeeStatusAsync([entry])).SuccessStatuses);
+
+        await context.SignInAsync("teamlead@renbenor.local");
+        var today = new ReportsPaginationModel { ProjectId = id, FromDate = DateTime.Today, ToDate = DateTime.Today };
+        Assert.Equal(1.30, Assert.Single((await context.Services.GetRequiredService<IReportsService>().GetReportsDetailsByTLAsync(today)).Model).UpworkHours);
+        var billing = Assert.Single((await details.GetProjectBillingDetailsByProjectId(new PaginationModel { ProjectId = id, EndDate = DateTime.Now })).Model);
+        Assert.Equal(("Karan Joshi", 1.30m), (billing.DeveloperName, billing.UpworkHours));
+
+        await context.SignInAsync("karan.joshi@renbenor.local");
+        await statuses.DeleteEmployeeStatusByDate(new DeleteRequest { ToDate = DateTime.Today.ToString("yyyy-MM-dd") });
+        Assert.Empty((await details.GetProjectBillingDetailsByProjectId(new PaginationModel { ProjectId = id, EndDate = DateTime.Now })).Model ?? []);
     }
 }

@@ -9,8 +9,10 @@
 //   PUT    EmployeeStatus/UpdateStatus status  -> the entry's id (id 0 adds the entry)
 //   DELETE EmployeeStatus/DeleteStatusByDate?UserProfileId&ToDate -> true (every entry of that day)
 //   DELETE EmployeeStatus/DeleteStatusById?id                     -> true
-//   GET    EmployeeStatus/ProjectsListByDepartmentId[?departmentId] -> [{ id, name, isbilling }]
-//   GET    EmployeeStatus/UpworkProfilesList                     -> [{ id, name }]
+//   GET    EmployeeStatus/ProjectsListByDepartmentId[?departmentId] -> [{ id, name, isbilling }] of the
+//          active projects (Projects page) the caller is assigned to (of that department when given)
+//   GET    EmployeeStatus/UpworkProfilesList                     -> [{ id, name }] the active billing
+//          profiles of the caller's department (Billing Profile page)
 //   GET    EmployeeStatus/ProjectModulesListByProjectId?projectId -> [{ id, name }] of the open modules
 //   GET    EmployeeDashboard/Details?month&year -> the caller's attendance days of the month
 //   GET    Common/attendance/biometric?EmployeeId&DepartmentId&TeamLeadId&Month&Year -> biometric logs
@@ -181,9 +183,9 @@ public static class EmployeeStatusEndpoints
     {
         lock (store.Gate)
         {
-            int department = departmentId ?? store.CurrentUser(http.User).DepartmentId;
-            List<ProjectItem> projects = store.Data.StatusProjects
-                .Where(p => p.IsActive && p.DepartmentId == department)
+            User me = store.CurrentUser(http.User);
+            List<ProjectItem> projects = store.Data.Projects
+                .Where(p => p.IsActive == 1 && p.EmployeeList.Contains(me.Id) && (departmentId == null || p.DepartmentIds.Contains(departmentId.Value)))
                 .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
                 .Select(p => new ProjectItem(p.Id, p.Name, p.IsBilling))
                 .ToList();
@@ -191,11 +193,12 @@ public static class EmployeeStatusEndpoints
         }
     }
 
-    private static IResult ProfilesList(Store store)
+    private static IResult ProfilesList(HttpContext http, Store store)
     {
         lock (store.Gate)
         {
-            return Answer.Ok(store.Data.StatusProfiles.OrderBy(p => p.Id).Select(p => new NamedItem<int>(p.Id, p.Name)).ToList(), "Profiles fetched successfully.");
+            int department = store.CurrentUser(http.User).DepartmentId;
+            return Answer.Ok(store.Data.UpworkProfiles.Where(p => p.IsActive && p.DepartmentId == department).OrderBy(p => p.Id).Select(p => new NamedItem<int>(p.Id, p.Name)).ToList(), "Profiles fetched successfully.");
         }
     }
 
@@ -203,7 +206,7 @@ public static class EmployeeStatusEndpoints
     {
         lock (store.Gate)
         {
-            List<NamedItem<string>> modules = store.Data.StatusModules
+            List<NamedItem<string>> modules = store.Data.ProjectModules
                 .Where(m => m.ProjectId == projectId && m.ModuleStatus != "Completed")
                 .OrderBy(m => m.Name, StringComparer.OrdinalIgnoreCase)
                 .Select(m => new NamedItem<string>(m.Id, m.Name))
@@ -339,16 +342,16 @@ public static class EmployeeStatusEndpoints
         }
         else
         {
-            StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == input.ProjectId && p.IsActive);
-            StatusModule module = store.Data.StatusModules.FirstOrDefault(m => m.Id == input.ModuleId);
+            StoredProject project = store.Data.Projects.FirstOrDefault(p => p.Id == input.ProjectId && p.IsActive == 1);
+            StoredModule module = store.Data.ProjectModules.FirstOrDefault(m => m.Id == input.ModuleId);
             double[] hours = { input.UpworkHours ?? 0, input.FixedHours ?? 0, input.OfflineHours ?? 0 };
             entry.ProjectId = project?.Id ?? 0;
             entry.ModuleId = module?.Id;
-            entry.ProfileId = input.ProfileId;
+            entry.ProfileId = project?.IsBilling == 3 ? null : input.ProfileId; // the form sends 1 for a non-billable project
             (entry.UpworkHours, entry.FixedHours, entry.OfflineHours) = (hours[0], hours[1], hours[2]);
             error = project == null ? "Please select a Project."
                 : module == null || module.ProjectId != project.Id ? "Please select a Module of the project."
-                : store.Data.StatusProfiles.All(p => p.Id != input.ProfileId) ? "Please select a Profile."
+                : project.IsBilling != 3 && store.Data.UpworkProfiles.All(p => p.Id != input.ProfileId) ? "Please select a Profile."
                 : string.IsNullOrWhiteSpace(input.Memo) ? "Please add memo"
                 : hours.Any(h => h < 0 || Work.FromHm(h) > 24) ? "Hours must be between 0 and 24."
                 : entry.TotalHours <= 0 ? "Please enter the hours worked."
@@ -380,14 +383,14 @@ public static class EmployeeStatusEndpoints
 
     public static StatusDto ToDto(Store store, EmployeeStatusEntry s)
     {
-        StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == s.ProjectId);
-        StatusModule module = store.Data.StatusModules.FirstOrDefault(m => m.Id == s.ModuleId);
-        StatusProfile profile = store.Data.StatusProfiles.FirstOrDefault(p => p.Id == s.ProfileId);
+        StoredProject project = store.Data.Projects.FirstOrDefault(p => p.Id == s.ProjectId);
+        StoredModule module = store.Data.ProjectModules.FirstOrDefault(m => m.Id == s.ModuleId);
+        UpworkProfile profile = store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == s.ProfileId);
         User owner = store.FindUser(s.UserId);
         return new StatusDto(
             s.Id, s.UserId, owner == null ? null : Work.AttendanceCode(store, owner, s.Date),
-            s.ProjectId, s.MarkAsLeave ? "Leave" : project?.Name, project?.ClientName,
-            s.ProfileId ?? 0, profile?.Name, s.Date.ToString("yyyy-MM-dd"), s.ModuleId, s.MarkAsLeave ? "Leave" : module?.Name, s.Memo,
+            s.ProjectId, s.MarkAsLeave ? "Leave" : project?.Name, project == null ? null : ProjectEndpoints.ClientName(store, project.ClientId),
+            s.ProfileId ?? 0, profile?.Name ?? (s.MarkAsLeave ? null : "No Profile"), s.Date.ToString("yyyy-MM-dd"), s.ModuleId, s.MarkAsLeave ? "Leave" : module?.Name, s.Memo,
             s.UpworkHours, s.FixedHours, s.OfflineHours, Work.ToHm(s.BilledHours),
             s.IsSVNUpdated, s.UpdatedClient, s.MarkAsLeave);
     }

@@ -1,10 +1,11 @@
-// The backend's stand-in for RenbeNor: the collections of the status area (the projects and
-// modules employees log their hours on, the billing profiles, the daily status entries and the
-// biometric attendance rules) and the figures the dashboards compute from them.
+// The backend's stand-in for RenbeNor: the collections of the status area (the daily status
+// entries and the biometric attendance rules) and the figures the dashboards compute from them.
+// The entries are the one record of work: every page that shows hours counts them. Their projects,
+// modules and billing profiles are those of the Projects page (projects, projectModules,
+// ProjectStore.cs) and of the Billing Profile page (upworkProfiles); a profile id of none is "No Profile".
 //
-// Seed keys owned here: statusProjects, statusModules, statusProfiles, employeeStatuses,
-// attendanceRules. Seeded dates are given as "daysAgo" (0 = the day the stand-in starts), so the
-// dashboards of the current month always have data.
+// Seed keys owned here: employeeStatuses, attendanceRules. Seeded dates are given as "daysAgo"
+// (0 = the day the stand-in starts), so the dashboards of the current month always have data.
 //
 // Attendance of a day (Work.AttendanceCode): the code a team lead marked on Team Status
 // (attendanceMarks, TeamStatusEndpoints.cs); else a leave entry -> "L"; biometric punches of 8 hours
@@ -15,45 +16,6 @@
 using RenbeNor.Api.Infrastructure;
 
 namespace RenbeNor.Api;
-
-/// <summary>A project employees log their hours on (ProjectAssignedDetail { Id, Name, Isbilling }).</summary>
-public sealed class StatusProject
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-    public string ClientName { get; set; }
-    public int DepartmentId { get; set; }
-
-    /// <summary>1 fixed billing, 2 hourly (Upwork), 3 non-billable: which hour boxes the status form opens.</summary>
-    public int IsBilling { get; set; }
-
-    /// <summary>The team lead who runs the project.</summary>
-    public string TeamLeadId { get; set; }
-
-    public bool IsActive { get; set; } = true;
-}
-
-/// <summary>A module of a project (ModuleDetailsModel / SelectListWithString); ids are strings.</summary>
-public sealed class StatusModule
-{
-    public string Id { get; set; }
-    public int ProjectId { get; set; }
-    public string Name { get; set; }
-    public double EstimatedHours { get; set; }
-
-    /// <summary>"Open", "InProgress" or "Completed".</summary>
-    public string ModuleStatus { get; set; }
-
-    /// <summary>"Pending" or "Paid".</summary>
-    public string PaymentStatus { get; set; }
-}
-
-/// <summary>A billing (Upwork) profile a status is logged under (SelectList { Id, Name }).</summary>
-public sealed class StatusProfile
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-}
 
 /// <summary>One status entry of a user and a day (EmployeeStatusModel).</summary>
 public sealed class EmployeeStatusEntry
@@ -103,9 +65,6 @@ public sealed record BiometricLog(
 
 public sealed partial class SeedData
 {
-    public List<StatusProject> StatusProjects { get; set; } = new();
-    public List<StatusModule> StatusModules { get; set; } = new();
-    public List<StatusProfile> StatusProfiles { get; set; } = new();
     public List<EmployeeStatusEntry> EmployeeStatuses { get; set; } = new();
     public List<AttendanceRule> AttendanceRules { get; set; } = new();
 }
@@ -205,10 +164,10 @@ public static class Work
     /// Work in hand: estimated hours not yet billed on the open modules; pending payment: hours
     /// billed on modules not yet paid; both over the given projects.
     /// </summary>
-    public static (double WorkInHand, double PendingPayment) Pipeline(Store store, IEnumerable<StatusProject> projects)
+    public static (double WorkInHand, double PendingPayment) Pipeline(Store store, IEnumerable<StoredProject> projects)
     {
         HashSet<int> ids = projects.Select(p => p.Id).ToHashSet();
-        List<StatusModule> modules = store.Data.StatusModules.Where(m => ids.Contains(m.ProjectId)).ToList();
+        List<StoredModule> modules = store.Data.ProjectModules.Where(m => ids.Contains(m.ProjectId)).ToList();
         double inHand = modules.Where(m => m.ModuleStatus != "Completed")
             .Sum(m => Math.Max(0, m.EstimatedHours - BilledOnModule(store, m.Id)));
         double pending = modules.Where(m => m.PaymentStatus != "Paid").Sum(m => BilledOnModule(store, m.Id));
@@ -271,13 +230,13 @@ public static class Work
     }
 
     /// <summary>A department's active projects, only those of teams under the manager when one is given.</summary>
-    public static List<StatusProject> Projects(Store store, int? departmentId, string managerId)
+    public static List<StoredProject> Projects(Store store, int? departmentId, string managerId)
     {
-        IEnumerable<StatusProject> projects = store.Data.StatusProjects.Where(p => p.IsActive && (departmentId == null || p.DepartmentId == departmentId));
+        IEnumerable<StoredProject> projects = store.Data.Projects.Where(p => p.IsActive == 1 && (departmentId == null || p.DepartmentIds.Contains(departmentId.Value)));
         if (!string.IsNullOrEmpty(managerId))
         {
             HashSet<string> leads = Reports(store, managerId).Select(u => u.Id).Append(managerId).ToHashSet();
-            projects = projects.Where(p => leads.Contains(p.TeamLeadId));
+            projects = projects.Where(p => p.EmployeeList.Any(leads.Contains));
         }
 
         return projects.ToList();

@@ -6,7 +6,7 @@
 // optional: only the teams and projects under that manager):
 //   GET ManagerDashboard/GetTeamsSummary?teamAdminId&departmentId
 //       -> [{ teamLeadId, teamLeadName, teamLeadProfilePicture, teamMembers: [member] }], one per
-//          team lead, and an "Unassigned" team (teamLeadId null) of the employees without a lead
+//          team lead (the page reads every team as having a lead; users without one are in no team)
 //   GET ManagerDashboard/GetProjectsSummary?teamAdminId&departmentId&Month&Year
 //       -> { totalEmployees, workInHand, pendingPayment (h.mm), productivityPercentage of the month }
 //   GET ManagerDashboard/GetTeamsProductivitySummary?Month&Year&TeamAdminId&departmentId
@@ -45,15 +45,6 @@ public static class ManagerDashboardEndpoints
             var teams = Work.TeamLeads(store, department, teamAdminId)
                 .Select(lead => new TeamSummaryDto(lead.Id, lead.UserName, lead.ProfileImage, Work.TeamOf(store, lead.Id).Select(Member).ToList()))
                 .ToList();
-            List<TeamMemberDto> unassigned = Work.Staff(store, department, teamAdminId)
-                .Where(u => u.Role == Roles.Employee && store.FindUser(u.TeamAdminId)?.Role != Roles.TeamLead)
-                .OrderBy(u => u.UserName, StringComparer.OrdinalIgnoreCase)
-                .Select(Member).ToList();
-            if (unassigned.Count > 0)
-            {
-                teams.Add(new TeamSummaryDto(null, "Unassigned", null, unassigned));
-            }
-
             return Answer.Ok(teams, "Teams fetched successfully.");
         }
     }

@@ -61,7 +61,7 @@ public static class PerformanceReportEndpoints
         }
     }
 
-    private static List<ReportEntry> EntriesOf(Store store, List<User> users, ReportQuery q) =>
+    private static List<EmployeeStatusEntry> EntriesOf(Store store, List<User> users, ReportQuery q) =>
         store.ReportEntries(users.Select(u => u.Id), q.Date("From"), q.Date("To")).ToList();
 
     /// <summary>Shares of the working days up to today: present (P), leave (leave and half-day codes), absent (A).</summary>
@@ -86,7 +86,7 @@ public static class PerformanceReportEndpoints
         store.ReportEntries(users.Select(u => u.Id), null, null)
             .GroupBy(e => (e.Date.Year, e.Date.Month))
             .OrderBy(m => m.Key)
-            .Select(m => new MonthlyBillingDto(m.Key.Year, m.Key.Month, ReportFigures.Hours(m.Select(e => e.BillingHours))))
+            .Select(m => new MonthlyBillingDto(m.Key.Year, m.Key.Month, ReportFigures.Hours(m.Select(e => ReportFigures.BillingHours(e)))))
             .ToList();
 
     public static object ProjectBilling(Store store, List<User> users, ReportQuery q) =>
@@ -96,7 +96,7 @@ public static class PerformanceReportEndpoints
                 p.Key, store.ReportProjectOf(p.Key)?.Name,
                 ReportFigures.Hours(p.Select(e => e.UpworkHours)),
                 ReportFigures.Hours(p.Select(e => e.FixedHours)),
-                ReportFigures.Hours(p.Select(e => e.BillingHours)),
+                ReportFigures.Hours(p.Select(e => ReportFigures.BillingHours(e))),
                 ReportFigures.Hours(p.Select(e => e.OfflineHours))))
             .OrderByDescending(p => p.TotalBillingHours)
             .ThenBy(p => p.ProjectName)
@@ -105,8 +105,8 @@ public static class PerformanceReportEndpoints
     /// <summary>Productivity = billing hours as a share of all hours logged.</summary>
     public static object HoursSummary(Store store, List<User> users, ReportQuery q)
     {
-        List<ReportEntry> entries = EntriesOf(store, users, q);
-        int billing = entries.Sum(e => ReportFigures.Minutes(e.BillingHours)), all = billing + entries.Sum(e => ReportFigures.Minutes(e.OfflineHours));
+        List<EmployeeStatusEntry> entries = EntriesOf(store, users, q);
+        int billing = entries.Sum(e => ReportFigures.Minutes(ReportFigures.BillingHours(e))), all = billing + entries.Sum(e => ReportFigures.Minutes(e.OfflineHours));
         return new List<HoursSummaryDto>
         {
             new(entries.Select(e => e.ProjectId).Distinct().Count(),
@@ -121,13 +121,13 @@ public static class PerformanceReportEndpoints
         users
             .Select(u =>
             {
-                List<ReportEntry> entries = EntriesOf(store, new List<User> { u }, q);
+                List<EmployeeStatusEntry> entries = EntriesOf(store, new List<User> { u }, q);
                 return new TeamProductivityDto(
                     u.Id, u.UserName,
                     ReportFigures.Hours(entries.Select(e => e.UpworkHours)),
                     ReportFigures.Hours(entries.Select(e => e.FixedHours)),
                     ReportFigures.Hours(entries.Select(e => e.OfflineHours)),
-                    ReportFigures.Hours(entries.Select(e => e.BillingHours)).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
+                    ReportFigures.Hours(entries.Select(e => ReportFigures.BillingHours(e))).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
             })
             .ToList();
 }

@@ -255,7 +255,7 @@ public static class ProjectEndpoints
             case Roles.TeamLead:
             case Roles.Employee:
                 return active.Where(p => p.EmployeeList.Contains(me.Id) || p.CreatedBy == me.Id
-                    || store.Data.ProjectWorkLogs.Any(l => l.ProjectId == p.Id && l.EmployeeId == me.Id));
+                    || store.Data.EmployeeStatuses.Any(l => l.ProjectId == p.Id && l.UserId == me.Id));
             default:
                 return active.Where(p => p.DepartmentIds.Contains(me.DepartmentId) || p.EmployeeList.Contains(me.Id) || p.CreatedBy == me.Id);
         }
@@ -452,8 +452,8 @@ public static class ProjectEndpoints
 
     public static ProjectModelDto ToModel(Store store, StoredProject p, DateTime today)
     {
-        List<ProjectWorkLog> logs = ProjectMath.LogsOf(store, p.Id).ToList();
-        string profiles = string.Join(", ", logs.Select(l => l.ProfileName).Where(n => !string.IsNullOrWhiteSpace(n)).Distinct().OrderBy(n => n));
+        List<EmployeeStatusEntry> logs = ProjectMath.LogsOf(store, p.Id).ToList();
+        string profiles = string.Join(", ", logs.Select(l => ProjectMath.ProfileName(store, l)).Where(n => !string.IsNullOrWhiteSpace(n)).Distinct().OrderBy(n => n));
         return new ProjectModelDto(
             p.Id,
             p.Name,
@@ -527,8 +527,8 @@ public static class ProjectEndpoints
                 return Answer.GetFail("Project not found.");
             }
 
-            List<ProjectWorkLog> logs = ProjectMath.LogsOf(store, project.Id)
-                .Where(l => departmentId is not > 0 || store.FindUser(l.EmployeeId)?.DepartmentId == departmentId)
+            List<EmployeeStatusEntry> logs = ProjectMath.LogsOf(store, project.Id)
+                .Where(l => departmentId is not > 0 || store.FindUser(l.UserId)?.DepartmentId == departmentId)
                 .ToList();
             if (logs.Count == 0)
             {

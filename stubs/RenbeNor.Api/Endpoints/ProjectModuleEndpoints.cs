@@ -276,7 +276,7 @@ public static class ProjectModuleEndpoints
                 return Answer.Fail(StatusCodes.Status404NotFound, "Module not found.");
             }
 
-            if (store.Data.ProjectWorkLogs.Any(l => l.ModuleId == module.Id))
+            if (store.Data.EmployeeStatuses.Any(l => l.ModuleId == module.Id))
             {
                 return Answer.Fail(StatusCodes.Status409Conflict, "Work has been logged on this module, so it cannot be deleted.");
             }
@@ -323,7 +323,7 @@ public static class ProjectModuleEndpoints
 
     private static ModuleDto ToDto(Store store, StoredModule m, DateTime? from, DateTime? to)
     {
-        List<ProjectWorkLog> logs = ProjectMath.LogsOf(store, m.ProjectId, from, to).Where(l => l.ModuleId == m.Id).ToList();
+        List<EmployeeStatusEntry> logs = ProjectMath.LogsOf(store, m.ProjectId, from, to).Where(l => l.ModuleId == m.Id).ToList();
         return new ModuleDto(
             m.Id,
             m.Name,
@@ -360,14 +360,14 @@ public static class ProjectModuleEndpoints
             List<EmployeeWorkDto> rows = ProjectMath.LogsOf(store, project.Id, ProjectEndpoints.ParseDate(startDate), ProjectEndpoints.ParseDate(endDate))
                 .OrderByDescending(l => l.Date)
                 .Select(l => new EmployeeWorkDto(
-                    l.EmployeeId,
-                    store.FindUser(l.EmployeeId)?.UserName,
+                    l.UserId,
+                    store.FindUser(l.UserId)?.UserName,
                     project.Name,
                     project.Id,
                     project.ClientId,
                     clientName,
                     store.Data.ProjectModules.FirstOrDefault(m => m.Id == l.ModuleId)?.Name,
-                    l.ProfileName,
+                    ProjectMath.ProfileName(store, l),
                     l.Memo,
                     l.FixedHours,
                     l.UpworkHours,
@@ -390,14 +390,14 @@ public static class ProjectModuleEndpoints
             }
 
             List<BillingDto> rows = ProjectMath.LogsOf(store, project.Id, ProjectEndpoints.ParseDate(startDate), ProjectEndpoints.ParseDate(endDate))
-                .GroupBy(l => (l.EmployeeId, l.ModuleId))
+                .GroupBy(l => (l.UserId, l.ModuleId))
                 .Select(g =>
                 {
                     int upwork = g.Sum(l => ProjectMath.ToMinutes(l.UpworkHours));
                     int fixedMinutes = g.Sum(l => ProjectMath.ToMinutes(l.FixedHours));
                     int offline = g.Sum(l => ProjectMath.ToMinutes(l.OfflineHours));
                     return new BillingDto(
-                        store.FindUser(g.Key.EmployeeId)?.UserName,
+                        store.FindUser(g.Key.UserId)?.UserName,
                         store.Data.ProjectModules.FirstOrDefault(m => m.Id == g.Key.ModuleId)?.Name,
                         ProjectMath.FromMinutes(upwork),
                         ProjectMath.FromMinutes(fixedMinutes),

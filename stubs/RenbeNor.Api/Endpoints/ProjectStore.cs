@@ -1,8 +1,10 @@
 // The backend's stand-in for RenbeNor: the records of the Project and ProjectModule areas and the
 // sums the project pages show.
 //
-// Seed keys (seed.json): "projects", "projectModules", "projectWorkLogs", "projectTechnologies",
-// "projectDomains". Uploaded documents live in "projectDocuments" (empty at start) with their bytes
+// Seed keys (seed.json): "projects", "projectModules", "projectTechnologies", "projectDomains".
+// The work done on a project is the status entries of My Status (employeeStatuses,
+// EmployeeStatusStore.cs): billing, the people who worked on it and the chart are computed from them.
+// A project's "employeeList" is also who may log a status on it. Uploaded documents live in "projectDocuments" (empty at start) with their bytes
 // in Store.Files. A project's client is one of the Client area's "clients" (ClientEndpoints.cs).
 //
 // Hours follow the client's "hours.minutes" convention (SumDecimalTimes, FormatTime of the details
@@ -77,29 +79,6 @@ public sealed class StoredModule
     public DateTime? UpdatedOn { get; set; }
 }
 
-/// <summary>
-/// One day's work of an employee on a module: the hours the status entries of the employees carry
-/// (EmployeeDetails). Billing, the people who worked on a project, productivity and the chart are
-/// computed from these.
-/// </summary>
-public sealed class ProjectWorkLog
-{
-    public int Id { get; set; }
-    public DateTime Date { get; set; }
-
-    /// <summary>Seed only: the day as a number of days before the stand-in started (then Date is left out).</summary>
-    public int? DaysAgo { get; set; }
-
-    public string EmployeeId { get; set; }
-    public int ProjectId { get; set; }
-    public string ModuleId { get; set; }
-    public string ProfileName { get; set; }
-    public string Memo { get; set; }
-    public double UpworkHours { get; set; }
-    public double FixedHours { get; set; }
-    public double OfflineHours { get; set; }
-}
-
 /// <summary>A document uploaded to a project (FileUpload { fileId, FileName }).</summary>
 public sealed class ProjectDocument
 {
@@ -129,7 +108,6 @@ public sealed partial class SeedData
 {
     public List<StoredProject> Projects { get; set; } = new();
     public List<StoredModule> ProjectModules { get; set; } = new();
-    public List<ProjectWorkLog> ProjectWorkLogs { get; set; } = new();
     public List<ProjectDocument> ProjectDocuments { get; set; } = new();
     public List<ProjectDomain> ProjectDomains { get; set; } = new();
     public List<ProjectTechnology> ProjectTechnologies { get; set; } = new();
@@ -148,7 +126,7 @@ public static class ProjectLists
     public static readonly int[] ContractHiring = { 1, 2 };
 }
 
-/// <summary>Sums of "hours.minutes" values and the project figures computed from the work logs.</summary>
+/// <summary>Sums of "hours.minutes" values and the project figures computed from the status entries.</summary>
 public static class ProjectMath
 {
     public static int ToMinutes(double hoursMinutes)
@@ -161,19 +139,17 @@ public static class ProjectMath
 
     public static double Sum(IEnumerable<double> values) => FromMinutes(values.Sum(ToMinutes));
 
+    /// <summary>The name of the entry's billing profile (Billing Profile page), "No Profile" when none.</summary>
+    public static string ProfileName(Store store, EmployeeStatusEntry entry) =>
+        store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == entry.ProfileId)?.Name ?? "No Profile";
+
     /// <summary>Billed hours of a log: Upwork and fixed; offline hours are not billed.</summary>
-    public static int BilledMinutes(ProjectWorkLog log) => ToMinutes(log.UpworkHours) + ToMinutes(log.FixedHours);
+    public static int BilledMinutes(EmployeeStatusEntry log) => ToMinutes(log.UpworkHours) + ToMinutes(log.FixedHours);
 
-    /// <summary>The logs of a project between two dates (either may be open), call with Store.Gate held.</summary>
-    public static IEnumerable<ProjectWorkLog> LogsOf(Store store, int projectId, DateTime? from = null, DateTime? to = null)
+    /// <summary>The status entries of a project between two dates (either may be open), call with Store.Gate held.</summary>
+    public static IEnumerable<EmployeeStatusEntry> LogsOf(Store store, int projectId, DateTime? from = null, DateTime? to = null)
     {
-        foreach (ProjectWorkLog seeded in store.Data.ProjectWorkLogs.Where(l => l.DaysAgo != null))
-        {
-            seeded.Date = DateTime.SpecifyKind(DateTime.Today.AddDays(-seeded.DaysAgo.Value), DateTimeKind.Unspecified);
-            seeded.DaysAgo = null;
-        }
-
-        return store.Data.ProjectWorkLogs.Where(l => l.ProjectId == projectId
+        return store.Data.EmployeeStatuses.Where(l => l.ProjectId == projectId && !l.MarkAsLeave
             && (from == null || l.Date.Date >= from.Value.Date)
             && (to == null || l.Date.Date <= to.Value.Date));
     }

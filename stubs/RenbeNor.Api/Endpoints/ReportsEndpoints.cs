@@ -1,5 +1,5 @@
 // The backend's stand-in for RenbeNor: the Reports area (ReportsService and
-// EmployeeReportForManagerService), every figure computed from the store of ReportsStore.cs.
+// EmployeeReportForManagerService), every figure computed from the shared records (ReportsStore.cs).
 //
 // Scope: DepartmentId 0 or missing means the caller's department; TeamAdminId narrows it to the
 // users that manager leads (and the projects assigned to that lead). "Staff" are the department's
@@ -9,6 +9,7 @@
 //   GET Reports/GetMonthlyHoursReportByTL?...&PageNumber&PageSize   hours per month of the team's entries
 //   GET Reports/GetMonthlyHoursListForFullReport?EmployeeId&FromDate&ToDate&PageNumber&PageSize
 //   GET Reports/GetEmployeesAttendanceReport?Month&Year&PageNumber&PageSize&SearchValue&TeamAdminId&departmentId
+//       -> every day of the month (status null on days without one)
 //   GET Reports/GetEmployeesMonthlyLeaveReportByHR?month&year&PageNumber&PageSize&SearchValue&departmentId
 //   GET Reports/GetProjectsReport?PageNumber&PageSize&StartDate&HoursFrom&HoursTo&DepartmentId&TeamAdminId
 //       &SearchValue&SortColumn&SortOrder&BilingType&HiringStatus
@@ -180,7 +181,7 @@ public static class ReportsEndpoints
     }
 
     /// <summary>The users' entries narrowed by EmployeeId, ProjectId, ClientId (0 = any) and the dates.</summary>
-    public static IEnumerable<ReportEntry> Timesheet(Store store, List<User> users, ReportQuery q, string fromKey, string toKey)
+    public static IEnumerable<EmployeeStatusEntry> Timesheet(Store store, List<User> users, ReportQuery q, string fromKey, string toKey)
     {
         string employeeId = q.Text("EmployeeId");
         int projectId = q.Int("ProjectId") ?? 0;
@@ -193,18 +194,18 @@ public static class ReportsEndpoints
             .ToList();
     }
 
-    private static ReportRowDto ToRow(Store store, ReportEntry e)
+    private static ReportRowDto ToRow(Store store, EmployeeStatusEntry e)
     {
-        ReportProject project = store.ReportProjectOf(e.ProjectId);
-        ReportClient client = project == null ? null : store.ReportClientOf(project.ClientId);
+        StoredProject project = store.ReportProjectOf(e.ProjectId);
+        Client client = project == null ? null : store.ReportClientOf(project.ClientId);
         return new ReportRowDto(
             e.UserId, store.FindUser(e.UserId)?.UserName, project?.Name, e.ProjectId, client?.Id ?? 0, client?.Name,
-            store.ReportModuleOf(e.ModuleId)?.Name, store.ReportProfileOf(e.ProfileId)?.Name, e.Memo, e.FixedHours, e.UpworkHours, e.OfflineHours,
-            e.Date, e.ModuleId, e.ProfileId);
+            store.ReportModuleOf(e.ModuleId)?.Name, store.ReportProfileOf(e.ProfileId)?.Name ?? "No Profile", e.Memo, e.FixedHours, e.UpworkHours, e.OfflineHours,
+            e.Date, e.ModuleId, e.ProfileId ?? 0);
     }
 
     /// <summary>Hours per month, oldest first; the potential is 8 hours a working day of the month.</summary>
-    public static List<(string Label, double Upwork, double Fixed, double Offline, double Potential)> Monthly(IEnumerable<ReportEntry> entries) =>
+    public static List<(string Label, double Upwork, double Fixed, double Offline, double Potential)> Monthly(IEnumerable<EmployeeStatusEntry> entries) =>
         entries
             .GroupBy(e => new DateTime(e.Date.Year, e.Date.Month, 1))
             .OrderBy(m => m.Key)
@@ -230,10 +231,9 @@ public static class ReportsEndpoints
                 .Where(u => ReportFigures.Matches(search, u.UserName, u.EmployeeNumber))
                 .ToList();
             List<AttendanceRowDto> rows = ReportFigures.PageOf(staff, q.Page())
-                .Select(u => new AttendanceRowDto(u.Id, u.UserName, u.EmployeeNumber, DaysOf(year, month)
-                    .Select(day => (day, store.ReportDayOf(u.Id, day)))
-                    .Where(d => d.Item2.Status != null)
-                    .Select(d => new AttendanceDayDto(d.day.Day, d.Item2.Hours, d.Item2.Status))
+                .Select(u => new AttendanceRowDto(u.Id, u.UserName, u.EmployeeNumber, Enumerable.Range(1, DateTime.DaysInMonth(year, month))
+                    .Select(day => (day, store.ReportDayOf(u.Id, new DateTime(year, month, day)))) // every day: the export writes cells by position
+                    .Select(d => new AttendanceDayDto(d.day, d.Item2.Hours, d.Item2.Status))
                     .ToList()))
                 .ToList();
             return Answer.Ok(new AttendanceReportDto(staff.Count, rows), "Attendance report fetched successfully.");
@@ -286,12 +286,12 @@ public static class ReportsEndpoints
     // ----- projects, developers, employees, teams, clients -----
 
     /// <summary>The department's projects; with a manager, those assigned to that lead or to the leads under that manager.</summary>
-    private static List<ReportProject> ProjectsOf(Store store, int departmentId, string teamAdminId) =>
-        store.Reports().Projects
-            .Where(p => p.DepartmentId == departmentId)
-            .Where(p => teamAdminId == null
-                || string.Equals(p.TeamLeadId, teamAdminId, StringComparison.OrdinalIgnoreCase)
-                || string.Equals(store.FindUser(p.TeamLeadId)?.TeamAdminId, teamAdminId, StringComparison.OrdinalIgnoreCase))
+    private static List<StoredProject> ProjectsOf(Store store, int departmentId, string teamAdminId) =>
+        store.Data.Projects
+            .Where(p => p.IsActive == 1 && p.DepartmentIds.Contains(departmentId))
+            .Where(p => teamAdminId == null || p.EmployeeList.Any(id =>
+                string.Equals(id, teamAdminId, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(store.FindUser(id)?.TeamAdminId, teamAdminId, StringComparison.OrdinalIgnoreCase)))
             .ToList();
 
     private static IResult GetProjectsReport(HttpContext http, Store store)
@@ -304,12 +304,12 @@ public static class ReportsEndpoints
             int hiring = q.Int("HiringStatus") ?? 0, billing = q.Int("BilingType") ?? 0;
             string search = q.Text("SearchValue");
             List<ProjectReportDto> rows = ProjectsOf(store, ReportFigures.DepartmentOf(q, me), q.Text("TeamAdminId"))
-                .Where(p => startDate == null || p.StartDate.Date >= startDate)
+                .Where(p => startDate == null || p.CreatedTime.Date >= startDate)
                 .Where(p => hiring <= 0 || p.HiringStatus == hiring)
-                .Where(p => billing <= 0 || p.BillingType == billing)
+                .Where(p => billing <= 0 || p.IsBilling == billing)
                 .Select(p => new ProjectReportDto(
-                    p.Id, p.Name, p.ClientId, store.ReportClientOf(p.ClientId)?.Name, p.HiringStatus, p.BillingType, p.ContractUrl, p.ApplicationDomains, p.Skills,
-                    ReportFigures.Hours(store.Reports().Statuses.Where(e => e.ProjectId == p.Id && ReportFigures.InRange(e.Date, from, to)).Select(e => e.BillingHours))))
+                    p.Id, p.Name, p.ClientId, store.ReportClientOf(p.ClientId)?.Name, p.HiringStatus, p.IsBilling, p.ContractUrl, p.ApplicationDomains, p.Skills,
+                    ReportFigures.Hours(ProjectMath.LogsOf(store, p.Id, from, to).Select(e => ReportFigures.BillingHours(e)))))
                 .Where(r => ReportFigures.Matches(search, r.ProjectName, r.ClientName, r.SkillNames, r.ApplicationDomainNames))
                 .OrderBy(r => r.ProjectName)
                 .ToList();
@@ -334,13 +334,13 @@ public static class ReportsEndpoints
             List<DeveloperReportDto> rows = store.ReportLoggers(ReportFigures.DepartmentOf(q, me), q.Text("TeamAdminId"))
                 .Select(u =>
                 {
-                    List<ReportEntry> entries = store.ReportEntries(new[] { u.Id }, from, to).ToList();
+                    List<EmployeeStatusEntry> entries = store.ReportEntries(new[] { u.Id }, from, to).ToList();
                     return new DeveloperReportDto(
                         u.Id, u.UserName,
                         ReportFigures.Hours(entries.Select(e => e.UpworkHours)),
                         ReportFigures.Hours(entries.Select(e => e.FixedHours)),
                         ReportFigures.Hours(entries.Select(e => e.OfflineHours)),
-                        ReportFigures.Hours(entries.Select(e => e.BillingHours)),
+                        ReportFigures.Hours(entries.Select(e => ReportFigures.BillingHours(e))),
                         store.ReportProjectNames(entries),
                         string.Join(",", entries.Select(e => e.ProjectId).Distinct().OrderBy(id => id)),
                         ReportFigures.ExperienceMonths(u));
@@ -402,12 +402,12 @@ public static class ReportsEndpoints
                     .Where(u => ReportFigures.Matches(search, u.UserName, lead.UserName))
                     .Select(u =>
                     {
-                        List<ReportEntry> entries = store.ReportEntries(new[] { u.Id }, from, to).ToList();
+                        List<EmployeeStatusEntry> entries = store.ReportEntries(new[] { u.Id }, from, to).ToList();
                         return new TeamMemberHoursDto(
                             u.Id, u.UserName,
                             ReportFigures.Hours(entries.Select(e => e.UpworkHours)),
                             ReportFigures.Hours(entries.Select(e => e.FixedHours)),
-                            ReportFigures.Hours(entries.Select(e => e.BillingHours)),
+                            ReportFigures.Hours(entries.Select(e => ReportFigures.BillingHours(e))),
                             ReportFigures.Hours(entries.Select(e => e.OfflineHours)));
                     })
                     .ToList()))
@@ -432,7 +432,7 @@ public static class ReportsEndpoints
                 .GroupBy(e => e.ProjectId)
                 .Select(p =>
                 {
-                    ReportProject project = store.ReportProjectOf(p.Key);
+                    StoredProject project = store.ReportProjectOf(p.Key);
                     return new ProjectBillingDto(project?.Name, store.ReportClientOf(project?.ClientId ?? 0)?.Name, p
                         .GroupBy(e => e.ModuleId)
                         .Select(m => new ModuleHoursDto(
@@ -440,7 +440,7 @@ public static class ReportsEndpoints
                             ReportFigures.Hours(m.Select(e => e.UpworkHours)),
                             ReportFigures.Hours(m.Select(e => e.FixedHours)),
                             ReportFigures.Hours(m.Select(e => e.OfflineHours)),
-                            ReportFigures.Hours(m.Select(e => e.BillingHours))))
+                            ReportFigures.Hours(m.Select(e => ReportFigures.BillingHours(e)))))
                         .OrderBy(m => m.ModuleName)
                         .ToList());
                 })
@@ -458,10 +458,10 @@ public static class ReportsEndpoints
             User me = store.CurrentUser(http.User);
             DateTime? from = q.Date("FromDate"), to = q.Date("ToDate");
             var projects = ProjectsOf(store, ReportFigures.DepartmentOf(q, me), q.Text("TeamAdminId")).ToDictionary(p => p.Id);
-            List<ClientHoursDto> rows = store.Reports().Statuses
-                .Where(e => projects.ContainsKey(e.ProjectId) && ReportFigures.InRange(e.Date, from, to))
+            List<ClientHoursDto> rows = store.Data.EmployeeStatuses
+                .Where(e => !e.MarkAsLeave && projects.ContainsKey(e.ProjectId) && ReportFigures.InRange(e.Date, from, to))
                 .GroupBy(e => projects[e.ProjectId].ClientId)
-                .Select(c => new ClientHoursDto(c.Key, store.ReportClientOf(c.Key)?.Name, ReportFigures.Hours(c.Select(e => e.BillingHours))))
+                .Select(c => new ClientHoursDto(c.Key, store.ReportClientOf(c.Key)?.Name, ReportFigures.Hours(c.Select(e => ReportFigures.BillingHours(e)))))
                 .Where(c => c.BillingHours > 0)
                 .OrderByDescending(c => c.BillingHours)
                 .ToList();
@@ -478,7 +478,7 @@ public static class ReportsEndpoints
         {
             List<PendingProjectDto> rows = ModulesOf(store, http, q, m => !string.Equals(m.PaymentStatus, "Paid", StringComparison.OrdinalIgnoreCase))
                 .Select(p => new PendingProjectDto(p.Project.Id, p.Project.Name, p.Project.ClientId, store.ReportClientOf(p.Project.ClientId)?.Name, p.Modules
-                    .Select(m => new PendingModuleDto(m.Module.Id, m.Module.Name, p.Project.BillingType, p.Project.HiringStatus, m.Module.Deadline, m.Module.ApprovedHours, m.Billed, ReportFigures.Hm(m.Module.ApprovedHours * 60 - ReportFigures.Minutes(m.Billed)), m.Module.ModuleStatus, m.Module.PaymentStatus))
+                    .Select(m => new PendingModuleDto(m.Module.Id, m.Module.Name, p.Project.IsBilling, p.Project.HiringStatus, m.Module.Deadline, m.Module.EstimatedHours, m.Billed, ReportFigures.Hm(m.Module.EstimatedHours * 60 - ReportFigures.Minutes(m.Billed)), m.Module.ModuleStatus, m.Module.PaymentStatus))
                     .ToList()))
                 .ToList();
             return Answer.Ok(rows, "Payment pending report fetched successfully.");
@@ -492,7 +492,7 @@ public static class ReportsEndpoints
         {
             List<WorkProjectDto> rows = ModulesOf(store, http, q, m => !DoneStatuses.Contains(m.ModuleStatus, StringComparer.OrdinalIgnoreCase))
                 .Select(p => new WorkProjectDto(p.Project.Id, p.Project.Name, p.Modules
-                    .Select(m => new WorkModuleDto(p.Project.Id, p.Project.Name, m.Module.Id, m.Module.Name, m.Module.Deadline, m.Module.ApprovedHours, m.Billed, ReportFigures.Hm(m.Module.ApprovedHours * 60 - ReportFigures.Minutes(m.Billed)), m.Module.ModuleStatus))
+                    .Select(m => new WorkModuleDto(p.Project.Id, p.Project.Name, m.Module.Id, m.Module.Name, m.Module.Deadline, m.Module.EstimatedHours, m.Billed, ReportFigures.Hm(m.Module.EstimatedHours * 60 - ReportFigures.Minutes(m.Billed)), m.Module.ModuleStatus))
                     .ToList()))
                 .ToList();
             return Answer.Ok(rows, "Work in hand report fetched successfully.");
@@ -500,17 +500,17 @@ public static class ReportsEndpoints
     }
 
     /// <summary>The scoped projects with their modules that pass the test and the search (project, client or module name).</summary>
-    private static List<(ReportProject Project, List<(ReportModule Module, double Billed)> Modules)> ModulesOf(Store store, HttpContext http, ReportQuery q, Func<ReportModule, bool> keep)
+    private static List<(StoredProject Project, List<(StoredModule Module, double Billed)> Modules)> ModulesOf(Store store, HttpContext http, ReportQuery q, Func<StoredModule, bool> keep)
     {
         User me = store.CurrentUser(http.User);
         string search = q.Text("searchText");
         return ProjectsOf(store, ReportFigures.DepartmentOf(q, me, "departmentId"), q.Text("teamAdminId"))
             .OrderBy(p => p.Name)
-            .Select(p => (p, store.Reports().Modules
+            .Select(p => (p, store.Data.ProjectModules
                 .Where(m => m.ProjectId == p.Id && keep(m))
                 .Where(m => ReportFigures.Matches(search, p.Name, store.ReportClientOf(p.ClientId)?.Name, m.Name))
                 .OrderBy(m => m.Deadline)
-                .Select(m => (m, ReportFigures.Hours(store.Reports().Statuses.Where(e => string.Equals(e.ModuleId, m.Id, StringComparison.OrdinalIgnoreCase)).Select(e => e.BillingHours))))
+                .Select(m => (m, ReportFigures.Hours(store.Data.EmployeeStatuses.Where(e => string.Equals(e.ModuleId, m.Id, StringComparison.OrdinalIgnoreCase)).Select(e => ReportFigures.BillingHours(e)))))
                 .ToList()))
             .Where(p => p.Item2.Count > 0)
             .ToList();
@@ -573,13 +573,13 @@ public static class ReportsEndpoints
             User me = store.CurrentUser(http.User);
             string search = q.Text("SearchColumn");
             List<(ProfileReportRowDto Row, double Hours)> all = store.ReportEntries(store.ReportStaff(me.DepartmentId).Select(u => u.Id), q.Date("FromDate"), q.Date("ToDate"))
-                .Where(e => e.BillingHours > 0)
+                .Where(e => ReportFigures.BillingHours(e) > 0)
                 .GroupBy(e => (e.ProfileId, e.ProjectId))
                 .Select(g =>
                 {
-                    ReportProfile profile = store.ReportProfileOf(g.Key.ProfileId);
-                    double hours = ReportFigures.Hours(g.Select(e => e.BillingHours));
-                    return (new ProfileReportRowDto(profile?.Name, profile?.ProfileType, store.ReportProjectOf(g.Key.ProjectId)?.Name, g.Key.ProjectId, hours.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), hours);
+                    UpworkProfile profile = store.ReportProfileOf(g.Key.ProfileId);
+                    double hours = ReportFigures.Hours(g.Select(e => ReportFigures.BillingHours(e)));
+                    return (new ProfileReportRowDto(profile?.Name ?? "No Profile", store.ProfileTypeOf(profile) ?? string.Empty, store.ReportProjectOf(g.Key.ProjectId)?.Name, g.Key.ProjectId, hours.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)), hours);
                 })
                 .OrderBy(r => r.Item1.ProfileName)
                 .ThenBy(r => r.Item1.ProjectName)

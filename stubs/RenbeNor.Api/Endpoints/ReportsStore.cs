@@ -1,169 +1,21 @@
-// The backend's stand-in for RenbeNor: what the Reports and PerformanceReport areas read, and the
-// figures they compute from it.
+// The backend's stand-in for RenbeNor: how the Reports and PerformanceReport areas read the store,
+// and the figures they compute from it.
 //
-// seed.json key "reports" holds the department's clients, billing (Upwork) profiles, projects and
-// their modules, the time entries of each user's daily status, and the attendance marks that are
-// not "present" (leave, half day, absent, holiday). Dates of time entries and attendance marks are
-// kept relative to the day the stand-in starts ("workdaysAgo": 0 is the last working day up to
-// today, 1 the one before ...), so the reports of the current month always have data.
+// The reports read the shared records: the clients (ClientEndpoints.cs), billing profiles
+// (UpworkProfileEndpoints.cs), projects and modules of the Projects page (ProjectStore.cs), the
+// status entries of My Status (employeeStatuses, EmployeeStatusStore.cs) and the attendance marks
+// of Team Status (attendanceMarks, TeamStatusEndpoints.cs).
 //
 // A day's attendance (of the staff who log a daily status: employees and team leads): its mark if
-// one is stored; else "P" when the user logged time that day; else nothing on weekends and days to
-// come, and "A" on past working days.
+// one is stored; else "L" for a day My Status marks as leave; else "P" when the user logged time
+// that day; else nothing on weekends and days to come, and "A" on past working days.
 using System.Globalization;
-using System.Text.Json.Serialization;
 
 namespace RenbeNor.Api;
 
-public sealed partial class SeedData
-{
-    public ReportsData Reports { get; set; } = new();
-}
-
-public sealed class ReportsData
-{
-    public List<ReportClient> Clients { get; set; } = new();
-    public List<ReportProfile> Profiles { get; set; } = new();
-    public List<ReportProject> Projects { get; set; } = new();
-    public List<ReportModule> Modules { get; set; } = new();
-    public List<ReportEntry> Statuses { get; set; } = new();
-    public List<ReportAttendanceMark> Attendance { get; set; } = new();
-}
-
-public sealed class ReportClient
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-    public int DepartmentId { get; set; }
-}
-
-/// <summary>A billing profile (Upwork agency / freelancer ...); ProfileType is the type's name.</summary>
-public sealed class ReportProfile
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-    public string ProfileType { get; set; }
-}
-
-public sealed class ReportProject
-{
-    public int Id { get; set; }
-    public string Name { get; set; }
-    public int ClientId { get; set; }
-    public int DepartmentId { get; set; }
-
-    /// <summary>The team lead the project is assigned to.</summary>
-    public string TeamLeadId { get; set; }
-
-    public int HiringStatus { get; set; }
-    public int BillingType { get; set; }
-    public string ContractUrl { get; set; }
-    public string ApplicationDomains { get; set; }
-    public string Skills { get; set; }
-    public DateTime StartDate { get; set; }
-}
-
-public sealed class ReportModule
-{
-    public string Id { get; set; }
-    public int ProjectId { get; set; }
-    public string Name { get; set; }
-    public DateTime Deadline { get; set; }
-    public int ApprovedHours { get; set; }
-
-    /// <summary>"Open", "In Progress", "Done" ...</summary>
-    public string ModuleStatus { get; set; }
-
-    /// <summary>"Pending", "Paid" ...</summary>
-    public string PaymentStatus { get; set; }
-}
-
-/// <summary>One line of a user's daily status: hours on a project module through a profile.</summary>
-public sealed class ReportEntry
-{
-    private int workdaysAgo;
-
-    public string UserId { get; set; }
-
-    public int WorkdaysAgo
-    {
-        get => workdaysAgo;
-        set
-        {
-            workdaysAgo = value;
-            Date = ReportDays.Back(value);
-        }
-    }
-
-    [JsonIgnore]
-    public DateTime Date { get; set; }
-
-    public int ProjectId { get; set; }
-    public string ModuleId { get; set; }
-    public int ProfileId { get; set; }
-    public double UpworkHours { get; set; }
-    public double FixedHours { get; set; }
-
-    /// <summary>Non-billable hours.</summary>
-    public double OfflineHours { get; set; }
-
-    public string Memo { get; set; }
-
-    /// <summary>Upwork and fixed hours together ("hours.minutes").</summary>
-    [JsonIgnore]
-    public double BillingHours => ReportFigures.Hours(new[] { UpworkHours, FixedHours });
-}
-
-/// <summary>An attendance code of MultipleUserAttendanceViewComponent: L, SL, HA, HL, A, H ...</summary>
-public sealed class ReportAttendanceMark
-{
-    private int workdaysAgo;
-
-    public string UserId { get; set; }
-
-    public int WorkdaysAgo
-    {
-        get => workdaysAgo;
-        set
-        {
-            workdaysAgo = value;
-            Date = ReportDays.Back(value);
-        }
-    }
-
-    [JsonIgnore]
-    public DateTime Date { get; set; }
-
-    public string Status { get; set; }
-}
-
 public static class ReportDays
 {
-    /// <summary>The day the stand-in started; relative seed dates count back from it.</summary>
-    public static readonly DateTime Start = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified);
-
     public static bool IsWeekend(DateTime day) => day.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday;
-
-    /// <summary>The n-th working day before the last working day up to Start.</summary>
-    public static DateTime Back(int n)
-    {
-        DateTime day = Start;
-        while (IsWeekend(day))
-        {
-            day = day.AddDays(-1);
-        }
-
-        for (int i = 0; i < n; i++)
-        {
-            do
-            {
-                day = day.AddDays(-1);
-            }
-            while (IsWeekend(day));
-        }
-
-        return day;
-    }
 
     /// <summary>Working days (Monday to Friday) of a month.</summary>
     public static int InMonth(int year, int month) =>
@@ -212,8 +64,6 @@ public sealed class ReportQuery(IQueryCollection query)
 /// <summary>Look-ups and figures shared by the report endpoints (call with Store.Gate held).</summary>
 public static class ReportFigures
 {
-    public static ReportsData Reports(this Store store) => store.Data.Reports ??= new ReportsData();
-
     /// <summary>Active users of a department other than the admin; only one manager's team when teamAdminId is given.</summary>
     public static List<User> ReportStaff(this Store store, int departmentId, string teamAdminId = null) =>
         store.Users
@@ -237,23 +87,30 @@ public static class ReportFigures
     public static int DepartmentOf(ReportQuery q, User caller, string key = "DepartmentId") =>
         q.Int(key) is > 0 and int id ? id : caller.DepartmentId;
 
-    public static IEnumerable<ReportEntry> ReportEntries(this Store store, IEnumerable<string> userIds, DateTime? from, DateTime? to)
+    public static IEnumerable<EmployeeStatusEntry> ReportEntries(this Store store, IEnumerable<string> userIds, DateTime? from, DateTime? to)
     {
         var ids = new HashSet<string>(userIds, StringComparer.OrdinalIgnoreCase);
-        return store.Reports().Statuses.Where(e => ids.Contains(e.UserId) && InRange(e.Date, from, to));
+        return store.Data.EmployeeStatuses.Where(e => !e.MarkAsLeave && ids.Contains(e.UserId) && InRange(e.Date, from, to));
     }
 
     public static bool InRange(DateTime day, DateTime? from, DateTime? to) =>
         (from == null || day.Date >= from.Value.Date) && (to == null || day.Date <= to.Value.Date);
 
-    public static ReportProject ReportProjectOf(this Store store, int id) => store.Reports().Projects.FirstOrDefault(p => p.Id == id);
+    public static StoredProject ReportProjectOf(this Store store, int id) => store.Data.Projects.FirstOrDefault(p => p.Id == id);
 
-    public static ReportClient ReportClientOf(this Store store, int id) => store.Reports().Clients.FirstOrDefault(c => c.Id == id);
+    public static Client ReportClientOf(this Store store, int id) => store.Data.Clients.FirstOrDefault(c => c.Id == id);
 
-    public static ReportModule ReportModuleOf(this Store store, string id) =>
-        store.Reports().Modules.FirstOrDefault(m => string.Equals(m.Id, id, StringComparison.OrdinalIgnoreCase));
+    public static StoredModule ReportModuleOf(this Store store, string id) =>
+        store.Data.ProjectModules.FirstOrDefault(m => string.Equals(m.Id, id, StringComparison.OrdinalIgnoreCase));
 
-    public static ReportProfile ReportProfileOf(this Store store, int id) => store.Reports().Profiles.FirstOrDefault(p => p.Id == id);
+    public static UpworkProfile ReportProfileOf(this Store store, int? id) => store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == id);
+
+    /// <summary>The name of a billing profile's type (Agency, Freelancer ...).</summary>
+    public static string ProfileTypeOf(this Store store, UpworkProfile profile) =>
+        store.Data.UpworkProfileTypes.FirstOrDefault(t => t.Value == profile?.ProfileType)?.Text;
+
+    /// <summary>Upwork and fixed hours of an entry together ("hours.minutes").</summary>
+    public static double BillingHours(EmployeeStatusEntry e) => Hours(new[] { e.UpworkHours, e.FixedHours });
 
     /// <summary>Experience in months: on joining plus the whole months since.</summary>
     public static int ExperienceMonths(User user)
@@ -268,20 +125,20 @@ public static class ReportFigures
     }
 
     /// <summary>Names of the projects the entries are on, comma-separated, by name.</summary>
-    public static string ReportProjectNames(this Store store, IEnumerable<ReportEntry> entries) =>
+    public static string ReportProjectNames(this Store store, IEnumerable<EmployeeStatusEntry> entries) =>
         string.Join(", ", entries.Select(e => e.ProjectId).Distinct().Select(id => store.ReportProjectOf(id)?.Name).Where(n => n != null).OrderBy(n => n));
 
     /// <summary>The attendance code of a user's day and the hours logged on it (see the top of this file).</summary>
     public static (string Status, double Hours) ReportDayOf(this Store store, string userId, DateTime day)
     {
-        double hours = Hours(store.Reports().Statuses
-            .Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase) && e.Date == day.Date)
-            .SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
-        ReportAttendanceMark mark = store.Reports().Attendance
+        List<EmployeeStatusEntry> entries = store.Data.EmployeeStatuses
+            .Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase) && e.Date == day.Date).ToList();
+        double hours = Hours(entries.SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
+        AttendanceMark mark = store.Data.AttendanceMarks
             .FirstOrDefault(a => string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase) && a.Date == day.Date);
-        if (mark != null)
+        if (mark != null || entries.Any(e => e.MarkAsLeave))
         {
-            return (mark.Status, hours);
+            return (mark?.Code ?? "L", hours);
         }
 
         if (hours > 0)

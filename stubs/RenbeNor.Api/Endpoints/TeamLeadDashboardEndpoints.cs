@@ -93,10 +93,10 @@ public static class TeamLeadDashboardEndpoints
         lock (store.Gate)
         {
             User lead = Lead(store, http, teamLeadId);
-            List<LeadProjectDto> rows = store.Data.StatusProjects.Where(p => p.IsActive && p.TeamLeadId == lead.Id).OrderBy(p => p.Name).Select(p =>
+            List<LeadProjectDto> rows = store.Data.Projects.Where(p => p.IsActive == 1 && p.EmployeeList.Contains(lead.Id)).OrderBy(p => p.Name).Select(p =>
             {
                 (double upwork, double fixedHours, double offline) = Sums(store.Data.EmployeeStatuses.Where(s => s.ProjectId == p.Id && s.Date >= from && s.Date <= to));
-                return new LeadProjectDto(p.Id, p.Name, p.ClientName, fixedHours, upwork, offline, (upwork + fixedHours).ToString("0.00"));
+                return new LeadProjectDto(p.Id, p.Name, ProjectEndpoints.ClientName(store, p.ClientId), fixedHours, upwork, offline, (upwork + fixedHours).ToString("0.00"));
             }).ToList();
             return Answer.Ok(rows, "Projects fetched successfully.");
         }
@@ -119,7 +119,7 @@ public static class TeamLeadDashboardEndpoints
         (DateTime from, DateTime to) = Period(fromDate, toDate);
         lock (store.Gate)
         {
-            List<ProjectModuleBillingDto> rows = store.Data.StatusModules
+            List<ProjectModuleBillingDto> rows = store.Data.ProjectModules
                 .Where(m => m.ProjectId == projectId
                     && (string.IsNullOrEmpty(moduleStatus) || m.ModuleStatus == moduleStatus)
                     && (string.IsNullOrEmpty(paymentStatus) || m.PaymentStatus == paymentStatus))
@@ -142,7 +142,7 @@ public static class TeamLeadDashboardEndpoints
             User employee = store.FindUser(employeeId) ?? store.CurrentUser(http.User);
             List<ProjectModulesDto> rows = Work.EntriesOf(store, employee.Id, from, to).Where(s => !s.MarkAsLeave)
                 .GroupBy(s => s.ProjectId)
-                .Select(g => new ProjectModulesDto(g.Key, store.Data.StatusProjects.FirstOrDefault(p => p.Id == g.Key)?.Name, ByModule(store, g)))
+                .Select(g => new ProjectModulesDto(g.Key, store.Data.Projects.FirstOrDefault(p => p.Id == g.Key)?.Name, ByModule(store, g)))
                 .OrderBy(p => p.ProjectName).ToList();
             return Answer.Ok(rows, "Billing fetched successfully.");
         }
@@ -209,7 +209,7 @@ public static class TeamLeadDashboardEndpoints
         return (Math.Round(list.Sum(s => Work.FromHm(s.UpworkHours)), 2), Math.Round(list.Sum(s => Work.FromHm(s.FixedHours)), 2), Math.Round(list.Sum(s => Work.FromHm(s.OfflineHours)), 2));
     }
 
-    private static ModuleHoursDto ModuleHours(StatusModule module, IEnumerable<EmployeeStatusEntry> entries)
+    private static ModuleHoursDto ModuleHours(StoredModule module, IEnumerable<EmployeeStatusEntry> entries)
     {
         (double upwork, double fixedHours, double offline) = Sums(entries);
         return new ModuleHoursDto(module?.Id, module?.Name, upwork, fixedHours, offline, Math.Round(upwork + fixedHours + offline, 2), Math.Round(upwork + fixedHours, 2));
@@ -217,6 +217,6 @@ public static class TeamLeadDashboardEndpoints
 
     private static List<ModuleHoursDto> ByModule(Store store, IEnumerable<EmployeeStatusEntry> entries) =>
         entries.GroupBy(s => s.ModuleId)
-            .Select(g => ModuleHours(store.Data.StatusModules.FirstOrDefault(m => m.Id == g.Key), g))
+            .Select(g => ModuleHours(store.Data.ProjectModules.FirstOrDefault(m => m.Id == g.Key), g))
             .OrderBy(m => m.ModuleName).ToList();
 }

@@ -2,7 +2,7 @@
 // sees of the day's statuses of their team and the attendance they mark.
 //   GET TeamStatus/GetTeamStatusByTeamLead?filterByDate=yyyy-MM-dd&teamLeadId= (jwt)
 //       -> [ TeamStatusModel ]: per active member of the team (by name), one row per status entry of
-//       that day (this area's teamStatuses, then the entries of My Status, employeeStatuses), or a
+//       that day (the entries of My Status, employeeStatuses), or a
 //       single row with moduleId null when the member logged nothing; attendance is the code marked
 //       for that day ("P", "AB", "L", "HA", "HL", "SL"), else "L" for a day My Status marks as leave,
 //       else null. No teamLeadId: the caller's team. A team with no members answers a null model.
@@ -19,14 +19,14 @@
 //       that department (0: any), by name; for the team scrum page.
 // Hours are h.mm numbers as the client writes them (2.30 = two and a half hours); billingHours is
 // upworkHours + fixedHours added as times.
-// Seed keys owned here: teamStatuses (the status entries this area shows), attendanceMarks and
-// warningMails; "daysAgo" gives a seeded date as days before the stand-in starts (0 = today).
+// Seed keys owned here: attendanceMarks (also the marks the reports count) and warningMails;
+// "daysAgo" gives a seeded date as days before the stand-in starts (0 = today).
 using System.Globalization;
 using RenbeNor.Api.Infrastructure;
 
 namespace RenbeNor.Api
 {
-    /// <summary>A status entry of a user and a day, with the names the team status shows.</summary>
+    /// <summary>A status entry of My Status with the names the team status shows.</summary>
     public sealed class TeamStatusEntry
     {
         public int Id { get; set; }
@@ -59,7 +59,7 @@ namespace RenbeNor.Api
         /// <summary>Seed convenience: the day as days before today.</summary>
         public int? DaysAgo { get => null; set { if (value != null) Date = DateTime.Today.AddDays(-value.Value); } }
 
-        /// <summary>"P", "AB", "L", "HA", "HL" or "SL".</summary>
+        /// <summary>"P", "AB", "L", "HA", "HL" or "SL" (the seed's report marks also "A").</summary>
         public string Code { get; set; }
 
         public string MarkedBy { get; set; }
@@ -77,7 +77,6 @@ namespace RenbeNor.Api
 
     public sealed partial class SeedData
     {
-        public List<TeamStatusEntry> TeamStatuses { get; set; } = new();
         public List<AttendanceMark> AttendanceMarks { get; set; } = new();
         public List<WarningMail> WarningMails { get; set; } = new();
     }
@@ -141,8 +140,7 @@ namespace RenbeNor.Api.Endpoints
                 {
                     bool onLeave = store.Data.EmployeeStatuses.Any(s => s.UserId == user.Id && s.Date == day.Date && s.MarkAsLeave);
                     string attendance = store.Data.AttendanceMarks.FirstOrDefault(a => a.UserId == user.Id && a.Date == day.Date)?.Code ?? (onLeave ? "L" : null);
-                    List<TeamStatusEntry> entries = store.Data.TeamStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date).OrderBy(s => s.Id)
-                        .Concat(store.Data.EmployeeStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date && !s.MarkAsLeave).OrderBy(s => s.Id).Select(s => FromMyStatus(store, s)))
+                    List<TeamStatusEntry> entries = store.Data.EmployeeStatuses.Where(s => s.UserId == user.Id && s.Date == day.Date && !s.MarkAsLeave).OrderBy(s => s.Id).Select(s => FromMyStatus(store, s))
                         .ToList();
                     if (entries.Count == 0)
                     {
@@ -265,7 +263,7 @@ namespace RenbeNor.Api.Endpoints
         /// <summary>A status entry of My Status (EmployeeStatusStore.cs) with the names this area shows.</summary>
         private static TeamStatusEntry FromMyStatus(Store store, EmployeeStatusEntry s)
         {
-            StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == s.ProjectId);
+            StoredProject project = store.Data.Projects.FirstOrDefault(p => p.Id == s.ProjectId);
             return new TeamStatusEntry
             {
                 Id = s.Id,
@@ -273,11 +271,12 @@ namespace RenbeNor.Api.Endpoints
                 Date = s.Date,
                 ProjectId = s.ProjectId,
                 ProjectName = project?.Name,
-                ClientName = project?.ClientName,
+                ClientId = project?.ClientId ?? 0,
+                ClientName = project == null ? null : ProjectEndpoints.ClientName(store, project.ClientId),
                 ModuleId = s.ModuleId,
-                ModuleName = store.Data.StatusModules.FirstOrDefault(m => m.Id == s.ModuleId)?.Name,
+                ModuleName = store.Data.ProjectModules.FirstOrDefault(m => m.Id == s.ModuleId)?.Name,
                 ProfileId = s.ProfileId ?? 0,
-                ProfileName = store.Data.StatusProfiles.FirstOrDefault(p => p.Id == s.ProfileId)?.Name,
+                ProfileName = store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == s.ProfileId)?.Name ?? "No Profile",
                 Memo = s.Memo,
                 UpworkHours = s.UpworkHours,
                 FixedHours = s.FixedHours,

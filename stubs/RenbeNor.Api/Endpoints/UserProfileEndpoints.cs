@@ -444,7 +444,7 @@ public static class UserProfileEndpoints
         var errors = new List<string>();
         // The form offers the projects of EmployeeStatus/ProjectsListByDepartmentId.
         string name = int.TryParse(p?.ProjectsId?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int projectId)
-            ? store.Data.StatusProjects.FirstOrDefault(x => x.Id == projectId)?.Name
+            ? store.Data.Projects.FirstOrDefault(x => x.Id == projectId)?.Name
             : null;
         if (name == null) errors.Add("Project is required");
         if (p?.Description?.Length > 1000) errors.Add("Description length can't exceed 1000 characters");
@@ -589,11 +589,11 @@ public static class UserProfileEndpoints
                 .OrderByDescending(e => e.Date).ThenBy(e => e.Id)
                 .Select(e =>
                 {
-                    StatusProject project = store.Data.StatusProjects.FirstOrDefault(p => p.Id == e.ProjectId);
+                    StoredProject project = store.Data.Projects.FirstOrDefault(p => p.Id == e.ProjectId);
                     return new ProfileStatusDto(
-                        e.Date, employee.UserName, e.MarkAsLeave ? "Leave" : project?.Name, project?.ClientName,
-                        store.Data.StatusModules.FirstOrDefault(m => m.Id == e.ModuleId)?.Name,
-                        store.Data.StatusProfiles.FirstOrDefault(p => p.Id == e.ProfileId)?.Name ?? "No Profile",
+                        e.Date, employee.UserName, e.MarkAsLeave ? "Leave" : project?.Name, project == null ? null : ProjectEndpoints.ClientName(store, project.ClientId),
+                        store.Data.ProjectModules.FirstOrDefault(m => m.Id == e.ModuleId)?.Name,
+                        store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == e.ProfileId)?.Name ?? "No Profile",
                         e.Memo, e.UpworkHours, e.FixedHours, e.OfflineHours, e.Date, e.ProfileId ?? 0);
                 })
                 .ToList();
