@@ -17,7 +17,7 @@ namespace RenbeNor.Tests;
 [Collection("backend")]
 public class StatusRulesTests(Backend backend)
 {
-    private const string Karan = "57fa1071-bafc-486d-9214-7e9b669b682d";
+    private const string TeamLead = "f571c319-44ae-4060-adef-aea94b32fa45"; // Karan's lead: the Projects page assigns team leads, their teams log on it
 
     private static EmployeeStatusModel Entry(DateTime day, double upwork, string memo) => new()
     {
@@ -78,7 +78,7 @@ public class StatusRulesTests(Backend backend)
         int id = (await context.Services.GetRequiredService<IProjectService>().AddNewProject(new UpdateProjectVM
         {
             Name = "Ledger " + Guid.NewGuid().ToString("N")[..6], Description = "<p>Books.</p>", ClientId = 1, SalesPerson = "c19db436-418a-47f9-a239-6adef94a3b85",
-            ProjectStatus = 2, IsBilling = 2, HiringStatus = 3, applicationDomains = "Finance", Skills = "C#", EmployeeList = [Karan], departmentIds = [1],
+            ProjectStatus = 2, IsBilling = 2, HiringStatus = 3, applicationDomains = "Finance", Skills = "C#", EmployeeList = [TeamLead], departmentIds = [1],
         })).Model;
         string module = (await details.AddProjectModule(new AddProjectModule { ProjectId = id, Name = "Ledger API", EstimatedHours = 40, ModuleStatus = "In Progress", PaymentStatus = "Pending" })).Model;
 

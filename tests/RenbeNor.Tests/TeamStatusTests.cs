@@ -30,13 +30,14 @@ public class TeamStatusTests(Backend backend)
         var page = context.Render<TeamStatus>();
         page.WaitForState(() => page.Markup.Contains("Showing 1 to"), TimeSpan.FromSeconds(10));
 
+        var toasts = context.Services.GetRequiredService<ToastService>();
         await page.InvokeAsync(() => page.Find($"input[name=checkbox_{Karan}]").Input(true));
         await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent == "A").Click());
+        page.WaitForAssertion(() => Assert.Contains(toasts.GetToasts(), t => t.Message == "Attendance updated for 1 employee(s)."), TimeSpan.FromSeconds(10)); // Karan logged nothing today: his row was already red
         page.WaitForAssertion(() => Assert.Contains("absent_row", page.Find($"input[name=checkbox_{Karan}]").Closest(".user_statusbox")!.ClassName), TimeSpan.FromSeconds(10));
 
         await page.InvokeAsync(() => page.Find($"input[name=checkbox_{Rohit}]").Input(true));
         await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent.Contains("Send Warning Mail")).Click());
-        var toasts = context.Services.GetRequiredService<ToastService>();
         page.WaitForAssertion(() => Assert.Contains(toasts.GetToasts(), t => t.Message == "Warning mail sent to Rohit Das."), TimeSpan.FromSeconds(10));
     }
 

@@ -10,7 +10,8 @@
 //   DELETE EmployeeStatus/DeleteStatusByDate?UserProfileId&ToDate -> true (every entry of that day)
 //   DELETE EmployeeStatus/DeleteStatusById?id                     -> true
 //   GET    EmployeeStatus/ProjectsListByDepartmentId[?departmentId] -> [{ id, name, isbilling }] of the
-//          active projects (Projects page) the caller is assigned to (of that department when given)
+//          active projects (Projects page) assigned to the caller or to a manager of the caller (the
+//          team lead ...), of that department when given
 //   GET    EmployeeStatus/UpworkProfilesList                     -> [{ id, name }] the active billing
 //          profiles of the caller's department (Billing Profile page)
 //   GET    EmployeeStatus/ProjectModulesListByProjectId?projectId -> [{ id, name }] of the open modules
@@ -185,7 +186,7 @@ public static class EmployeeStatusEndpoints
         {
             User me = store.CurrentUser(http.User);
             List<ProjectItem> projects = store.Data.Projects
-                .Where(p => p.IsActive == 1 && p.EmployeeList.Contains(me.Id) && (departmentId == null || p.DepartmentIds.Contains(departmentId.Value)))
+                .Where(p => p.IsActive == 1 && p.EmployeeList.Any(id => store.IsUnder(me.Id, id)) && (departmentId == null || p.DepartmentIds.Contains(departmentId.Value)))
                 .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
                 .Select(p => new ProjectItem(p.Id, p.Name, p.IsBilling))
                 .ToList();
