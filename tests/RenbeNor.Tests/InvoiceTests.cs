@@ -74,11 +74,11 @@ public class InvoiceTests(Backend backend)
     public async Task ProjectRowsSumTheBilledHoursOfEachModuleLeavingOfflineHoursOut()
     {
         using var context = await SignedIn(backend, "admin@renbenor.local");
-        var details = (await context.Services.GetRequiredService<IInvoiceService>().GetInvoiceProjectsDetails(2, DateTime.Today.AddDays(-13), DateTime.Now, 0)).Model;
+        var details = (await context.Services.GetRequiredService<IInvoiceService>().GetInvoiceProjectsDetails(2, DateTime.Today.AddDays(-60), DateTime.Now, 0)).Model;
 
-        // The seeded statuses of the last 13 days on the clinic portal: Upwork hours (two of 5.30) and offline ones left out.
+        // Every seeded status on the clinic portal (the last 27 working days): Upwork hours with some 5.30s, offline ones left out.
         var hours = details.projectsDetails.GroupBy(r => r.module).ToDictionary(g => g.Key, g => g.Sum(r => r.hourBilled));
-        Assert.Equal(new Dictionary<string, double> { ["Booking calendar"] = 57, ["Admin reports"] = 14 }, hours);
+        Assert.Equal(new Dictionary<string, double> { ["Booking calendar"] = 154.5, ["Admin reports"] = 45 }, hours);
         Assert.Equal("RN-0001", details.invoiceIds);
     }
 

@@ -21,6 +21,19 @@ public class ReportsTests(Backend backend)
     private const string Rohit = "2ebb97e9-7379-422e-a4a5-1fb70b85356c";
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);
 
+    /// <summary>The seed's "workdaysAgo": the n-th working day before the last one up to today.</summary>
+    private static DateTime WorkdaysAgo(int n)
+    {
+        var day = DateTime.Today;
+        while (Weekend(day)) day = day.AddDays(-1);
+        for (int i = 0; i < n; i++)
+        {
+            do day = day.AddDays(-1); while (Weekend(day));
+        }
+        return day;
+        static bool Weekend(DateTime d) => d.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday;
+    }
+
     [Fact]
     public async Task HrSearchesTheMonthlyReportAndExportsTheEmployeesReport()
     {
@@ -78,9 +91,9 @@ public class ReportsTests(Backend backend)
             return (entry.AttendanceStatus, entry.DayHours);
         }
 
-        Assert.Equal(("SL", 0), await Day(Rohit, DateTime.Today.AddDays(-8)));
-        Assert.Equal(("HA", 4), await Day(Sneha, DateTime.Today.AddDays(-2)));
-        Assert.Equal("P", (await Day(Karan, DateTime.Today.AddDays(-3))).Status);
+        Assert.Equal(("SL", 0), await Day(Rohit, WorkdaysAgo(6)));
+        Assert.Equal(("HA", 4), await Day(Sneha, WorkdaysAgo(2)));
+        Assert.Equal("P", (await Day(Karan, WorkdaysAgo(3))).Status);
 
         var monthly = await reports.GetMonthlyHoursReport(new ReportsPaginationModel { FromDate = DateTime.Today.AddMonths(-1), ToDate = DateTime.Today });
         Assert.Null(monthly.Model);

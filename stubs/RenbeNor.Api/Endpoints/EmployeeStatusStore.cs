@@ -5,7 +5,8 @@
 // ProjectStore.cs) and of the Billing Profile page (upworkProfiles); a profile id of none is "No Profile".
 //
 // Seed keys owned here: employeeStatuses, attendanceRules. Seeded dates are given as "daysAgo"
-// (0 = the day the stand-in starts), so the dashboards of the current month always have data.
+// (0 = the day the stand-in starts) or "workdaysAgo" (0 = the last working day up to it), so the
+// dashboards of the current month always have data.
 //
 // Attendance of a day (Work.AttendanceCode): the code a team lead marked on Team Status
 // (attendanceMarks, TeamStatusEndpoints.cs); else a leave entry -> "L"; biometric punches of 8 hours
@@ -26,6 +27,9 @@ public sealed class EmployeeStatusEntry
 
     /// <summary>Seed convenience: the entry's date as days before today.</summary>
     public int? DaysAgo { get => null; set { if (value != null) Date = DateTime.Today.AddDays(-value.Value); } }
+
+    /// <summary>Seed convenience: the entry's date as working days before the last one (ReportDays.Back).</summary>
+    public int? WorkdaysAgo { get => null; set { if (value != null) Date = ReportDays.Back(value.Value); } }
 
     public int ProjectId { get; set; }
     public string ModuleId { get; set; }

@@ -4,7 +4,8 @@
 // The reports read the shared records: the clients (ClientEndpoints.cs), billing profiles
 // (UpworkProfileEndpoints.cs), projects and modules of the Projects page (ProjectStore.cs), the
 // status entries of My Status (employeeStatuses, EmployeeStatusStore.cs) and the attendance marks
-// of Team Status (attendanceMarks, TeamStatusEndpoints.cs).
+// of Team Status (attendanceMarks, TeamStatusEndpoints.cs). Seeded entries and marks may give their
+// day as "workdaysAgo": 0 is the last working day up to the day the stand-in starts, 1 the one before ...
 //
 // A day's attendance (of the staff who log a daily status: employees and team leads): its mark if
 // one is stored; else "L" for a day My Status marks as leave; else "P" when the user logged time
@@ -15,7 +16,31 @@ namespace RenbeNor.Api;
 
 public static class ReportDays
 {
+    /// <summary>The day the stand-in started; relative seed dates count back from it.</summary>
+    public static readonly DateTime Start = DateTime.SpecifyKind(DateTime.Today, DateTimeKind.Unspecified);
+
     public static bool IsWeekend(DateTime day) => day.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday;
+
+    /// <summary>The n-th working day before the last working day up to Start.</summary>
+    public static DateTime Back(int n)
+    {
+        DateTime day = Start;
+        while (IsWeekend(day))
+        {
+            day = day.AddDays(-1);
+        }
+
+        for (int i = 0; i < n; i++)
+        {
+            do
+            {
+                day = day.AddDays(-1);
+            }
+            while (IsWeekend(day));
+        }
+
+        return day;
+    }
 
     /// <summary>Working days (Monday to Friday) of a month.</summary>
     public static int InMonth(int year, int month) =>

@@ -20,7 +20,8 @@
 // Hours are h.mm numbers as the client writes them (2.30 = two and a half hours); billingHours is
 // upworkHours + fixedHours added as times.
 // Seed keys owned here: attendanceMarks (also the marks the reports count) and warningMails;
-// "daysAgo" gives a seeded date as days before the stand-in starts (0 = today).
+// "daysAgo" gives a seeded date as days before the stand-in starts (0 = today), "workdaysAgo" as
+// working days before the last one up to it (ReportDays.Back).
 using System.Globalization;
 using RenbeNor.Api.Infrastructure;
 
@@ -58,6 +59,9 @@ namespace RenbeNor.Api
 
         /// <summary>Seed convenience: the day as days before today.</summary>
         public int? DaysAgo { get => null; set { if (value != null) Date = DateTime.Today.AddDays(-value.Value); } }
+
+        /// <summary>Seed convenience: the day as working days before the last one (ReportDays.Back).</summary>
+        public int? WorkdaysAgo { get => null; set { if (value != null) Date = ReportDays.Back(value.Value); } }
 
         /// <summary>"P", "AB", "L", "HA", "HL" or "SL" (the seed's report marks also "A").</summary>
         public string Code { get; set; }
