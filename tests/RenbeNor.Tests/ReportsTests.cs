@@ -106,7 +106,9 @@ public class ReportsTests(Backend backend)
         async Task<(string Status, double Hours)> Day(string user, DateTime day)
         {
             var report = (await reports.GetEmployeesAttendenceReport(new HrReportsPaginationModel { Month = day.Month, Year = day.Year })).Model;
-            var entry = report.Results.Single(r => r.EmployeeId == user).AttendanceReports.Single(a => a.Day == day.Day);
+            var days = report.Results.Single(r => r.EmployeeId == user).AttendanceReports;
+            Assert.Equal(Enumerable.Range(1, DateTime.DaysInMonth(day.Year, day.Month)), days.Select(a => a.Day)); // the export writes the days by position
+            var entry = days[day.Day - 1];
             return (entry.AttendanceStatus, entry.DayHours);
         }
 
