@@ -83,8 +83,9 @@ public class ReportsTests(Backend backend)
         using var context = new RenbeNorContext(backend);
         await context.SignInAsync("teamlead@renbenor.local");
         var page = context.Render<TeamLeadReports>();
-        page.WaitForAssertion(() => Assert.Equal(["Select Project", "Clinic Appointment Portal", "Fleet Tracker", "Internal Training Hub", "Trip Planner Revamp", "Warehouse Scanner App"],
-            page.FindAll("select").Skip(1).Take(1).SelectMany(s => s.QuerySelectorAll("option")).Select(o => o.TextContent)), Wait);
+        // Other tests of the collection may assign the lead to more projects: the seeded ones must be offered.
+        page.WaitForAssertion(() => Assert.Subset(page.FindAll("select")[1].QuerySelectorAll("option").Select(o => o.TextContent).ToHashSet(),
+            new HashSet<string> { "Select Project", "Clinic Appointment Portal", "Fleet Tracker", "Internal Training Hub", "Trip Planner Revamp", "Warehouse Scanner App" }), Wait);
 
         page.Find("#fromDeveloperReport").Input(DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd"));
         page.FindAll("select")[1].Change("2");
