@@ -280,7 +280,7 @@ namespace RenbeNor.Api.Endpoints
                 ModuleId = s.ModuleId,
                 ModuleName = store.Data.ProjectModules.FirstOrDefault(m => m.Id == s.ModuleId)?.Name,
                 ProfileId = s.ProfileId ?? 0,
-                ProfileName = store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == s.ProfileId)?.Name ?? "No Profile",
+                ProfileName = ProjectMath.ProfileName(store, s),
                 Memo = s.Memo,
                 UpworkHours = s.UpworkHours,
                 FixedHours = s.FixedHours,

@@ -593,7 +593,7 @@ public static class UserProfileEndpoints
                     return new ProfileStatusDto(
                         e.Date, employee.UserName, e.MarkAsLeave ? "Leave" : project?.Name, project == null ? null : ProjectEndpoints.ClientName(store, project.ClientId),
                         store.Data.ProjectModules.FirstOrDefault(m => m.Id == e.ModuleId)?.Name,
-                        store.Data.UpworkProfiles.FirstOrDefault(p => p.Id == e.ProfileId)?.Name ?? "No Profile",
+                        ProjectMath.ProfileName(store, e),
                         e.Memo, e.UpworkHours, e.FixedHours, e.OfflineHours, e.Date, e.ProfileId ?? 0);
                 })
                 .ToList();
