@@ -50,7 +50,7 @@ public class ClientTests(Backend backend)
     }
 
     [Fact]
-    public async Task TheListPagesSortsAndFiltersOnTheServerAndTheTeamLeadSeesItsLinesClients()
+    public async Task TheListPagesSortsAndFiltersOnTheServerAndTheTeamLeadSeesTheClientsOfItsProjects()
     {
         using var context = new RenbeNorContext(backend);
         await context.SignInAsync("admin@renbenor.local");
@@ -63,8 +63,8 @@ public class ClientTests(Backend backend)
         Assert.Equal(5, underHod.TotalCount);
         Assert.Equal(new[] { "Fabrikam Logistics", "Contoso Health" }, underHod.Results.Select(c => c.Name));
         Assert.Equal("Adventure Works", Assert.Single(found.Results).Name);
-        Assert.Contains("Tailspin Travel", forLead);
-        Assert.DoesNotContain("Northwind Traders", forLead);
+        Assert.Subset(forLead.ToHashSet(), new HashSet<string> { "Contoso Health", "Northwind Traders", "Tailspin Travel" }); // clients of the lead's report rows too
+        Assert.DoesNotContain("Adventure Works", forLead);
     }
 
     [Fact]

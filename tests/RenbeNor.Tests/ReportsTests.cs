@@ -98,6 +98,26 @@ public class ReportsTests(Backend backend)
     }
 
     [Fact]
+    public async Task HrsAttendanceGridShowsWeekendsAsOffAndAsManyAbsencesAsTheMonthlyTable()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("hr@renbenor.local");
+        var page = context.Render<HrReports>();
+        page.WaitForAssertion(() => Assert.Contains("Sneha Reddy", page.Find("#MonthlyReport tbody").TextContent), Wait);
+        page.WaitForAssertion(() => Assert.Contains("BM", page.Find("#AttandanceReport tbody").TextContent), Wait);
+
+        // The seeded staff (users registered by other tests have no punches yet today).
+        var absent = page.FindAll("#MonthlyReport tbody tr").ToDictionary(r => r.QuerySelector("a")!.ChildNodes.Last(n => n.TextContent.Trim() != "").TextContent.Trim(), r => r.QuerySelector("td.text-danger")!.TextContent.Trim());
+        string[] staff = ["Arjun Patel", "Karan Joshi", "Neha Gupta", "Rohit Das", "Sneha Reddy"];
+        foreach (var row in page.FindAll("#AttandanceReport tbody tr").Where(r => staff.Any(r.TextContent.Contains)))
+        {
+            var days = row.Children.Skip(1).Select(c => c.QuerySelector(".main_attendance_status")?.TextContent.Trim() ?? c.TextContent.Trim()).ToList();
+            Assert.Equal(absent[row.QuerySelector(".userName")!.TextContent.Trim()], days.Count(d => d is "AB" or "Ab").ToString());
+            Assert.All(days.Where((_, i) => new DateTime(DateTime.Today.Year, DateTime.Today.Month, i + 1).DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday && i < DateTime.Today.Day), d => Assert.Equal("H", d));
+        }
+    }
+
+    [Fact]
     public async Task AttendanceShowsTheMarkOrTheLoggedHoursAndTheFullReportNeedsAnEmployee()
     {
         using var context = new RenbeNorContext(backend);

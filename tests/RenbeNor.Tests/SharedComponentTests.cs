@@ -29,4 +29,25 @@ public class SharedComponentTests
         box.Find(".autocomplete-result").MouseDown();
         Assert.Equal(["Go"], picked);
     }
+
+    [Fact]
+    public void TheStatusFormsHourBoxesReportATimeOnlyWhenItChanged()
+    {
+        // wwwroot/js/app.js run by node with the two DOM calls it makes; the form records what it is handed.
+        var appJs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "004_RenbeNor", "src", "wwwroot", "js", "app.js"));
+        const string script = """
+            const boxes = {}, calls = [], box = id => boxes[id] ??= { value: '', dataset: {} };
+            global.window = global; global.document = { getElementById: box, addEventListener() {} };
+            require('vm').runInThisContext(require('fs').readFileSync(process.argv[1], 'utf8'));
+            loadTriggers('MyStatusUpSertModal', { invokeMethodAsync: (method, id, value) => calls.push(id + '=' + value) });
+            formatTimeOnBlur('offlineHoursupdate');
+            for (const typed of ['1', '']) { box('fixedHoursupdate').value = typed; formatTimeOnInput('fixedHoursupdate'); formatTimeOnBlur('fixedHoursupdate'); }
+            console.log(calls.join(','));
+            """;
+        var node = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("node", ["-e", script, appJs]) { RedirectStandardOutput = true })!;
+        string output = node.StandardOutput.ReadToEnd().Trim();
+        node.WaitForExit();
+
+        Assert.Equal("fixedHoursupdate=01:00,fixedHoursupdate=", output); // the empty box passed through is not handed over
+    }
 }

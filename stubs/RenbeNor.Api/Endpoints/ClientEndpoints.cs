@@ -12,8 +12,7 @@
 //   DELETE Client/DeleteClient?clientId=                        (jwt, Admin/BDM/PM/HOD) -> true
 //   GET    Client/GetClientListByDepartment[?departmentId=]     (jwt) -> [ { id, name } ]
 //   GET    Client/GetClientListByTeamLeadId?teamLeaderId=       (jwt) -> [ { id, name } ]: the
-//          clients of the team lead's department added by someone on the team lead's line (the
-//          team lead, a member of the team, or a manager above).
+//          clients of the projects of the team lead's report (ProjectEndpoints.ProjectsOfLead).
 // A deleted client is only marked (isDeleted) and leaves every list. The messages of a refused add
 // or update name the field ("Name", "Email", "PhoneNumber") as the Clients page maps them.
 using System.Text.RegularExpressions;
@@ -226,8 +225,8 @@ namespace RenbeNor.Api.Endpoints
                     return Answer.GetFail("Team lead not found.");
                 }
 
-                List<ClientOptionDto> list = ToSelect(Live(store).Where(c => c.DepartmentId == lead.DepartmentId
-                    && (store.IsUnder(c.CreatedBy, lead.Id) || store.IsUnder(lead.Id, c.CreatedBy))));
+                HashSet<int> clientIds = Endpoints.ProjectEndpoints.ProjectsOfLead(store, lead.Id, lead.DepartmentId).Select(p => p.ClientId).ToHashSet();
+                List<ClientOptionDto> list = ToSelect(Live(store).Where(c => clientIds.Contains(c.Id)));
                 return Answer.Ok(list, list.Count == 0 ? "No clients found." : "Clients fetched successfully.");
             }
         }

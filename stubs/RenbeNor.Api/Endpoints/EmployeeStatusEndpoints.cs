@@ -77,7 +77,9 @@ public static class EmployeeStatusEndpoints
         lock (store.Gate)
         {
             User me = store.CurrentUser(http.User);
-            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId);
+            // The status forms send the token's unique_name, the user's name, as UserProfileId.
+            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId)
+                ?? store.Users.Where(u => u.UserName == userProfileId).OrderBy(u => u.Id != me.Id).FirstOrDefault();
             if (owner == null || !Manages(store, me, owner))
             {
                 return Answer.GetFail("No statuses found for this user.");
@@ -138,7 +140,9 @@ public static class EmployeeStatusEndpoints
         lock (store.Gate)
         {
             User me = store.CurrentUser(http.User);
-            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId);
+            // The status forms send the token's unique_name, the user's name, as UserProfileId.
+            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId)
+                ?? store.Users.Where(u => u.UserName == userProfileId).OrderBy(u => u.Id != me.Id).FirstOrDefault();
             if (owner == null || !Manages(store, me, owner) || day == null)
             {
                 return Answer.Fail(StatusCodes.Status404NotFound, "No statuses found for this date.");

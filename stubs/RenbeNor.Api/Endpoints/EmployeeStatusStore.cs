@@ -50,7 +50,9 @@ public sealed class EmployeeStatusEntry
 
 /// <summary>
 /// A user's biometric punches: on each weekday of the last SinceDaysAgo days the user comes in at
-/// InTime and stays Hours hours, except the days listed as absent (no punch) or half (half the hours).
+/// InTime and stays Hours hours, except the days listed as absent (no punch) or half (half the hours),
+/// given as working days before the last one (as the seed's "workdaysAgo", so they never fall on a
+/// weekend). Every user's past weekends are logged as weekly off ("WO", no punch).
 /// </summary>
 public sealed class AttendanceRule
 {
@@ -58,8 +60,8 @@ public sealed class AttendanceRule
     public string InTime { get; set; } = "09:30";
     public double Hours { get; set; } = 9;
     public int SinceDaysAgo { get; set; } = 120;
-    public List<int> AbsentDaysAgo { get; set; } = new();
-    public List<int> HalfDaysAgo { get; set; } = new();
+    public List<int> AbsentWorkdaysAgo { get; set; } = new();
+    public List<int> HalfWorkdaysAgo { get; set; } = new();
 }
 
 /// <summary>A day's biometric log (GetBioMatricAttendanceLogsResponse).</summary>
@@ -87,12 +89,17 @@ public static class Work
         day = day.Date;
         AttendanceRule rule = store.Data.AttendanceRules.FirstOrDefault(r => r.UserId == user.Id);
         int daysAgo = (DateTime.Today - day).Days;
-        if (rule == null || daysAgo < 0 || daysAgo > rule.SinceDaysAgo || IsWeekend(day) || rule.AbsentDaysAgo.Contains(daysAgo))
+        if (daysAgo >= 0 && IsWeekend(day))
+        {
+            return new BiometricLog(user.EmployeeNumber, day, "Weekly Off", "WO", 0, day, day, string.Empty, user.UserName);
+        }
+
+        if (rule == null || daysAgo < 0 || daysAgo > rule.SinceDaysAgo || rule.AbsentWorkdaysAgo.Any(n => ReportDays.Back(n) == day))
         {
             return null;
         }
 
-        double hours = rule.HalfDaysAgo.Contains(daysAgo) ? rule.Hours / 2 : rule.Hours;
+        double hours = rule.HalfWorkdaysAgo.Any(n => ReportDays.Back(n) == day) ? rule.Hours / 2 : rule.Hours;
         DateTime inTime = day.Add(TimeSpan.TryParse(rule.InTime, out TimeSpan t) ? t : TimeSpan.FromHours(9.5));
         DateTime outTime = inTime.AddHours(hours);
         int minutes = (int)Math.Round(hours * 60);

@@ -185,14 +185,17 @@ public static class ProjectEndpoints
     {
         lock (store.Gate)
         {
-            List<IdNameDto> list = store.Data.Projects
-                .Where(p => p.IsActive == 1 && p.EmployeeList.Contains(teamLeaderId) && (departmentId is not > 0 || p.DepartmentIds.Contains(departmentId.Value)))
+            List<IdNameDto> list = ProjectsOfLead(store, teamLeaderId, departmentId)
                 .OrderBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
                 .Select(p => new IdNameDto(p.Id.ToString(), p.Name))
                 .ToList();
             return Answer.Ok(list, list.Count == 0 ? "No projects found." : "Projects fetched successfully.");
         }
     }
+
+    /// <summary>The active projects the team lead is assigned to, of the department (0: any): the team lead's report.</summary>
+    public static IEnumerable<StoredProject> ProjectsOfLead(Store store, string teamLeaderId, int? departmentId) =>
+        store.Data.Projects.Where(p => p.IsActive == 1 && p.EmployeeList.Contains(teamLeaderId) && (departmentId is not > 0 || p.DepartmentIds.Contains(departmentId.Value)));
 
     // ----- the list -----
 

@@ -7,9 +7,8 @@
 // of Team Status (attendanceMarks, TeamStatusEndpoints.cs). Seeded entries and marks may give their
 // day as "workdaysAgo": 0 is the last working day up to the day the stand-in starts, 1 the one before ...
 //
-// A day's attendance (of the staff who log a daily status: employees and team leads): its mark if
-// one is stored; else "L" for a day My Status marks as leave; else "P" when the user logged time
-// that day; else nothing on weekends and days to come, and "A" on past working days.
+// A day's attendance (of the staff who log a daily status: employees and team leads) is the code the
+// dashboards show (Work.AttendanceCode, EmployeeStatusStore.cs).
 using System.Globalization;
 
 namespace RenbeNor.Api;
@@ -153,25 +152,13 @@ public static class ReportFigures
     public static string ReportProjectNames(this Store store, IEnumerable<EmployeeStatusEntry> entries) =>
         string.Join(", ", entries.Select(e => e.ProjectId).Distinct().Select(id => store.ReportProjectOf(id)?.Name).Where(n => n != null).OrderBy(n => n));
 
-    /// <summary>The attendance code of a user's day and the hours logged on it (see the top of this file).</summary>
+    /// <summary>The attendance code of a user's day (Work.AttendanceCode, as on the dashboards) and the hours logged on it.</summary>
     public static (string Status, double Hours) ReportDayOf(this Store store, string userId, DateTime day)
     {
-        List<EmployeeStatusEntry> entries = store.Data.EmployeeStatuses
-            .Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase) && e.Date == day.Date).ToList();
-        double hours = Hours(entries.SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
-        AttendanceMark mark = store.Data.AttendanceMarks
-            .FirstOrDefault(a => string.Equals(a.UserId, userId, StringComparison.OrdinalIgnoreCase) && a.Date == day.Date);
-        if (mark != null || entries.Any(e => e.MarkAsLeave))
-        {
-            return (mark?.Code ?? "L", hours);
-        }
-
-        if (hours > 0)
-        {
-            return ("P", hours);
-        }
-
-        return ReportDays.IsWeekend(day) || day.Date >= DateTime.Today ? (null, 0) : ("A", 0);
+        double hours = Hours(store.Data.EmployeeStatuses
+            .Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase) && e.Date == day.Date)
+            .SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
+        return (Work.AttendanceCode(store, store.FindUser(userId), day), hours);
     }
 
     /// <summary>Rounds to two decimals.</summary>

@@ -72,7 +72,7 @@ public sealed class TokenService
             new(JwtRegisteredClaimNames.Jti, Guid.NewGuid().ToString("N")),
             new(JwtRegisteredClaimNames.Iat, EpochTime.GetIntDate(now).ToString(), ClaimValueTypes.Integer64),
             new(ClaimNames.Id, user.Id),
-            new(ClaimNames.UniqueName, user.Id), // the pages read Name as the user's id
+            new(ClaimNames.UniqueName, user.UserName),
             new(ClaimNames.Email, user.Email),
             new(ClaimNames.Designation, user.Designation ?? string.Empty),
             new(ClaimNames.DepartmentId, user.DepartmentId.ToString()),

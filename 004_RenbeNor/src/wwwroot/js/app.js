@@ -568,18 +568,20 @@ window.loadTriggersAlignRight = function (name, dotNetRef) {
     window.statusForms[name] = dotNetRef;
     document.querySelectorAll('input[name=time], input[name=offlineTime]').forEach(i => i.style.textAlign = 'right');
 };
-// While typing: digits only, with the colon after the hours ("0230" -> "02:30").
+// While typing: digits only, with the colon after the hours ("0230" -> "02:30"); marks the box changed.
 window.formatTimeOnInput = function (inputId) {
     const input = document.getElementById(inputId);
     if (!input) return;
+    input.dataset.changed = '1';
     const digits = input.value.replace(/\D/g, '').slice(0, 4);
     input.value = digits.length > 2 ? digits.slice(0, 2) + ':' + digits.slice(2) : digits;
 };
-// On leaving the box: "hh:mm" (a bare "2" is 02:00, minutes at most 59, at most 24:00), handed
-// to the form's .NET side; an empty box is handed over empty.
+// On leaving a changed box: "hh:mm" (a bare "2" is 02:00, minutes at most 59, at most 24:00), handed
+// to the form's .NET side; a cleared box is handed over empty, a box passed through is not reported.
 window.formatTimeOnBlur = function (inputId) {
     const input = document.getElementById(inputId);
-    if (!input) return;
+    if (!input || !input.dataset.changed) return;
+    delete input.dataset.changed;
     let text = input.value.trim();
     if (text) {
         const [h, m] = text.includes(':') ? text.split(':') : text.length > 2 ? [text.slice(0, -2), text.slice(-2)] : [text, '0'];

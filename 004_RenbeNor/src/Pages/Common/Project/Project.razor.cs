@@ -136,7 +136,7 @@ namespace RenbeNor.Pages.Common.Project
         }
         /// <summary>
         /// Clearing the start date also clears the end date and disables its picker. Either way the
-        /// list goes back to page 1.
+        /// list goes back to page 1 and is loaded again.
         /// </summary>
         private async void StartDateChanged(DateTime? startDate)
         {
@@ -149,6 +149,7 @@ namespace RenbeNor.Pages.Common.Project
                 b = default;
                 EndDate = b;
                 disableEndDate = true;
+                await GetProjectsList(currentSortColumn, sortOrder);
             }
             else
             {
