@@ -77,9 +77,7 @@ public static class EmployeeStatusEndpoints
         lock (store.Gate)
         {
             User me = store.CurrentUser(http.User);
-            // The status forms send the token's unique_name, the user's name, as UserProfileId.
-            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId)
-                ?? store.Users.Where(u => u.UserName == userProfileId).OrderBy(u => u.Id != me.Id).FirstOrDefault();
+            User owner = OwnerOf(store, me, userProfileId);
             if (owner == null || !Manages(store, me, owner))
             {
                 return Answer.GetFail("No statuses found for this user.");
@@ -140,9 +138,7 @@ public static class EmployeeStatusEndpoints
         lock (store.Gate)
         {
             User me = store.CurrentUser(http.User);
-            // The status forms send the token's unique_name, the user's name, as UserProfileId.
-            User owner = string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId)
-                ?? store.Users.Where(u => u.UserName == userProfileId).OrderBy(u => u.Id != me.Id).FirstOrDefault();
+            User owner = OwnerOf(store, me, userProfileId);
             if (owner == null || !Manages(store, me, owner) || day == null)
             {
                 return Answer.Fail(StatusCodes.Status404NotFound, "No statuses found for this date.");
@@ -280,6 +276,14 @@ public static class EmployeeStatusEndpoints
     // ----- rules -----
 
     /// <summary>Whether the user may see and write the owner's statuses: their own, their team's, or as Admin/HOD/HR.</summary>
+    /// <summary>
+    /// The user a UserProfileId names: the caller when empty, else by id or, as the status forms send
+    /// the token's unique_name, by name (the caller first).
+    /// </summary>
+    private static User OwnerOf(Store store, User me, string userProfileId) =>
+        string.IsNullOrEmpty(userProfileId) ? me : store.FindUser(userProfileId)
+            ?? store.Users.Where(u => u.UserName == userProfileId).OrderBy(u => u.Id != me.Id).FirstOrDefault();
+
     private static bool Manages(Store store, User me, User owner) =>
         me != null && (me.Id == owner.Id || me.Role is Roles.Admin or Roles.HOD or Roles.HR || Work.Reports(store, me.Id).Contains(owner));
 

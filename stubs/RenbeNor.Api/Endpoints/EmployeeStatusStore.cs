@@ -10,8 +10,8 @@
 //
 // Attendance of a day (Work.AttendanceCode): the code a team lead marked on Team Status
 // (attendanceMarks, TeamStatusEndpoints.cs); else a leave entry -> "L"; biometric punches of 8 hours
-// or more -> "P", of 4 to 8 hours -> "HA", shorter -> "A"; no punches on a weekend -> "WO", on a
-// past weekday -> "A"; today without punches and future days have none.
+// or more -> "P", of 4 to 8 hours -> "HA", shorter -> "A", a weekend's weekly-off log -> "WO"; no
+// punches on a past weekday -> "A"; today without punches and future days have none.
 // A day's potential (expected billable) hours are 8 for "P", 4 for "HA", else 0; productivity is
 // billed hours (upwork + fixed) / potential hours * 100.
 using RenbeNor.Api.Infrastructure;
@@ -135,7 +135,7 @@ public static class Work
             return log.StatusCode;
         }
 
-        return IsWeekend(day) ? "WO" : day < DateTime.Today ? "A" : null;
+        return day < DateTime.Today ? "A" : null;
     }
 
     public static double PotentialHours(string attendanceCode) =>

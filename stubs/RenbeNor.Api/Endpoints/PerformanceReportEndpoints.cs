@@ -72,7 +72,7 @@ public static class PerformanceReportEndpoints
         List<string> codes = new();
         for (DateTime day = from; day <= to; day = day.AddDays(1))
         {
-            codes.AddRange(users.Select(u => store.ReportDayOf(u.Id, day).Status).Where(c => c is not (null or "H" or "WO")));
+            codes.AddRange(users.Select(u => store.ReportDayOf(u, day).Status).Where(c => c is not (null or "H" or "WO")));
         }
 
         double Share(Func<string, bool> test) => codes.Count == 0 ? 0 : ReportFigures.Round(codes.Count(test) * 100.0 / codes.Count);

@@ -232,7 +232,7 @@ public static class ReportsEndpoints
                 .ToList();
             List<AttendanceRowDto> rows = ReportFigures.PageOf(staff, q.Page())
                 .Select(u => new AttendanceRowDto(u.Id, u.UserName, u.EmployeeNumber, Enumerable.Range(1, DateTime.DaysInMonth(year, month))
-                    .Select(day => (day, store.ReportDayOf(u.Id, new DateTime(year, month, day)))) // every day: the export writes cells by position
+                    .Select(day => (day, store.ReportDayOf(u, new DateTime(year, month, day)))) // every day: the export writes cells by position
                     .Select(d => new AttendanceDayDto(d.day, d.Item2.Hours, d.Item2.Status))
                     .ToList()))
                 .ToList();
@@ -255,7 +255,7 @@ public static class ReportsEndpoints
                 .Select(u =>
                 {
                     List<DateTime> days = DaysOf(year, month).ToList();
-                    List<string> codes = days.Select(d => store.ReportDayOf(u.Id, d).Status).ToList();
+                    List<string> codes = days.Select(d => store.ReportDayOf(u, d).Status).ToList();
                     return new LeaveRowDto(
                         u.Id, u.UserName, u.ProfileImage,
                         codes.Count(c => c is "P" or "WOP"),

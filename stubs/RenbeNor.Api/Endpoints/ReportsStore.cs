@@ -153,12 +153,10 @@ public static class ReportFigures
         string.Join(", ", entries.Select(e => e.ProjectId).Distinct().Select(id => store.ReportProjectOf(id)?.Name).Where(n => n != null).OrderBy(n => n));
 
     /// <summary>The attendance code of a user's day (Work.AttendanceCode, as on the dashboards) and the hours logged on it.</summary>
-    public static (string Status, double Hours) ReportDayOf(this Store store, string userId, DateTime day)
+    public static (string Status, double Hours) ReportDayOf(this Store store, User user, DateTime day)
     {
-        double hours = Hours(store.Data.EmployeeStatuses
-            .Where(e => string.Equals(e.UserId, userId, StringComparison.OrdinalIgnoreCase) && e.Date == day.Date)
-            .SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
-        return (Work.AttendanceCode(store, store.FindUser(userId), day), hours);
+        double hours = Hours(Work.EntriesOf(store, user.Id, day, day).SelectMany(e => new[] { e.UpworkHours, e.FixedHours, e.OfflineHours }));
+        return (Work.AttendanceCode(store, user, day), hours);
     }
 
     /// <summary>Rounds to two decimals.</summary>
