@@ -167,10 +167,9 @@ namespace RenbeNor.Infrastructure.Services.Client
         {
             try
             {
-                // Every paging and filter value is put into the query as raw text without URL
-                // encoding. A SearchValue that holds characters such as '&' or '#' would change
-                // the query.
-                var urlPath = $"Client/GetAllClients?DepartmentId={paginationModel.DepartmentId}&TeamAdminId={paginationModel.TeamAdminId}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={paginationModel.SearchValue}&SortColumn={paginationModel.SortColumn}&SortOrder={paginationModel.SortOrder}";
+                // Paging and filter values are put into the query as raw text, except SearchValue,
+                // which is URL encoded so characters such as '&' or '#' keep their meaning.
+                var urlPath = $"Client/GetAllClients?DepartmentId={paginationModel.DepartmentId}&TeamAdminId={paginationModel.TeamAdminId}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&SortColumn={paginationModel.SortColumn}&SortOrder={paginationModel.SortOrder}";
 
                 var response = await GetAsync<PaginatedClients>(urlPath, CancellationToken.None);
 
