@@ -187,9 +187,8 @@ public class EmployeeService : ApiService, IEmployeeService
         try
         {
             var endpoint = $"Employee/GetEmployeeProfileDetails?employeeId={employeeId}&departmentId={DepID}";
-            // The payload is read as a nested ResponseModel<string>, and its ToString() becomes
-            // the returned Model rather than an inner value.
-            var response = await GetAsync<ResponseModel<string>>(endpoint);
+            // The payload is read as a string and returned as the Model.
+            var response = await GetAsync<string>(endpoint);
             if (response != null && response.Model != null)
             {
                 return new ResponseModel<string>
