@@ -51,11 +51,11 @@ namespace RenbeNor.Infrastructure.Services.HRDashboard
 			string endpoint = "HRDashboard/GetALLTeamsList" + $"?departmentId={departmentID}&teamAdminId={TeamAdminID}";
 			var result = await GetAsync<HRDashboardModel>(endpoint);
 
-			// Only the results list is passed on; totalCount is dropped. This throws
-			// NullReferenceException if result.Model is null.
+			// Only the results list is passed on; totalCount is dropped. If result.Model is
+			// null, Model is left null and the message is still returned.
 			return new ResponseModel<List<HrDashboardResponseModel>>
 			{
-				Model = result.Model.results, 
+				Model = result.Model?.results, 
 				Message = result.Message,
 			};
 
