@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Components.Forms;
+using System.Globalization;
 using System.Net.Http;
 using System.Text.Json;
 using RenbeNor.Application.Interfaces.IServices.Invoice;
@@ -35,14 +36,14 @@ namespace RenbeNor.Infrastructure.Services.Invoice
         {
             if (Status == null)
             {
-                // The dates are concatenated with DateTime.ToString(), so their format follows the
-                // current culture, and spaces and slashes are not URL encoded.
-                var endpoint = "Invoice?PaymentStatus=" + paymentStatus + "&ClientId=" + ClientID + "&FromDate="+ fromDate + "&ToDate=" +  toDate+ "&DepartmentId=" + depID;
+                // The dates are sent in the culture-invariant sortable format, and the values are
+                // URL encoded.
+                var endpoint = "Invoice?PaymentStatus=" + Uri.EscapeDataString(paymentStatus ?? string.Empty) + "&ClientId=" + ClientID + "&FromDate="+ FormatQueryDate(fromDate) + "&ToDate=" +  FormatQueryDate(toDate)+ "&DepartmentId=" + depID;
                 return await GetAsync<List<GetInvoiceModel>>(endpoint);
             }
             else
             {
-                var endpoint = "Invoice?PaymentStatus=" + paymentStatus + "&Status=" + Status + "&ClientId=" + ClientID + "&FromDate=" + fromDate + "&ToDate=" + toDate + "&DepartmentId=" + depID;
+                var endpoint = "Invoice?PaymentStatus=" + Uri.EscapeDataString(paymentStatus ?? string.Empty) + "&Status=" + Status + "&ClientId=" + ClientID + "&FromDate=" + FormatQueryDate(fromDate) + "&ToDate=" + FormatQueryDate(toDate) + "&DepartmentId=" + depID;
                 return await GetAsync<List<GetInvoiceModel>>(endpoint);
             }
         }
@@ -67,8 +68,13 @@ namespace RenbeNor.Infrastructure.Services.Invoice
 
         public async Task<ResponseModel<InvoiceProjectsDetailsModel>> GetInvoiceProjectsDetails(int ClientId, DateTime fromDate, DateTime toDate,int deptId)
         {
-            var endpoint= "Invoice/GetInvoiceProjectsDetails?ClientId="+ ClientId + "&FromDate="+fromDate+"&ToDate="+toDate+"&DepartmentId="+deptId;
+            var endpoint= "Invoice/GetInvoiceProjectsDetails?ClientId="+ ClientId + "&FromDate="+FormatQueryDate(fromDate)+"&ToDate="+FormatQueryDate(toDate)+"&DepartmentId="+deptId;
             return await GetAsync<InvoiceProjectsDetailsModel>(endpoint);
+        }
+
+        private static string FormatQueryDate(DateTime date)
+        {
+            return Uri.EscapeDataString(date.ToString("s", CultureInfo.InvariantCulture));
         }
 
         public async Task<ResponseModel<List<InvoiceSelectItemModel>>> GetPaymentStatusInvoiceStatus()
