@@ -355,7 +355,7 @@ namespace RenbeNor.Infrastructure.Services.Lead
             }
             catch (Exception)
             {
-                // Only this method and DeleteCommentAsync return a readable message on failure.
+                // Only this method, DeleteCommentAsync and UpdateLeadBasicDetails return a readable message on failure.
                 // The others return null or an empty list.
                 return new ResponseModel<LeadCommments>()
                 {
@@ -452,8 +452,11 @@ namespace RenbeNor.Infrastructure.Services.Lead
             {
                 return new ResponseModel<LeadUpdateBasicDetails>()
                 {
-                    Message = new List<string>(),
-                    Model = new LeadUpdateBasicDetails()
+                    Message = new List<string>()
+                    {
+                        "An error occurred while updating the lead details."
+                    },
+                    Model = null
                 };
             }
         }
