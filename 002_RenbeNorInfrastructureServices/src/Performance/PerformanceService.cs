@@ -80,7 +80,7 @@ namespace RenbeNor.Infrastructure.Services.Performance
         public async Task<ResponseModel<List<HoursSummary>>> GetEmployeeWorkedProjectSummaryAsync(
     string employeeId, DateTime from, DateTime to)
         {
-            string url = $"PerformanceReport/GetEmployeeWorkedProjectSummary?EmployeeId={employeeId}&From={from}&To={to}";
+            string url = $"PerformanceReport/GetEmployeeWorkedProjectSummary?EmployeeId={employeeId}&From={from.ToString("yyyy-MM-dd")}&To={to.ToString("yyyy-MM-dd")}";
             return await GetAsync<List<HoursSummary>>(url);
         }
     }
