@@ -532,9 +532,9 @@ namespace RenbeNor.Infrastructure.Services.Project
             {
                 var endpoint = $"Project/AddProject";
 
-                // CreatedTime is always overwritten with the local time, so any value set by the
+                // CreatedTime is always overwritten with the current UTC time, so any value set by the
                 // caller is discarded.
-                addNewProject.CreatedTime = DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
+                addNewProject.CreatedTime = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
 
                 var response = await PostAsync<UpdateProjectVM, int>(endpoint, addNewProject, default);
 
