@@ -87,9 +87,13 @@ namespace RenbeNor.Infrastructure.ExternalService
                     try
                     {
                         // Deserialization may return null on an empty or "null" body, and the
-                        // caller then receives null rather than a model.
+                        // caller then receives an empty-response model instead.
                         var jsonResponse1 = JsonConvert.DeserializeObject<ResponseModel<TResponse>>(jsonResponse);
-                        return jsonResponse1;
+                        return jsonResponse1 ?? new ResponseModel<TResponse>
+                        {
+                            Message = new List<string> { "Empty response from the server." },
+                            Model = default
+                        };
                     }
                     catch (Exception ex)
                     {
@@ -442,7 +446,11 @@ namespace RenbeNor.Infrastructure.ExternalService
                                 Model = (TResponse)(object)(responseWithoutBol.Model),
                             };
                         }
-                        return responsewithoutbol;
+                        return responsewithoutbol ?? new ResponseModel<TResponse>
+                        {
+                            Message = new List<string> { "Empty response from the server." },
+                            Model = default
+                        };
                     }
                     catch (Exception ex)
                     {
