@@ -62,8 +62,15 @@ namespace RenbeNor.Infrastructure.Services.ToastService
         {
             toast.IsVisible = false;
             NotifyStateChanged();
-            // The page must define a JavaScript function named hideToast, or this call throws.
-            await _jsRuntime.InvokeVoidAsync("hideToast");
+            // The page may not define a JavaScript function named hideToast; the call then throws,
+            // which is ignored so that the timer is still disposed and the toast removed.
+            try
+            {
+                await _jsRuntime.InvokeVoidAsync("hideToast");
+            }
+            catch (Exception)
+            {
+            }
             await Task.Delay(1000);
             timer.Dispose();
             Toasts?.Remove(toast);
