@@ -36,7 +36,7 @@ namespace RenbeNor.Infrastructure.Services.UpworkService
                 $"DepartmentId={pagination.DepartmentId}" +
                 $"&PageNumber={pagination.PageNumber}" +
                 $"&PageSize={pagination.PageSize}" +
-                $"&SearchValue={pagination.SearchValue}" +
+                $"&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}" +
                 $"&TeamAdminId={pagination.TeamAdminId}" +
                 $"&SortColumn={pagination.SortColumn}" +
                 $"&SortOrder={pagination.SortOrder}";
