@@ -66,9 +66,9 @@ public static class ValidationHelpers
 
         var propertyName = context.MemberName;
 
-        // Reads model.Email rather than value, so a null Email throws; the domain may appear
-        // anywhere in the string, not only as the suffix.
-        if (!model.Email.Contains("@staffmail.example"))
+        // Reads model.Email rather than value, so a null Email throws; the domain must appear
+        // as the suffix.
+        if (!model.Email.EndsWith("@staffmail.example", System.StringComparison.Ordinal))
         {
             return new ValidationResult("Domain must be @staffmail.example", new[] { propertyName });
         }
