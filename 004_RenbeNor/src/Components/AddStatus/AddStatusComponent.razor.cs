@@ -391,9 +391,8 @@ namespace RenbeNor.Components.AddStatus
 			employeeStatusVM.AddEmployeeStatus.Date = currentDate.ToString("yyyy-MM-dd");
 			employeeStatusVM.AddEmployeeStatus.MarkAsLeave = true;
 			var response = await employeeStatusService.AddEmployeeStatusAsync(employeeStatusVM.AddEmployeeStatus!);
-			// A null Model is treated as success here, whereas ProcessSingleStatus treats a null
-			// Model as a failure.
-			if (response.Model == null)
+			// A null Model is treated as a failure here, as in ProcessSingleStatus.
+			if (response.Model != null)
 			{
 				ToastService.ShowToast("Leave status updated", ToastType.Success);
 			}
@@ -489,9 +488,9 @@ namespace RenbeNor.Components.AddStatus
 				string successDatesString = string.Join(", ", successDates);
 				string successMessage = response.SuccessMessages.FirstOrDefault() ?? "Success";
 				ToastService.ShowToast($"{successMessage} For {successDatesString} date(s).", ToastType.Success);
-				// OnCloseClick toggles the delete-confirmation flag; it does not close the
-				// offcanvas, which the next line does.
-				OnCloseClick();
+				// The delete-confirmation modal stays closed; the next line closes the
+				// offcanvas.
+				ShowDeleteConfirmationModal = false;
 				await jsInterop.CloseOffCanvas(employeeStatusCanvasRef);
 				isSubmitting = false;
 				StateHasChanged();
@@ -548,6 +547,11 @@ namespace RenbeNor.Components.AddStatus
 							{
 								ts.Id = GenratingNewID++;
 							}
+						}
+						employeeStatusVM.MultipleEmployeeStatuses = response.FailureStatuses.Skip(1).ToList();
+						for (int i = 0; i < employeeStatusVM.MultipleEmployeeStatuses.Count; i++)
+						{
+							employeeStatusVM.MultipleEmployeeStatuses[i].Id = employeeStatusVM.ShowMultipleStatus[i].Id;
 						}
 
 						// Clears the hour highlight when the restored entry carries any hours;
@@ -754,7 +758,8 @@ namespace RenbeNor.Components.AddStatus
 
 		/// <summary>
 		/// The checks run in order: leave already queued for this date, any queued day over 24 h,
-		/// the current form entry over 24 h. Each one stops with a toast before anything is queued.
+		/// the current form entry plus the queued hours of its date over 24 h. Each one stops with
+		/// a toast before anything is queued.
 		/// </summary>
 		private async Task AddMoreStatus()
 		{
@@ -784,7 +789,11 @@ namespace RenbeNor.Components.AddStatus
 					return;
 				}
 
-				bool hasMoreThan24Hours = (employeeStatusVM.AddEmployeeStatus.UpworkHours ?? 0)
+				double hoursForDate = employeeStatusVM.MultipleEmployeeStatuses
+					.Where(status => status.Date == currentDate.ToString("yyyy-MM-dd"))
+					.Sum(status => (status.UpworkHours ?? 0) + (status.FixedHours ?? 0) + (status.OfflineHours ?? 0));
+
+				bool hasMoreThan24Hours = hoursForDate + (employeeStatusVM.AddEmployeeStatus.UpworkHours ?? 0)
 										  + (employeeStatusVM.AddEmployeeStatus.FixedHours ?? 0)
 										  + (employeeStatusVM.AddEmployeeStatus.OfflineHours ?? 0) > 24;
 
@@ -845,13 +854,11 @@ namespace RenbeNor.Components.AddStatus
 				if ((employeeStatusVM.AddEmployeeStatus.ProjectId == 0 ||
 					 employeeStatusVM.AddEmployeeStatus.Memo == null ||
 					 employeeStatusVM.AddEmployeeStatus.ModuleId == "0" ||
-					 (employeeStatusVM.AddEmployeeStatus.UpworkHours +
-					  employeeStatusVM.AddEmployeeStatus.FixedHours +
-					  employeeStatusVM.AddEmployeeStatus.OfflineHours) == 0))
+					 ((employeeStatusVM.AddEmployeeStatus.UpworkHours ?? 0) +
+					  (employeeStatusVM.AddEmployeeStatus.FixedHours ?? 0) +
+					  (employeeStatusVM.AddEmployeeStatus.OfflineHours ?? 0)) == 0))
 				{
-					// If any hour is null, the sum is null and does not equal 0, so this check
-					// passes through; entries with null hours therefore rely on the later .Value
-					// calls.
+					// Null hours count as 0, so an entry with no hours entered stops here.
 					ToastService.ShowToast("Fill all the required details", ToastType.Warning);
 					return;
 				}
@@ -1446,7 +1453,7 @@ namespace RenbeNor.Components.AddStatus
 		{
 			try
 			{
-				var response = await employeeStatusService.DeleteEmployeeStatusById(employeeStatusVM.EmployeeStatus.Id);
+				var response = await employeeStatusService.DeleteEmployeeStatusById(statusId);
 				if (response.Model == true)
 				{
 					ShowDeleteConfirmationModal = false;
@@ -1470,8 +1477,7 @@ namespace RenbeNor.Components.AddStatus
 		{
 			try
 			{
-				// Toggles rather than closes; the Close button and a fully successful submission
-				// both flip it.
+				// Toggles rather than closes; the Close button flips it.
 				ShowDeleteConfirmationModal = !ShowDeleteConfirmationModal;
 				StateHasChanged();
 			}
