@@ -233,12 +233,13 @@ public partial class Modalbody : ComponentBase
                 await JSRuntime.InvokeVoidAsync("triggerClick");
                 return;
             }
-            // Sums Upwork, Fixed and Offline hours for each date in the queue, with null counted
-            // as 0. Any date over 24 hours blocks adding more. For example, 10 + 8 + 7 on one date
-            // gives 25.
+            // Sums Upwork, Fixed and Offline hours for each date in the queue, plus the entry in
+            // the form on its own date, with null counted as 0. Any date over 24 hours blocks
+            // adding more. For example, 10 + 8 + 7 on one date gives 25.
             bool hasMoreThan24HoursAdded = employeeStatusVM.MultipleEmployeeStatuses
             .GroupBy(status => status.Date)
-            .Any(group => group.Sum(status => (status.UpworkHours ?? 0) + (status.FixedHours ?? 0)+ (status.OfflineHours ?? 0)) > 24);
+            .Any(group => group.Sum(status => (status.UpworkHours ?? 0) + (status.FixedHours ?? 0)+ (status.OfflineHours ?? 0))
+                + (group.Key == employeeStatusVM.UpdateEmployeeStatus.Date ? (employeeStatusVM.UpdateEmployeeStatus.UpworkHours ?? 0) + (employeeStatusVM.UpdateEmployeeStatus.FixedHours ?? 0) + (employeeStatusVM.UpdateEmployeeStatus.OfflineHours ?? 0) : 0) > 24);
             if (hasMoreThan24HoursAdded)
             {
                 ToastService.ShowToast("Total hours must not exceed 24 hours.", ToastType.Warning);
@@ -1056,8 +1057,11 @@ public partial class Modalbody : ComponentBase
                     string successDatesString = string.Join(", ", successDates);
                     string? successMessage = response.SuccessMessages.FirstOrDefault() ?? "Added";
                     ToastService.ShowToast( $"{successMessage} For {successDatesString} date(s).", ToastType.Success);
-                    await jsInterop.HideUpsertStatusModal(ModalId);
-                    await OnStatusUpdated.InvokeAsync();
+                    if (!cRUDStates.Contains(CRUDState.IsErrorOnUpdateStatus))
+                    {
+                        await jsInterop.HideUpsertStatusModal(ModalId);
+                        await OnStatusUpdated.InvokeAsync();
+                    }
                     StateHasChanged();
                 }
                 else
@@ -1582,12 +1586,14 @@ public partial class Modalbody : ComponentBase
             IsDeleteLoading = true;
             employeeStatusVM.ShowMultipleStatus.RemoveAt(deletedstatusIndex);
 
-            var status = employeeStatusVM.MultipleEmployeeStatuses.Where(s => s.Id == deletedStatusId).FirstOrDefault();
+            var status = deletedStatusId == 0
+                ? employeeStatusVM.MultipleEmployeeStatuses.ElementAtOrDefault(deletedstatusIndex)
+                : employeeStatusVM.MultipleEmployeeStatuses.Where(s => s.Id == deletedStatusId).FirstOrDefault();
 
             if (status != null)
             {
                 status.IsDelete = true;
-                int indexToUpdate = employeeStatusVM.MultipleEmployeeStatuses.FindIndex(s => s.Id == deletedStatusId);
+                int indexToUpdate = employeeStatusVM.MultipleEmployeeStatuses.IndexOf(status);
                 if (indexToUpdate != -1)
                 {
                     employeeStatusVM.MultipleEmployeeStatuses.RemoveAt(indexToUpdate);
