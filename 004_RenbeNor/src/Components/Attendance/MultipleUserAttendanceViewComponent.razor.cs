@@ -909,15 +909,14 @@ if (!onSearchTask.IsCompleted)
                 {
                     worksheet.Cells[row, 1].Value = client.name; // Add FullName 
 
-                    // Cells are placed by position in the detail list, not by the day field.
-                    // Column day + 2 lines up with the header only when the list is in day order
-                    // with one entry per day from the 1st.
+                    // Cells are placed by the day field, not by position in the detail list.
+                    // Column day + 1 lines up with the header column for that day.
                     for (var day = 0; day < client.userAttendanceDetails.Count; day++)
                     {
                         var attendance = client.userAttendanceDetails[day];
                         // Each cell reads as status and hours, e.g. "P(8.5)". A null status gives
                         // "(8.5)".
-                        worksheet.Cells[row, day + 2].Value =
+                        worksheet.Cells[row, attendance.day + 1].Value =
                             $"{attendance.attendanceStatus}({attendance.threeTdayHours})";
                     }
 
