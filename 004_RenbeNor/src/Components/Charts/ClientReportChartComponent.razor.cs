@@ -60,7 +60,14 @@ namespace RenbeNor.Components.Charts
                 {
                     // The two arrays line up by index, so the Nth client name labels the Nth
                     // billing hours bar.
-                    await jSRuntime.InvokeVoidAsync("initializeHighChartReport", labels, data);
+                    try
+                    {
+                        await jSRuntime.InvokeVoidAsync("initializeHighChartReport", labels, data);
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                     IsChartInitialize = true;
                     // Stored only after the JS call returns, so a call that throws leaves these
                     // unset and the next render tries again.
