@@ -32,8 +32,8 @@ namespace RenbeNor.Components.DatePicker
             __builder.SetUpdatesAttributeName("value");
             __builder.CloseElement();
             __builder.AddMarkupContent(10, "\r\n");
-            // The calendar writes mm/dd/yy text, which the .NET side then parses with
-            // DateTime.TryParse under the current culture.
+            // The calendar writes mm/dd/yy text, which the .NET side then parses as month/day/year
+            // under the invariant culture before trying the current culture.
             __builder.AddMarkupContent(11, "<script>\r\n    function loaddatepicker(id) {\r\n        $(\"#\" + id).datepicker({\r\n            dateFormat: \"mm/dd/yy\",\r\n            changeMonth: true,\r\n            changeYear: true,\r\n            onSelect: function (dateText) {\r\n                var inputEvent = new Event('input', {\r\n                    bubbles: true\r\n                });\r\n                document.getElementById(id).dispatchEvent(inputEvent);\r\n            }\r\n        });\r\n\r\n        document.getElementById(id).addEventListener('input', inputEventListener);\r\n    }\r\n\r\n    function inputEventListener(event) {\r\n        // Event listener logic\r\n    }\r\n\r\n    function removeDatepicker(id) {\r\n        $(\"#\" + id).datepicker(\"destroy\");\r\n        document.getElementById(id).removeEventListener('input', inputEventListener);\r\n    }\r\n</script>");
         }
 
@@ -102,7 +102,8 @@ namespace RenbeNor.Components.DatePicker
             {
                 // Partial typing such as "03/1" may fail to parse and show the warning before the
                 // user finishes.
-                if (DateTime.TryParse(dateString, out DateTime result))
+                if (DateTime.TryParseExact(dateString, "M/d/yyyy", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out DateTime result)
+                    || DateTime.TryParse(dateString, out result))
                 {
                     eventCallback.InvokeAsync(result);
                 }
