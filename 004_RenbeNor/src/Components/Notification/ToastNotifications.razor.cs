@@ -9,7 +9,7 @@ namespace RenbeNor.Components.Notification;
 
 
 [Route("/toasts")]
-public class ToastNotifications : ComponentBase
+public class ToastNotifications : ComponentBase, IDisposable
 {
     private const string ToastStyles = """
         <style>
@@ -209,17 +209,24 @@ public class ToastNotifications : ComponentBase
     /// </summary>
     protected override void OnInitialized()
     {
-        ToastService.OnChange += () =>
+        ToastService.OnChange += OnServiceChange;
+    }
+
+    private void OnServiceChange()
+    {
+        foreach (var toast in ToastService.GetToasts())
         {
-            foreach (var toast in ToastService.GetToasts())
+            if (toast.Timer != null && toast.IsVisible)
             {
-                if (toast.Timer != null && toast.IsVisible)
-                {
-                    HandleToastTimer(toast);
-                }
+                HandleToastTimer(toast);
             }
-            OnToastsUpdated();
-        };
+        }
+        OnToastsUpdated();
+    }
+
+    public void Dispose()
+    {
+        ToastService.OnChange -= OnServiceChange;
     }
     private string GetToastVisibilityClass(bool isVisible)
     {
