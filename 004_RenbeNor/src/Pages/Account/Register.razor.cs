@@ -165,7 +165,13 @@ public partial class Register : ComponentBase
             var resizedImageFile = await imageFile.RequestImageFileAsync("image/png", 200, 200);
             using var stream = resizedImageFile.OpenReadStream(resizedImageFile.Size);
             var buffer = new byte[resizedImageFile.Size];
-            await stream.ReadAsync(buffer, 0, (int)resizedImageFile.Size);
+            int totalRead = 0;
+            while (totalRead < buffer.Length)
+            {
+                int read = await stream.ReadAsync(buffer, totalRead, buffer.Length - totalRead);
+                if (read == 0) break;
+                totalRead += read;
+            }
 
             // The data URL is labelled with the uploaded file's own content type, while the bytes
             // come from the PNG conversion above.
@@ -189,8 +195,9 @@ public partial class Register : ComponentBase
 
     private void RemoveImage()
     {
-        // Only the preview is cleared; registerModel.ProfileImage keeps the last accepted file.
+        // Both the preview and registerModel.ProfileImage are cleared.
         profileImageUrl = null;
+        registerModel.ProfileImage = null;
         StateHasChanged();
     }
 
