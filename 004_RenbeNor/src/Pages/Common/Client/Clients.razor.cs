@@ -29,7 +29,7 @@ namespace RenbeNor.Pages.Common.Client
     [Authorize(Policy = "IsAdminBDMPMHOD")]
     [Layout(typeof(_managerLayout))]
     [Route("/Client/Clients")]
-    public class Clients : ComponentBase
+    public class Clients : ComponentBase, IDisposable
     {
         [Inject]
         protected IClientService clientService { get; set; }
@@ -522,7 +522,13 @@ namespace RenbeNor.Pages.Common.Client
         /// </summary>
         private async Task ChangeEventAsync()
         {
-            adminService.OnChange += async () => await HandleOnChange();
+            _onAdminChange = async () => await HandleOnChange();
+            adminService.OnChange += _onAdminChange;
+        }
+        private Action _onAdminChange;
+        public void Dispose()
+        {
+            adminService.OnChange -= _onAdminChange;
         }
         /// <summary>
         /// Rendering is gated by shouldRender, which starts true, so every render currently goes
@@ -561,6 +567,7 @@ namespace RenbeNor.Pages.Common.Client
                 });
             }
             IsLoading = false;
+            await InvokeAsync(StateHasChanged);
         }
         private bool shouldRender = true;
         /// <summary>
