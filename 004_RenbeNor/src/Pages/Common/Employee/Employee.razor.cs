@@ -25,7 +25,7 @@ namespace RenbeNor.Pages.Common.Employee
 	[Authorize(Policy = "IsAdminHRPMHOD")]
 	[Layout(typeof(_managerLayout))]
 	[Route("/Employee/Employees")]
-	public class Employee : ComponentBase
+	public class Employee : ComponentBase, IDisposable
 	{
 		private List<EmployeeModel> employeeCollection = new List<Domain.Models.Employee.EmployeeModel>();
 		private List<ListItemModel> employeeStatusList = new List<Domain.Common.ListItemModel>();
@@ -315,9 +315,16 @@ namespace RenbeNor.Pages.Common.Employee
 		}
 		private async void OnSearchRequestInput(ChangeEventArgs e)
 		{
-			RequestsearchValue = e.Value.ToString();
-			await GetListOfNewRequest();
-			StateHasChanged();
+			try
+			{
+				RequestsearchValue = e.Value.ToString();
+				await GetListOfNewRequest();
+				StateHasChanged();
+			}
+			catch (Exception ex)
+			{
+				HandleException(ex, ex.Message);
+			}
 		}
 		private int selectedShowEntries;
 		private async void ChangeShowEntries(ChangeEventArgs args)
@@ -543,7 +550,17 @@ namespace RenbeNor.Pages.Common.Employee
 		/// </summary>
 		private async Task ChangeEventAsync()
 		{
-			adminService.OnChange += async () => await HandleOnChange();
+			adminService.OnChange += OnAdminChange;
+		}
+
+		private async void OnAdminChange()
+		{
+			await HandleOnChange();
+		}
+
+		public void Dispose()
+		{
+			adminService.OnChange -= OnAdminChange;
 		}
 
 		/// <summary>
