@@ -64,9 +64,18 @@ namespace RenbeNor.Pages.Common.Holidays
             if (file != null)
             {
                 using var memoryStream = new MemoryStream();
-                // Files above 512000 bytes (500 KiB) make OpenReadStream throw, which escapes this
-                // handler; the preview string is only set for files within that limit.
-                await file.OpenReadStream(maxAllowedSize: 512000).CopyToAsync(memoryStream);
+                // Files above 512000 bytes (500 KiB) make OpenReadStream throw, and the file is then
+                // rejected with the earlier pick kept; the preview string is only set for files
+                // within that limit.
+                try
+                {
+                    await file.OpenReadStream(maxAllowedSize: 512000).CopyToAsync(memoryStream);
+                }
+                catch (IOException)
+                {
+                    this.ToastService.ShowToast("The image must not be larger than 500 KB.", RenbeNor.Domain.Models.Toastr.ToastType.Warning);
+                    return;
+                }
                 var imageData = memoryStream.ToArray();
                 // Base64 is kept only for the live preview; the raw IBrowserFile goes into
                 // holidayModel.Image for upload on submit.
@@ -128,12 +137,23 @@ namespace RenbeNor.Pages.Common.Holidays
                 };
 
                 // Id 0 (a fresh InputModel) means add; any positive Id means update.
+                // A refused save answers with its message, which is shown while the modal stays open.
                 if (holidayModelNew.Id>0)
                 {
-                   await holidayService.UpdateHolidayAsync(holidayModelNew);
+                   var updated = await holidayService.UpdateHolidayAsync(holidayModelNew);
+                   if (!updated.Model)
+                   {
+                       this.ToastService.ShowToast(updated.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error);
+                       return;
+                   }
                 }
                 else {
-                    await holidayService.AddHolidayAsync(holidayModelNew);
+                    var added = await holidayService.AddHolidayAsync(holidayModelNew);
+                    if (added.Model <= 0)
+                    {
+                        this.ToastService.ShowToast(added.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error);
+                        return;
+                    }
                 }
 
                 // The list is replaced only when the reload returns rows, so an empty year keeps
@@ -150,7 +170,9 @@ namespace RenbeNor.Pages.Common.Holidays
                 await jSRuntime.InvokeVoidAsync("closeEditModal");
              }
             catch (Exception ex)
-            { var error = ex.Message; }
+            {
+                this.ToastService.ShowToast(ex.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error);
+            }
         }
 
        /// <summary>
@@ -163,7 +185,7 @@ namespace RenbeNor.Pages.Common.Holidays
             {
                await holidayService.DeleteHolidayAsync(id);
                 var response = await holidayService.GetAllHolidayAsync(currentYear.Year);
-                if (response?.Model?.Any() == true)
+                if (response?.Model != null)
                 {
                     HolidaysList = response.Model;
                 }
@@ -173,7 +195,7 @@ namespace RenbeNor.Pages.Common.Holidays
 
             }
             catch (Exception ex)
-            { var error = ex.Message; }
+            { this.ToastService.ShowToast(ex.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error); }
         }
 
         private async Task<IFormFile?> ConvertToIFormFileAsync(IBrowserFile browserFile)
