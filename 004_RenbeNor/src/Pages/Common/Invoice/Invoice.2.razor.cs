@@ -162,11 +162,15 @@ namespace RenbeNor.Pages.Common.Invoice
             // limit holds only for values picked through the control.
             builder.AddAttribute(59, "max", DateTime.Now.ToString("yyyy-MM-dd"));
             builder.AddAttribute(60, "class", "form-control p-2");
-            // ChangeHandle runs on the raw change event in addition to the ValueChanged binding
-            // for the same input.
+            // The component's own change binder replaces this extra onchange attribute, so
+            // ChangeHandle is also invoked from ValueChanged after the new value is stored.
             builder.AddAttribute(61, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeHandle));
             builder.AddComponentParameter(62, "Value", searchInvoiceStartDate);
-            builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value => searchInvoiceStartDate = value));
+            builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, async value =>
+            {
+                searchInvoiceStartDate = value;
+                await EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeHandle).InvokeAsync(new ChangeEventArgs { Value = value.ToString("yyyy-MM-dd") });
+            }));
             builder.AddComponentParameter(64, "ValueExpression", (Expression<Func<DateTime>>)(() => searchInvoiceStartDate));
             builder.CloseComponent();
             builder.CloseElement();
