@@ -285,7 +285,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 };
                 var response = await invoiceService.CreateInvoice(createInvoiceModel);
                 // The invoice is created only when the response is non-null and Model is true. In
-                // the else branch a null response throws when Message is read.
+                // the else branch a null response shows a generic failure message.
                 if (response != null && response.Model)
                 {
                     CreateInvoicefieldErrors.Clear();
@@ -301,7 +301,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 {
                     // Returning here skips StateHasChanged, so the create modal and the entered
                     // rows stay as they are for a retry.
-                    ToastService.ShowToast(response.Message, ToastType.Failed);
+                    ToastService.ShowToast(response?.Message ?? new List<string> { "Failed to create invoice." }, ToastType.Failed);
                     return;
                 }
                 StateHasChanged();
@@ -318,6 +318,7 @@ namespace RenbeNor.Pages.Common.Invoice
 
         private async Task UpdateInvoice()
         {
+            ViewInvoicefieldErrors.Clear();
             // Use a for loop to access the index
             for (int index = 0; index < invoiceHtmlDataList.Count; index++)
             {
@@ -326,8 +327,8 @@ namespace RenbeNor.Pages.Common.Invoice
             }
 
             // validationErrors is also checked so that a pending invalid new row blocks the
-            // update. ViewInvoicefieldErrors is not cleared before the loop, so errors from an
-            // earlier attempt remain until a successful save.
+            // update. ViewInvoicefieldErrors is cleared before the loop, so only errors from this
+            // attempt are reported.
             if (ViewInvoicefieldErrors.Any() || validationErrors.Any())
             {
                 StateHasChanged();
@@ -366,7 +367,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 // The list is reloaded even on failure, so the grid shows the server's state
                 // rather than the edit that was rejected.
                 await GetAllInvoice();
-                ToastService.ShowToast(response.Message, ToastType.Failed);
+                ToastService.ShowToast(response?.Message ?? new List<string> { "Failed to update invoice." }, ToastType.Failed);
             }
 
             StateHasChanged();
