@@ -330,9 +330,8 @@ namespace RenbeNor.Pages.Common.Invoice
                 clientListValidation = false;
                 var resp = await invoiceService.GetInvoiceProjectsDetails(SelectedClientId, createInvoiceStartDate, createInvoiceEndDate, Convert.ToInt32(adminService.SelectedDepartMent));
 
-                // The Model is dereferenced without a check, so a response with a null Model
-                // throws here instead of showing the warning.
-                if (resp != null && resp.Model.projectsDetails != null)
+                // A missing response, Model or project list shows the warning instead.
+                if (resp != null && resp.Model != null && resp.Model.projectsDetails != null)
                 {
                     projectsDetails = resp.Model.projectsDetails;
                     InvoiceIds = resp.Model.invoiceIds;
@@ -342,7 +341,7 @@ namespace RenbeNor.Pages.Common.Invoice
                 }
                 else
                 {
-                    ToastService.ShowToast(resp.Message, ToastType.Warning);
+                    ToastService.ShowToast(resp?.Message, ToastType.Warning);
                     return;
                 }
 
