@@ -1009,11 +1009,15 @@ namespace RenbeNor.Pages.Common.MyProfile
             {
                 group.OpenComponent<InputDate<DateTime>>(934);
                 group.AddComponentParameter(935, "class", "form-control");
-                // The date picker binds to the joiningDate field. This onchange handler copies it
+                // The date picker binds to the joiningDate field. Its ValueChanged handler copies it
                 // into the model as a string, and the validation message below checks that string.
                 group.AddComponentParameter(936, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => userProfileVM.UserProfile.joiningDate = joiningDate.ToString()));
                 group.AddComponentParameter(937, "Value", joiningDate);
-                group.AddComponentParameter(938, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value => joiningDate = value));
+                group.AddComponentParameter(938, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value =>
+                {
+                    joiningDate = value;
+                    userProfileVM.UserProfile.joiningDate = value.ToString();
+                }));
                 group.AddComponentParameter(939, "ValueExpression", (Expression<Func<DateTime>>)(() => joiningDate));
                 group.CloseComponent();
                 RenderValidationMessage(group, 941, () => userProfileVM.UserProfile.joiningDate);
