@@ -793,14 +793,17 @@ namespace RenbeNor.Pages.Common.MyProfile
             {
 
                 var response = await userProfileService.UpdateUserToolAsync(userProfileVM.UpdateUserTool);
-                // Success here depends only on getting a response back. The response's Model is
-                // not checked, unlike the project update.
-                if (response != null)
+                // Success here depends on the response carrying a Model, as in the project update.
+                if (response?.Model != null)
                 {
                     await jsInterop.CloseOffCanvas(addUpdateToolCanvasRef);
                     await GetToolsDeatils();
                     ToastService.ShowToast(response.Message, ToastType.success);
                     userProfileVM.UpdateUserTool = new UserTool();
+                }
+                else if (response != null)
+                {
+                    ToastService.ShowToast(response.Message, ToastType.warning);
                 }
                 StateHasChanged();
             }
