@@ -472,6 +472,17 @@ namespace RenbeNor.Pages.Common.Project
                             projectVM.UpdateProject = new UpdateProjectVM();
                             ToastService.ShowToast(updateProject.Message, ToastType.Success);
                         }
+                        else
+                        {
+                            // The list is cleared and reloaded so the row's status control shows
+                            // the stored status again.
+                            projectVM.ProjectsList = new List<ProjectModel>();
+                            projectVM.FilteredProjectsList = new List<ProjectModel>();
+                            StateHasChanged();
+                            await GetProjectsList();
+                            projectVM.UpdateProject = new UpdateProjectVM();
+                            ToastService.ShowToast(updateProject.Message, ToastType.Error);
+                        }
                 }
             }
             catch (Exception e)
