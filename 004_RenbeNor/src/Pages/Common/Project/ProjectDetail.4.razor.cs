@@ -195,7 +195,7 @@ namespace RenbeNor.Pages.Common.Project
                     // BusinessAnalystesLists is Selected. For example, one ticked team lead and
                     // zero ticked bdms leaves the button enabled. The check reads the whole lists,
                     // so a person ticked under any department counts.
-                    builder.AddAttribute(685, "class", "btn btn-primary " + (!projectVm.TeamLeadersLists.Any(t1 => t1.Selected) && !projectVm.BusinessAnalystesLists.Any(b1 => b1.Selected) ? "disabled" : ""));
+                    builder.AddAttribute(685, "class", "btn btn-primary " + (!(projectVm.TeamLeadersLists?.Any(t1 => t1.Selected) ?? false) && !(projectVm.BusinessAnalystesLists?.Any(b1 => b1.Selected) ?? false) ? "disabled" : ""));
                     builder.AddMarkupContent(686, "\r\n\t\t\t\t\t\t\t\tUpdate Team\r\n\t\t\t\t\t\t\t");
                     builder.CloseElement();
                     builder.CloseElement();
