@@ -282,11 +282,15 @@ namespace RenbeNor.Pages.Common.Project
 			{
 				builder.OpenComponent<InputSelect<string>>(10);
 				builder.AddComponentParameter(11, "class", "form-control");
-				// An extra onchange is passed alongside ValueChanged so ToggleShowMore can react
+				// ValueChanged also passes the selection on to ToggleShowMore so it can react
 				// to the selection.
-				builder.AddComponentParameter(12, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, ToggleShowMore));
+				var toggleShowMore = EventCallback.Factory.Create<ChangeEventArgs>(this, ToggleShowMore);
 				builder.AddComponentParameter(13, "Value", projectVm.AddNewProject.SalesPerson);
-				builder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<string>(this, value => projectVm.AddNewProject.SalesPerson = value));
+				builder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<string>(this, async value =>
+				{
+					projectVm.AddNewProject.SalesPerson = value;
+					await toggleShowMore.InvokeAsync(new ChangeEventArgs { Value = value });
+				}));
 				builder.AddComponentParameter(15, "ValueExpression", (Expression<Func<string>>)(() => projectVm.AddNewProject.SalesPerson));
 				builder.AddComponentParameter(16, "ChildContent", (RenderFragment)(options =>
 				{
