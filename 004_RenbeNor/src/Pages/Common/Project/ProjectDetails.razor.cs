@@ -371,8 +371,9 @@ namespace RenbeNor.Pages.Common.Project
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ToastService.ShowToast(ex.Message, ToastType.Error);
 
 
             }
@@ -491,7 +492,7 @@ namespace RenbeNor.Pages.Common.Project
 
         private bool AllSelected()
         {
-            return departments.All(d => projectVm.UpdateProject.departmentIds.Contains(d.Id));
+            return departments.All(d => projectVm.editProject.departmentIds.Contains(d.Id));
         }
 
         private IEnumerable<DepartmentModel> GetSelectedDepartments()
@@ -570,7 +571,7 @@ namespace RenbeNor.Pages.Common.Project
             try
             {
                 // Use a custom format to ensure consistent two-digit output
-                string[] parts = time.ToString("0.00").Split('.');
+                string[] parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
                 string hours = parts[0];
                 int hrs = int.Parse(hours);
                 string hourPart = hrs < 10 ? $"0{hrs}" : hrs.ToString();
