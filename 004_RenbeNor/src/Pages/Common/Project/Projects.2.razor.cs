@@ -47,10 +47,10 @@ public partial class Project
         StateHasChanged();
     }
     /// <summary>
-    /// async void means the caller cannot await this handler and any exception from DeleteFiles is
-    /// not observed by the caller; the modal flag is cleared only after the deletion completes.
+    /// Returning Task lets the caller await this handler and observe any exception from
+    /// DeleteFiles; the modal flag is cleared only after the deletion completes.
     /// </summary>
-    private async void DocDeleteYesButtonClick()
+    private async Task DocDeleteYesButtonClick()
     {
         await DeleteFiles(fileID);
         // No StateHasChanged follows, so the hidden modal relies on the event handler's own
