@@ -23,7 +23,7 @@ namespace RenbeNor.Pages.Common.Settings
     [Authorize(Policy = "IsAdminPMHOD")]
     [Layout(typeof(_managerLayout))]
     [Route("/Setting/AssignProjects")]
-    public class AssignProject : ComponentBase
+    public class AssignProject : ComponentBase, IDisposable
     {
 
         AuthorizationResult? _AuthorizationResult;
@@ -83,8 +83,15 @@ namespace RenbeNor.Pages.Common.Settings
 
             // The handler is attached on each initialization. HandleOnChange runs whenever
             // adminService raises OnChange, for example after a department or manager switch.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminServiceChange;
 
+        }
+
+        private async void OnAdminServiceChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminServiceChange;
         }
         /// <summary>
         /// Supplied by the manager layout.
@@ -420,9 +427,9 @@ namespace RenbeNor.Pages.Common.Settings
 
                 foreach (var selectedProject in selectedProjects)
                 {
-                    // The department comes from the user's claims here, not from the department
-                    // picked in adminService.
-                    var departmentId = await Helper.GetDepartmentIdAsync(authenticationStateProvider);
+                    // The department is the one picked in adminService, or the user's own when none
+                    // is picked.
+                    var departmentId = string.IsNullOrEmpty(adminService.SelectedDepartMent) ? await Helper.GetDepartmentIdAsync(authenticationStateProvider) : adminService.SelectedDepartMent;
                     var projectResponse = await settingService.GetTeamMembersInProject(selectedProject.Value, Convert.ToInt32(departmentId));
 
                     if (projectResponse?.Model != null)
@@ -501,7 +508,7 @@ namespace RenbeNor.Pages.Common.Settings
                 selectedProject.Selected = !selectedProject.Selected; // Toggle the selection.
                 if (selectedProject.Selected)
                 {
-                    var departmentId = await Helper.GetDepartmentIdAsync(authenticationStateProvider);
+                    var departmentId = string.IsNullOrEmpty(adminService.SelectedDepartMent) ? await Helper.GetDepartmentIdAsync(authenticationStateProvider) : adminService.SelectedDepartMent;
                     // This is the same member query used by the refresh after a submit, so both
                     // paths build identical rows.
                     var response = await settingService.GetTeamMembersInProject(selectedProject.Value, Convert.ToInt32(departmentId));
