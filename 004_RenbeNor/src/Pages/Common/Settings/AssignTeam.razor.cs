@@ -19,7 +19,7 @@ namespace RenbeNor.Pages.Common.Settings
     [Route("/Setting/AssignTeams/{TeamLeadId}")]
     [Layout(typeof(_managerLayout))]
     [Authorize(Policy = Policies.IsAdminPMHOD)]
-    public partial class AssignTeam : ComponentBase
+    public partial class AssignTeam : ComponentBase, IDisposable
     {
         [Inject] private ISettingService settingService { get; set; }
 
@@ -51,8 +51,18 @@ namespace RenbeNor.Pages.Common.Settings
         {
             // The subscription is added once per initialisation. Every manager or department
             // change then reloads the employees.
-            adminService.OnChange += async () =>
+            _onChangeHandler = async () =>
                     await HandleOnChange();
+            adminService.OnChange += _onChangeHandler;
+        }
+        private Action _onChangeHandler;
+
+        public void Dispose()
+        {
+            if (_onChangeHandler != null)
+            {
+                adminService.OnChange -= _onChangeHandler;
+            }
         }
         private bool shouldRender = true;
 
@@ -154,9 +164,13 @@ namespace RenbeNor.Pages.Common.Settings
                 }
                 else
                 {
-                    // Only EmployeeList is emptied here. FilteredEmployeeList and TeamLeadList
-                    // keep what the previous load put in them.
+                    // All three lists and the chosen lead with its members are emptied here, so
+                    // nothing from the previous load stays or can be saved.
                     settingVM.EmployeeList = new List<ListItemModel>();
+                    settingVM.FilteredEmployeeList = new List<ListItemModel>();
+                    settingVM.TeamLeadList = new List<ListItemModel>();
+                    settingVM.SelectedTL = new ListItemModel();
+                    settingVM.TeamLeaderAssignedMemberList = new List<ListItemModel>();
                 }
             }
             catch (Exception ex)
@@ -289,7 +303,7 @@ namespace RenbeNor.Pages.Common.Settings
                         // still sent, and cleared so they are not sent again on the next save.
                         if (settingVM.SelectedEmployeeList.Count > 0)
                         {
-                            selectedEmployees.AddRange(settingVM.SelectedEmployeeList);
+                            selectedEmployees.AddRange(settingVM.SelectedEmployeeList.Where(s => !selectedEmployees.Any(e => e.Value == s.Value)).ToList());
                             settingVM.SelectedEmployeeList.Clear();
                         }
                         string? loggedUserID = await Helper.GetUserIdAsync(authenticationStateProvider);
@@ -336,7 +350,14 @@ namespace RenbeNor.Pages.Common.Settings
                 // This runs even when the save failed, so the ticks always reflect what the server
                 // now holds for the lead. If no lead is selected, the value is null and
                 // OnchangeTeamLead clears every tick.
-                await OnchangeTeamLead(this.settingVM.SelectedTL.Value);
+                try
+                {
+                    await OnchangeTeamLead(this.settingVM.SelectedTL?.Value);
+                }
+                catch (Exception ex)
+                {
+                    ToastService.ShowToast(ex.Message, Domain.Models.Toastr.ToastType.Error);
+                }
             }
         }
 
