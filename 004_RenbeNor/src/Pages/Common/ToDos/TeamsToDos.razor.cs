@@ -25,7 +25,7 @@ namespace RenbeNor.Pages.Common.ToDos
     [Route("/ToDos/TeamToDos")]
     [Authorize]
     [Layout(typeof(_managerLayout))]
-    public class TeamsToDos : ComponentBase
+    public class TeamsToDos : ComponentBase, IDisposable
     {
         [Inject]
         public IJSRuntime jSRuntime { get; set; }
@@ -138,7 +138,7 @@ namespace RenbeNor.Pages.Common.ToDos
                         .Where(emp => emp.teamLeadId == emp.employeeId || groupedByTeamLead.ContainsKey(emp.employeeId))
                         .Select(lead => new TeamLeadViewModel
                         {
-                            TeamLeadId = lead.teamLeadId ?? lead.employeeId,
+                            TeamLeadId = lead.employeeId,
                             EmployeeId = lead.employeeId,
                             TeamLeadName = lead.employeeName,
                             ToDoList = lead.toDoList ?? new ToDosModel(), // Use original toDoList
@@ -159,7 +159,7 @@ namespace RenbeNor.Pages.Common.ToDos
                         .Where(emp => emp.teamLeadId == null && !groupedByTeamLead.ContainsKey(emp.employeeId))
                         .Select(un => new TeamLeadViewModel
                         {
-                            TeamLeadId = un.teamLeadId,
+                            TeamLeadId = un.teamLeadId ?? un.employeeId,
                             EmployeeId = un.employeeId,
                             TeamLeadName = un.employeeName,
                             ToDoList = un.toDoList ?? new ToDosModel(), // Use original toDoList
@@ -384,7 +384,14 @@ namespace RenbeNor.Pages.Common.ToDos
         private async Task ChangeEventAsync()
         {
             // Subscribe to changes
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
         #endregion
 
@@ -476,9 +483,9 @@ namespace RenbeNor.Pages.Common.ToDos
                 builder.OpenElement(21, "div");
                 builder.AddAttribute(22, "class", "todo_layout");
 
-                // The no-record panel depends only on team leads; unassigned staff alone are not
-                // shown when there are no leads.
-                if (teamLeads == null || !teamLeads.Any())
+                // The no-record panel is shown only when there are neither team leads nor
+                // unassigned staff.
+                if ((teamLeads == null || !teamLeads.Any()) && (UnassignedTeam == null || !UnassignedTeam.Any()))
                 {
                     builder.OpenComponent<NoRecordComponent>(23);
                     builder.AddComponentParameter(24, "HasRecords", false);
