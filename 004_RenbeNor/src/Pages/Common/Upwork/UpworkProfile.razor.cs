@@ -146,6 +146,7 @@ namespace RenbeNor.Pages.Common.Upwork
         private async Task OnDepartmentChangeAsync(Microsoft.AspNetCore.Components.ChangeEventArgs e)
         {
             depId = Convert.ToInt32(e.Value);
+            currentPage = 1;
             await LoadUpworkProfilesAsync("Name", "asc");
         }
 
@@ -313,6 +314,8 @@ namespace RenbeNor.Pages.Common.Upwork
             catch (Exception ex)
             {
                 Console.WriteLine("Error deleting Upwork profile: " + ex.Message);
+                ToastService.ShowToast(ex.Message, ToastType.Danger);
+                await LoadUpworkProfilesAsync("Name", "asc");
             }
         }
         [Microsoft.AspNetCore.Components.Inject]
