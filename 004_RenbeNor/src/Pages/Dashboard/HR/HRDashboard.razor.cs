@@ -26,7 +26,7 @@ using RenbeNor.Infrastructure.Services.ToastService;
 namespace RenbeNor.Pages.Dashboard.HR
 {
     [Authorize(Policy = "IsHR")]
-    public class HRDashboard : ComponentBase
+    public class HRDashboard : ComponentBase, IDisposable
     {
         #region Parameters
         public bool IsLoading { get; set; } = false;
@@ -101,7 +101,14 @@ namespace RenbeNor.Pages.Dashboard.HR
         {
             // Each call adds another handler to AdminService.OnChange, so this runs once, from
             // OnInitializedAsync.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
 
         protected override bool ShouldRender()
@@ -165,7 +172,7 @@ namespace RenbeNor.Pages.Dashboard.HR
 
                 // This runs in finally, so the page re-renders even when the call throws and the
                 // previous model is left in place.
-                StateHasChanged();
+                await InvokeAsync(StateHasChanged);
             }
 
            
