@@ -206,8 +206,8 @@ namespace RenbeNor.Pages.Dashboard.Manager
                     
                     getTeamAndProductivityResponses = new ();
                     // ToDictionary throws on a duplicate teamLeadId. The catch below then shows a
-                    // toast, and IsLoading is not reset on that path.
-                    var productivityLookup = responsePerformance.Model?.ToDictionary(p => p.teamLeadId) ?? new Dictionary<string, GetTeamsProductivityResponse>();
+                    // toast and IsLoading is cleared there.
+                    var productivityLookup = responsePerformance.Model?.Where(p => p.teamLeadId != null).ToDictionary(p => p.teamLeadId) ?? new Dictionary<string, GetTeamsProductivityResponse>();
                    
 
                     response.Model?.ForEach(team =>
@@ -215,7 +215,7 @@ namespace RenbeNor.Pages.Dashboard.Manager
                         
                         // A team that has no productivity row for the month still gets a card,
                         // with all three productivity figures set to zero.
-                        if (productivityLookup.TryGetValue(team.teamLeadId, out var matchingResponse))
+                        if (team.teamLeadId != null && productivityLookup.TryGetValue(team.teamLeadId, out var matchingResponse))
                         {
                             var teamAndProductivityResponse = new GetTeamAndProductivityResponse
                             {
@@ -257,6 +257,8 @@ namespace RenbeNor.Pages.Dashboard.Manager
                     // Errors are reported to the user instead of being propagated, so the page
                     // keeps whatever state was set before the failure.
                     ToastService.ShowToast(ex.Message, ToastType.Error);
+                    IsLoading = false;
+                    StateHasChanged();
                 
             }
 
