@@ -125,9 +125,9 @@ namespace RenbeNor.Pages.Dashboard.SuperAdmin
         }
         private double CalculateTotalExperience(EmployeeDetail employee)
         {
-            // With no joining date only the experience on joining counts; with no experience on
-            // joining, tenure is ignored too and the result is 0.
-            if (employee.experienceOnJoining == null || employee.joiningDate == null)
+            // With no joining date only the experience on joining counts; a missing experience on
+            // joining counts as 0.
+            if (employee.joiningDate == null)
               return ((double)(employee.experienceOnJoining ?? 0m));
 
             var now = DateTime.Now;
