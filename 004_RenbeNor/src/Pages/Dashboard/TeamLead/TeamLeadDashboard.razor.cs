@@ -241,6 +241,7 @@ namespace RenbeNor.Pages.Dashboard.TeamLead
             }
             catch (Exception ex)
             {
+                ToastService.ShowToast(ex.Message, ToastType.Error);
             }
         }
 
