@@ -529,6 +529,7 @@ namespace RenbeNor.Pages.EmployeeStatus
                 if (DateTime.TryParse(e.Value.ToString(), out newDate))
                 {
                     employeeStatusVM.FilterStatusByDate.ToDateMyStatus = newDate;
+                    currentPage = 1;
                     await GetStatus();
                 }
             }
@@ -547,6 +548,7 @@ namespace RenbeNor.Pages.EmployeeStatus
                 if (DateTime.TryParse(e.Value.ToString(), out newDate))
                 {
                     employeeStatusVM.FilterStatusByDate.FromDateMyStatus = newDate;
+                    currentPage = 1;
                     await GetStatus();
                 }
             }
