@@ -447,7 +447,8 @@ namespace RenbeNor.Pages.Manager.LeadTracker
 
         private async void UpdateLeadBasicDetails()
         {
-
+            try
+            {
             LeadUpdateBasicDetails leadUpdateBasicDetails = new LeadUpdateBasicDetails()
             {
                 Id = leadVM.leadBasicDetails.Id,
@@ -465,7 +466,11 @@ namespace RenbeNor.Pages.Manager.LeadTracker
             {
                 ToastService.ShowToast(response.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error);
             }
-
+            }
+            catch (Exception ex)
+            {
+                ToastService.ShowToast(ex.Message, RenbeNor.Domain.Models.Toastr.ToastType.Error);
+            }
         }
         #endregion
 
