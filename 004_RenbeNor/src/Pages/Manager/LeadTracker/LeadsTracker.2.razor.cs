@@ -284,11 +284,11 @@ public partial class LeadsTracker
             // and with "fixed" it becomes "$25".
             if (OfferPeriodTag != "fixed")
             {
-                leadVM.LeadModel.FirstOfferValue = "$" + leadVM.LeadModel.FirstOfferValue + OfferPeriodTag;
+                leadVM.LeadModel.FirstOfferValue = "$" + StripOfferValue(leadVM.LeadModel.FirstOfferValue) + OfferPeriodTag;
             }
             else
             {
-                leadVM.LeadModel.FirstOfferValue = "$" + leadVM.LeadModel.FirstOfferValue;
+                leadVM.LeadModel.FirstOfferValue = "$" + StripOfferValue(leadVM.LeadModel.FirstOfferValue);
 
             }
             if (_selectedDomain != null)
@@ -356,11 +356,11 @@ public partial class LeadsTracker
                 }
                 if (OfferPeriodTag != "fixed")
                 {
-                    leadVM.UpdateLeadModel.FirstOfferValue = "$" + leadVM.UpdateLeadModel.FirstOfferValue + OfferPeriodTag;
+                    leadVM.UpdateLeadModel.FirstOfferValue = "$" + StripOfferValue(leadVM.UpdateLeadModel.FirstOfferValue) + OfferPeriodTag;
                 }
                 else
                 {
-                    leadVM.UpdateLeadModel.FirstOfferValue = "$" + leadVM.UpdateLeadModel.FirstOfferValue;
+                    leadVM.UpdateLeadModel.FirstOfferValue = "$" + StripOfferValue(leadVM.UpdateLeadModel.FirstOfferValue);
 
                 }
                 leadVM.UpdateLeadModel.ProfileId ??= 0;
@@ -413,6 +413,15 @@ public partial class LeadsTracker
         {
             StateHasChanged();
         }
+    }
+
+    /// <summary>
+    /// Returns the offer value without a leading "$" and without a period tag, which starts at the
+    /// first "/" as when the edit form loads the offer.
+    /// </summary>
+    private string StripOfferValue(string value)
+    {
+        return value?.TrimStart('$').Split('/')[0];
     }
     #endregion
 
