@@ -587,6 +587,7 @@ namespace RenbeNor.Pages.Manager.LeadTracker
                 StartDate = null;
                 EndDate = null;
                 disableEndDate = true;
+                await GetLeadData();
             }
             else
             {
@@ -607,6 +608,10 @@ namespace RenbeNor.Pages.Manager.LeadTracker
             if (EndDate != null)
             {
                 await HandleToChange(EndDate);
+            }
+            else
+            {
+                await GetLeadData();
             }
         }
         private async Task HandleFromChange(DateTime e)
