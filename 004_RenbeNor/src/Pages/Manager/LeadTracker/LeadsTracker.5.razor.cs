@@ -715,9 +715,9 @@ namespace RenbeNor.Pages.Manager.LeadTracker
                         builder.OpenElement(493, "td");
                         builder.AddAttribute(494, "class", "col-leadTitle");
                         builder.OpenElement(495, "a");
-                        // The title goes into the path unescaped, so a title containing '/' or '?'
-                        // changes the route that is matched.
-                        builder.AddAttribute(496, "href", "/LeadsTracker/LeadComments/" + encodedLeadId + "/" + item.leadTitle);
+                        // The title is escaped for the path, so a title containing '/' or '?'
+                        // stays within its own route segment.
+                        builder.AddAttribute(496, "href", "/LeadsTracker/LeadComments/" + encodedLeadId + "/" + Uri.EscapeDataString(item.leadTitle ?? ""));
                         builder.AddAttribute(497, "class", "btn-link text-normal");
                         builder.AddContent(498, item.leadId);
                         builder.AddContent(499, "-");
