@@ -298,8 +298,12 @@ namespace RenbeNor.Pages.Manager.LeadTracker
 
         private async Task EndDateChanged(ChangeEventArgs e)
         {
-            // Only a value that parses changes EndDate. An empty input keeps the previous end
-            // date.
+            // An empty input clears the end date. Otherwise only a value that parses changes
+            // EndDate.
+            if (string.IsNullOrEmpty(e.Value?.ToString()))
+            {
+                EndDate = null;
+            }
             if (DateTime.TryParse(e.Value?.ToString(), out DateTime tDate))
             {
                 EndDate = tDate;
