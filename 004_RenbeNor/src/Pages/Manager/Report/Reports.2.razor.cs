@@ -761,8 +761,8 @@ namespace RenbeNor.Pages.Manager.Report
 
         /// <summary>
         /// Resets the range to the first of currentDate's month through today, and paging to page 1
-        /// with 10 rows. GetEmployeeReports reads filterReportsByDate, not these fromDate and
-        /// toDate strings, so only the paging reset affects that load.
+        /// with 10 rows. The Developer tab's own dates, search and page are reset with it and its
+        /// table reloaded; GetEmployeeReports reads filterReportsByDate, the Project tab's range.
         /// </summary>
         private async Task ResetDeveloperReportList()
         {
@@ -770,8 +770,15 @@ namespace RenbeNor.Pages.Manager.Report
             string startDate = firstDateOfMonth.ToString("yyyy-MM-dd");
             toDate = DateTime.Today.ToString("yyyy-MM-dd");
             fromDate = startDate;
+            DeveloperReportStartDate = firstDateOfMonth;
+            DeveloperReportEndDate = DateTime.Today;
+            DeveloperSearchInput = string.Empty;
+            currentPageDeveloperReport = 1;
             currentPageEmployeeReport = 1;
             pageSizeEmployeeReport = 10;
+            developerReportCancellationToken.Cancel();
+            developerReportCancellationToken = new CancellationTokenSource();
+            await GetDevelopersReport();
             await GetEmployeeReports();
             StateHasChanged();
         }
