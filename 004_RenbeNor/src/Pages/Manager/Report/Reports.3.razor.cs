@@ -195,6 +195,7 @@ namespace RenbeNor.Pages.Manager.Report
                 // Without a fresh token the next request would start already cancelled.
                 attendanceCancellationToken.Cancel();
                 attendanceCancellationToken = new CancellationTokenSource();
+                AttendanceLoaderAPILoading = false;
                 await AttendanceReport();
             }
             else
