@@ -18,7 +18,7 @@ using RenbeNor.Infrastructure.Services.ToastService;
 
 namespace RenbeNor.Pages.Manager.Report;
 
-public partial class Reports
+public partial class Reports : IDisposable
 {
     #region Properties
     [Inject] AdminService adminService { get; set; }
@@ -220,11 +220,19 @@ public partial class Reports
 
     public bool changedepartment { get; set; }
 
+    private async void OnAdminChange() => await HandleOnChange();
+
     private async Task ChangeEventAsync()
     {
-        // Each call adds another handler, so calling this more than once runs HandleOnChange that
-        // many times for every department change.
-        adminService.OnChange += async () => await HandleOnChange();
+        // The handler is removed before it is added, so it is registered only once however often
+        // this is called.
+        adminService.OnChange -= OnAdminChange;
+        adminService.OnChange += OnAdminChange;
+    }
+
+    public void Dispose()
+    {
+        adminService.OnChange -= OnAdminChange;
     }
 
     async Task HandleOnChange()
