@@ -123,9 +123,8 @@ namespace RenbeNor.Pages.Manager.Report
                         case "WorkProgression":
                             await Task.Delay(2);
                             await GetWorkInHandReport();
-                            // Cleared once the tab has loaded, so OnAfterRenderAsync only sees a
-                            // non-null activeTab when a value was given that none of these cases
-                            // handled.
+                            // Cleared once the tab has loaded; OnAfterRenderAsync reads the tab
+                            // from the link itself.
                             activeTab = null;
                             break;
 
@@ -140,6 +139,8 @@ namespace RenbeNor.Pages.Manager.Report
                 {
                     await Task.Delay(2);
                     // Only taken when no activeTab was given in the link.
+                    DateTime defaultFromDate = new DateTime(currentDate.Year, currentDate.Month, 1);
+                    employeeReportForManagerVM.filterReportsByDate = new Domain.ViewModels.Reports.Manager.EmployeeReportForManagerVM.FilterReportsByDate() { FromDate = defaultFromDate, ToDate = DateTime.Today };
                     await LoadAllDataConcurrently(); 
                 }
             }
@@ -334,9 +335,10 @@ namespace RenbeNor.Pages.Manager.Report
 
                     // Selects the tab named in the link on the client, then strips the query so a
                     // reload does not reopen that tab.
-                    if (firstRender && !string.IsNullOrEmpty(activeTab))
+                    var linkTab = HttpUtility.ParseQueryString(navigation.ToAbsoluteUri(navigation.Uri).Query).Get("activeTab");
+                    if (firstRender && !string.IsNullOrEmpty(linkTab))
                     {
-                        await JSRuntime.InvokeVoidAsync("setActiveTab", activeTab);
+                        await JSRuntime.InvokeVoidAsync("setActiveTab", linkTab);
                         RemoveQueryString();
                     }
                     IsLoading = true;
