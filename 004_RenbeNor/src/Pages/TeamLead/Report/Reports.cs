@@ -591,9 +591,9 @@ namespace RenbeNor.Pages.TeamLead.Report
                     RenderReportRow(builder, 19, report);
 
                     builder.OpenComponent<RenbeNor.Components.Modal.ModalPop>(20);
-                    // The modal id uses ProjectId, so rows that share a project share the same
+                    // The modal id uses ProjectId and the row's position, so each row gets its own
                     // modal id.
-                    builder.AddComponentParameter(21, "ModalId", $"MemoModal_{report.ProjectId}");
+                    builder.AddComponentParameter(21, "ModalId", GetMemoModalId(report));
                     builder.AddComponentParameter(22, "Title", "Memo");
                     builder.AddComponentParameter(23, "Content", report.Memo);
                     builder.AddComponentParameter(24, "DefaultMessage", "No Memo");
@@ -644,7 +644,7 @@ namespace RenbeNor.Pages.TeamLead.Report
                 builder.OpenElement(15, "a");
                 builder.AddAttribute(16, "class", "memo_cursor badge bg-primary-transparent fs-12 fw-normal hover-effect");
                 builder.AddAttribute(17, "data-bs-toggle", "modal");
-                builder.AddAttribute(18, "data-bs-target", $"#MemoModal_{report.ProjectId}");
+                builder.AddAttribute(18, "data-bs-target", $"#{GetMemoModalId(report)}");
                 builder.AddContent(19, "Memo...");
                 builder.CloseElement();
                 builder.CloseElement();
@@ -662,6 +662,12 @@ namespace RenbeNor.Pages.TeamLead.Report
             builder.CloseElement();
             builder.CloseElement();
             builder.CloseRegion();
+        }
+
+        private string GetMemoModalId(RenbeNor.Domain.Models.Reports.Report report)
+        {
+            int index = reportVM.ReportsDetailsList?.ToList().IndexOf(report) ?? -1;
+            return $"MemoModal_{report.ProjectId}_{index}";
         }
 
         private void RenderMonthlyHoursTable(RenderTreeBuilder builder, int sequence)
