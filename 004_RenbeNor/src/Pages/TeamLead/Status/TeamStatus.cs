@@ -508,6 +508,7 @@ namespace RenbeNor.Pages.TeamLead.Status
                 if (UserId != null)
                 {
                     var teamStatuses = await teamStatusService.GetTeamStatusByTeamLead(UserId, teamStatusVM.updateAttendanceStatus.Date);
+                    teamStatusVM.sendWarningMailToEmployees.EmployeeId = new List<string>();
                     // With no model from the service the list is replaced by an empty one, so the
                     // rendering code can enumerate it without a null check. totalRecords and
                     // totalPages keep their previous values in that case.
