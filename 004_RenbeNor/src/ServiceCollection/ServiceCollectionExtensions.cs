@@ -78,14 +78,13 @@ namespace RenbeNor.ServiceCollection
             services.AddTransient<JwtAuthorizationMessageHandler>();
             services.AddBlazoredLocalStorage();
             services.AddAuthorizationCore();
-            // ApiAuthenticationStateProvider is registered twice, as itself and as
-            // AuthenticationStateProvider; each registration creates its own scoped instance, so
-            // the two resolve to different objects.
+            // ApiAuthenticationStateProvider is registered as itself, and AuthenticationStateProvider
+            // forwards to that registration, so both resolve to the same scoped instance.
             services.AddScoped<ApiAuthenticationStateProvider>();
             // Concrete type registration because the layouts inject AdminService directly, not
             // through an interface.
             services.AddScoped<AdminService>();
-            services.AddScoped<AuthenticationStateProvider, ApiAuthenticationStateProvider>();
+            services.AddScoped<AuthenticationStateProvider>(sp => sp.GetRequiredService<ApiAuthenticationStateProvider>());
             services.AddScoped<IAccountService, AccountService>();
             services.AddAutoMapper(typeof(RegisterMappingProfile));
             services.AddHttpClient();
