@@ -34,7 +34,7 @@ namespace RenbeNor.Utilitys
         {
             // Rounding to two places can carry into the hour: 9.999 becomes "10.00" and formats as
             // "10:00".
-            string[] timeStr = time.ToString("0.00").Split('.');
+            string[] timeStr = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             string hours = timeStr[0];
             int formattedHour = int.Parse(hours);
             // A negative hour is below 10 and gets a leading zero, so -3.25 gives "0-3:25".
