@@ -25,11 +25,11 @@ public class EmployeeService : ApiService, IEmployeeService
     }
     public async Task<ResponseModel<EmployeeResponseModel>> GetEmployeeAsync(PaginationModel pagination)
     {
-        // Every filter is always placed in the query, even when null or empty, and values are not
-        // URL-encoded, so a search value containing & or = changes the query. ProjectStatus is
+        // Every filter is always placed in the query, even when null or empty; only the search
+        // value is URL-encoded, so it may contain & or =. ProjectStatus is
         // sent as IsActive.
         var endpoint =
-            $"Employee/GetAllEmployees?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={pagination.SearchValue}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}&IsActive={pagination.ProjectStatus}&Designation={pagination.Designation}&TeamAdminId={pagination.TeamAdminId}";
+            $"Employee/GetAllEmployees?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}&IsActive={pagination.ProjectStatus}&Designation={pagination.Designation}&TeamAdminId={pagination.TeamAdminId}";
         try
         {
             var response = await GetAsync<EmployeeResponseModel>(endpoint);
@@ -61,7 +61,7 @@ public class EmployeeService : ApiService, IEmployeeService
         // Same query as GetEmployeeAsync but without TeamAdminId, and exceptions are not caught
         // here.
         var endpoint =
-            $"Employee/GetAllEmployees?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={pagination.SearchValue}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}&IsActive={pagination.ProjectStatus}&Designation={pagination.Designation}";
+            $"Employee/GetAllEmployees?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}&IsActive={pagination.ProjectStatus}&Designation={pagination.Designation}";
 
         return await GetAsync<GetEmployeeByTLResponse>(endpoint);
     }
@@ -271,7 +271,7 @@ public class EmployeeService : ApiService, IEmployeeService
     {
         // managerId and cancellation-independent filters are not sent; only paging, search and
         // department go in the query.
-        var endpoint = $"Employee/GetAllUsers?PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={paginationModel.SearchValue}&DepartmentId={paginationModel.DepartmentId}";
+        var endpoint = $"Employee/GetAllUsers?PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&DepartmentId={paginationModel.DepartmentId}";
          return await GetAsync<AllUserResponse>(endpoint, cancellationToken);
     }
 

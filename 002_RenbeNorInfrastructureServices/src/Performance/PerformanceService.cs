@@ -48,21 +48,20 @@ namespace RenbeNor.Infrastructure.Services.Performance
         }
         public async Task<ResponseModel<List<HoursSummary>>> GetTeamWorkedProjectSummaryAsync(string employeeId, DateTime from, DateTime to)
         {
-            // Unlike the employee-level calls that use yyyy-MM-dd, the team calls interpolate
-            // DateTime with the current culture's default format, including the time; the backend
-            // receives whatever that culture produces.
-            string url = $"PerformanceReport/GetTeamWorkedProjectSummary?EmployeeId={employeeId}&From={from}&To={to}";
+            // Unlike the employee-level calls that use yyyy-MM-dd, the team calls send the sortable
+            // format, including the time, whatever the client culture.
+            string url = $"PerformanceReport/GetTeamWorkedProjectSummary?EmployeeId={employeeId}&From={from:s}&To={to:s}";
             return await GetAsync<List<HoursSummary>>(url);
         }
         public async Task<ResponseModel<List<ProjectBillingDetailSummary>>> GetTeamWorkedProjectWithBillingDetailSummaryAsync(string employeeId, DateTime from, DateTime to)
         {
-            string url = $"PerformanceReport/GetTeamWorkedProjectWithBillingDetailSummary?EmployeeId={employeeId}&From={from}&To={to}";
+            string url = $"PerformanceReport/GetTeamWorkedProjectWithBillingDetailSummary?EmployeeId={employeeId}&From={from:s}&To={to:s}";
             return await GetAsync<List<ProjectBillingDetailSummary>>(url);
         }
 
         public async Task<ResponseModel<List<GetTeamProductivitySummary>>> GetTeamProductivitySummaryAsync(string employeeId, DateTime from, DateTime to)
         {
-            string url = $"PerformanceReport/GetTeamProductivitySummary?EmployeeId={employeeId}&From={from}&To={to}";
+            string url = $"PerformanceReport/GetTeamProductivitySummary?EmployeeId={employeeId}&From={from:s}&To={to:s}";
             return await GetAsync<List<GetTeamProductivitySummary>>(url);
         }
 
@@ -73,7 +72,7 @@ namespace RenbeNor.Infrastructure.Services.Performance
         }
         public async Task<ResponseModel<AttendanceSummary>> GetTeamAttendanceSummaryAsync(string employeeId, DateTime from, DateTime to)
         {
-            string url = $"PerformanceReport/GetTeamAttendanceSummary?EmployeeId={employeeId}&From={from}&To={to}";
+            string url = $"PerformanceReport/GetTeamAttendanceSummary?EmployeeId={employeeId}&From={from:s}&To={to:s}";
             return await GetAsync<AttendanceSummary>(url);
         }
 

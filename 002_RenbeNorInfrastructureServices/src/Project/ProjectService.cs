@@ -608,7 +608,7 @@ namespace RenbeNor.Infrastructure.Services.Project
             {
                 // Every value is placed in the query even when null, which gives empty parameters.
                 // None are escaped, so a SearchValue with "&" or "#" would break the query.
-                var endpoint = $"Client/GetAllClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={pagination.SearchValue}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
+                var endpoint = $"Client/GetAllClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
 
                 var response = await GetAsync<PaginatedClients>(endpoint, default);
 

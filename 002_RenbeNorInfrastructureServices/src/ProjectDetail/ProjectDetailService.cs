@@ -51,7 +51,7 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
                 // Query values are interpolated without URL encoding, so a SearchValue containing
                 // '&', '#' or '=' splits into extra parameters; null properties become empty
                 // values such as "SearchValue=".
-                string endpoint = $"Client/GetAllClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={pagination.SearchValue}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
+                string endpoint = $"Client/GetAllClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
                 return await GetAsync<PaginatedClients>(endpoint);
             }
             catch (Exception ex)
@@ -79,7 +79,7 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
             {
                 // Same parameter set as GetAllClients but against GetFilteredClients, and the
                 // result is deserialized into Clients.Model rather than PaginatedClients.
-                string endpoint = $"Client/GetFilteredClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={pagination.SearchValue}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
+                string endpoint = $"Client/GetFilteredClients?DepartmentId={pagination.DepartmentId}&PageNumber={pagination.PageNumber}&PageSize={pagination.PageSize}&SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}&SortColumn={pagination.SortColumn}&SortOrder={pagination.SortOrder}";
                 return await GetAsync<Domain.Models.Clients.Model>(endpoint);
             }
             catch (Exception ex)
@@ -318,10 +318,10 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
                 // status filters added.
                 string endpoint = $"ProjectModule/GetProjectModuleDetailsByProjectId?" +
                     $"ProjectId={pagination.ProjectId}&" +
-                    $"StartDate={pagination.StartDate}&EndDate={pagination.EndDate}&" +
+                    $"StartDate={pagination.StartDate:s}&EndDate={pagination.EndDate:s}&" +
                     $"ModuleStatus={ModuleStatus}&PaymentStatus={PaymentStatus}&" +
                     $"PageSize={pagination.PageSize}&PageNumber={pagination.PageNumber}&" +
-                    $"SearchValue={pagination.SearchValue}";
+                    $"SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}";
                 return await GetAsync<ModuleDetailsResponse>(endpoint);
             }
             catch (Exception ex)
@@ -336,7 +336,7 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
             {
                 string endpoint = $"ProjectModule/GetProjectEmployeeStatusByProjectId?" +
                     $"ProjectId={pagination.ProjectId}&" +
-                    $"StartDate={pagination.StartDate}&EndDate={pagination.EndDate}";
+                    $"StartDate={pagination.StartDate:s}&EndDate={pagination.EndDate:s}";
                 return await GetAsync<List<EmployeeDetails>>(endpoint);
             }
             catch (Exception ex)
@@ -352,9 +352,9 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
                 // Same endpoint as GetProjectModuleByFilter but without status filters.
                 string endpoint = $"ProjectModule/GetProjectModuleDetailsByProjectId?" +
                     $"ProjectId={pagination.ProjectId}&" +
-                    $"StartDate={pagination.StartDate}&EndDate={pagination.EndDate}&" +
+                    $"StartDate={pagination.StartDate:s}&EndDate={pagination.EndDate:s}&" +
                     $"PageSize={pagination.PageSize}&PageNumber={pagination.PageNumber}&" +
-                    $"SearchValue={pagination.SearchValue}";
+                    $"SearchValue={Uri.EscapeDataString(pagination.SearchValue ?? string.Empty)}";
                 return await GetAsync<ModuleDetailsResponse>(endpoint);
             }
             catch (Exception ex)
@@ -369,7 +369,7 @@ namespace RenbeNor.Infrastructure.Services.ProjectDetail
             {
                 string endpoint = $"ProjectModule/GetProjectBillingDetailsByProjectId?" +
                     $"ProjectId={pagination.ProjectId}&" +
-                    $"StartDate={pagination.StartDate}&EndDate={pagination.EndDate}";
+                    $"StartDate={pagination.StartDate:s}&EndDate={pagination.EndDate:s}";
                 return await GetAsync<List<BillingDetails>>(endpoint);
             }
             catch (Exception ex)

@@ -131,7 +131,7 @@ namespace RenbeNor.Infrastructure.Services.Reports
             // "Key=". The departmentId key is lower camel case while the others are Pascal case.
             var url =
             $"Reports/GetEmployeesAttendanceReport?" +
-            $"Month={paginationModel.Month}&Year={paginationModel.Year}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={paginationModel.SearchValue}&TeamAdminId={paginationModel.TeamAdminId}&departmentId={paginationModel.DepartmentId}";
+            $"Month={paginationModel.Month}&Year={paginationModel.Year}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&TeamAdminId={paginationModel.TeamAdminId}&departmentId={paginationModel.DepartmentId}";
             // The base GetAsync result is returned unchanged, without the null-Model remapping
             // used by the timesheet methods.
             return await GetAsync<AttendenceReportModel>(url, cancellationToken);
@@ -142,7 +142,7 @@ namespace RenbeNor.Infrastructure.Services.Reports
             // takes no TeamAdminId.
             var url =
             $"Reports/GetEmployeesMonthlyLeaveReportByHR?" +
-            $"month={paginationModel.Month}&year={paginationModel.Year}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={paginationModel.SearchValue}&departmentId={paginationModel.DepartmentId}";
+            $"month={paginationModel.Month}&year={paginationModel.Year}&PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&departmentId={paginationModel.DepartmentId}";
             return await GetAsync<MonthlyLeaveReport>(url, cancellationToken);
         }
         public async Task<ResponseModel<ProjectReportResponseModel>> GetActiveProjectReportAsync(ReportsManagerPaginationModel managerPaginationModel, CancellationToken cancellationToken = default)
@@ -228,7 +228,7 @@ namespace RenbeNor.Infrastructure.Services.Reports
             queryParams.Add($"DepartmentId={departmentId}");
             // SearchValue is added unconditionally, so a null value is sent as "SearchValue=" with
             // nothing after it.
-            queryParams.Add($"SearchValue={SearchValue}");
+            queryParams.Add($"SearchValue={Uri.EscapeDataString(SearchValue ?? string.Empty)}");
             // IsNullOrEmpty here is the string extension imported from
             // Microsoft.IdentityModel.Tokens. A null or empty TeamAdminId leaves the parameter out
             // entirely rather than sending it empty.
@@ -238,15 +238,14 @@ namespace RenbeNor.Infrastructure.Services.Reports
             }
             if (from.HasValue)
             {
-                // The nullable DateTime is formatted with the current culture's default format, so
-                // the text sent depends on the client culture. For example, it could read
-                // "3/1/2024 12:00:00 AM".
-                queryParams.Add($"From={from}");
+                // The nullable DateTime is sent in the sortable format, whatever the client culture,
+                // for example "2024-03-01T00:00:00".
+                queryParams.Add($"From={from:s}");
             }
 
             if (to.HasValue)
             {
-                queryParams.Add($"To={to}");
+                queryParams.Add($"To={to:s}");
             }
 
             var unb = "Reports/GetTeamReport";
@@ -265,15 +264,15 @@ namespace RenbeNor.Infrastructure.Services.Reports
         public async Task<ResponseModel<List<DeveloperBillingReport>>> GetDeveloperProjectBillingReportAsync(ReportsPaginationModel reportsPagination, CancellationToken cancellationToken = default)
         {
             // EmployeeId, From and To are always present, and null dates are sent as empty values.
-            var url = $"Reports/GetDeveloperProjectBillingReport?EmployeeId={reportsPagination.EmployeeId}&From={reportsPagination.FromDate}&To={reportsPagination.ToDate}";
+            var url = $"Reports/GetDeveloperProjectBillingReport?EmployeeId={reportsPagination.EmployeeId}&From={reportsPagination.FromDate:s}&To={reportsPagination.ToDate:s}";
             return await GetAsync<List<DeveloperBillingReport>>(url, cancellationToken);
         }
         public async Task<ResponseModel<List<ClientReportResponse>>> GetClientReport(PaginationModel paginationModel, CancellationToken cancellationToken = default)
         {
             // The query keys FromDate and ToDate take their values from StartDate and EndDate on
-            // PaginationModel. Values are placed into the URL exactly as their ToString output
-            // produces them.
-            var url = $"Reports/GetClientReport?FromDate={paginationModel.StartDate}&ToDate={paginationModel.EndDate}&DepartmentId={paginationModel.DepartmentId}&TeamAdminId={paginationModel.TeamAdminId}";
+            // PaginationModel. The dates are sent in the sortable format; the other values exactly as
+            // their ToString output produces them.
+            var url = $"Reports/GetClientReport?FromDate={paginationModel.StartDate:s}&ToDate={paginationModel.EndDate:s}&DepartmentId={paginationModel.DepartmentId}&TeamAdminId={paginationModel.TeamAdminId}";
             return await GetAsync<List<ClientReportResponse>>(url, cancellationToken);
         }
         public async Task<ResponseModel<List<ModulesListResponse>>> GetPaymentPendingReport(PaginationModel paginationModel, CancellationToken cancellationToken = default)
@@ -372,7 +371,7 @@ namespace RenbeNor.Infrastructure.Services.Reports
         {
             // ClientId is filled from the Client property, and FromDate and ToDate come from
             // StartDate and EndDate. Every key is sent, and null values are sent as empty strings.
-            var url = $"Reports/GetFullReportByManager?TeamAdminId={paginationModel.TeamAdminId}&DepartmentId={paginationModel.DepartmentId}&EmployeeId={paginationModel.EmployeeId}&ProjectId={paginationModel.ProjectId}&ClientId={paginationModel.Client}&FromDate={paginationModel.StartDate}&ToDate={paginationModel.EndDate}";
+            var url = $"Reports/GetFullReportByManager?TeamAdminId={paginationModel.TeamAdminId}&DepartmentId={paginationModel.DepartmentId}&EmployeeId={paginationModel.EmployeeId}&ProjectId={paginationModel.ProjectId}&ClientId={paginationModel.Client}&FromDate={paginationModel.StartDate:s}&ToDate={paginationModel.EndDate:s}";
             return await GetAsync<List<ReportResponse>>(url, cancellationToken);
         }
 

@@ -42,11 +42,10 @@ namespace RenbeNor.Infrastructure.Services.TeamLeadDashBoard
 
         public async Task<ResponseModel<List<ProjectModuleDetail>>> GetModuleBillingDetailsByTeamLead(int projectId, DateTime fromdate, DateTime todate,string Modulestatus, string Paymentstatus, int? departmentId)
         {
-            // Dates are sent through ToShortDateString, which follows the current culture, so the
-            // same date can reach the server as 03/15/2024 or 15.03.2024 depending on the client.
+            // Dates are sent as yyyy-MM-dd, whatever the client culture.
             // A null departmentId is sent as an empty departmentId= value, not left out.
             string apiEndpoint = $"{"TeamLeadDashboard/GetProjectModuleBillingDetailsByProjectID"}?" +
-                $"ProjectId={projectId}&FromDate={fromdate.ToShortDateString()}&ToDate={todate.ToShortDateString()}&departmentId={departmentId}";
+                $"ProjectId={projectId}&FromDate={fromdate:yyyy-MM-dd}&ToDate={todate:yyyy-MM-dd}&departmentId={departmentId}";
 
             // Add optional parameters if they are not null or empty
             if (!string.IsNullOrEmpty(Modulestatus))
@@ -70,7 +69,7 @@ namespace RenbeNor.Infrastructure.Services.TeamLeadDashBoard
             // Unlike the module billing call, departmentId here is a non-nullable int, so it is
             // always sent with a value, including zero.
             string apiEndpoint = $"{"TeamLeadDashboard/GetTeamLeadTotalProjectsDetail"}?" +
-                 $"FromDate={fromdate.ToShortDateString()}&ToDate={todate.ToShortDateString()}" +
+                 $"FromDate={fromdate:yyyy-MM-dd}&ToDate={todate:yyyy-MM-dd}" +
                  $"&TeamLeadId={teamLeadId}&departmentId={departmentId}";
 
             return await GetAsync<List<TeamLeadProjectDetails>>(apiEndpoint);
@@ -85,7 +84,7 @@ namespace RenbeNor.Infrastructure.Services.TeamLeadDashBoard
         public async Task<ResponseModel<List<TeamLeadTeamDetails>>> GetTeamPerformanceDetail(string teamLeadId, DateTime fromdate, DateTime todate)
         {
             var apiEndpoint = $"{"TeamLeadDashboard/GetTeamPerformanceDetail"}" +
-                $"?FromDate={fromdate.ToShortDateString()}&ToDate={todate.ToShortDateString()}" +
+                $"?FromDate={fromdate:yyyy-MM-dd}&ToDate={todate:yyyy-MM-dd}" +
                 $"&TeamLeadId={teamLeadId}";
             return await GetAsync<List<TeamLeadTeamDetails>>(apiEndpoint);
         }
@@ -104,7 +103,7 @@ namespace RenbeNor.Infrastructure.Services.TeamLeadDashBoard
             // The pieces are joined with the trailing & before departmentId, so the query reads
             // ...&ToDate=x&departmentId=y.
             string apiEndpoint = $"{"TeamLeadDashboard/GetEmployeeProjectBillingDetailsByModule"}?"
-                + $"EmployeeId={employeeId}&FromDate={fromdate.ToShortDateString()}&ToDate={todate.ToShortDateString()}&" 
+                + $"EmployeeId={employeeId}&FromDate={fromdate:yyyy-MM-dd}&ToDate={todate:yyyy-MM-dd}&" 
                 +$"departmentId={departmentId}";
              
             return await GetAsync<List<EmployeeProjectBillingDetailResponse>>(apiEndpoint);
@@ -112,11 +111,11 @@ namespace RenbeNor.Infrastructure.Services.TeamLeadDashBoard
 
         public async Task<ResponseModel<List<ModuleDetailResponse>>> GetDeveloperProgressReport(PaginationModel paginationModel)
         {
-            // TeamAdminId is sent under the name TeamLeadId, and StartDate and EndDate use their
-            // default string form, not ToShortDateString as the other date filters do.
+            // TeamAdminId is sent under the name TeamLeadId, and StartDate and EndDate are sent in
+            // the sortable format, with their time, unlike the other date filters.
             string apiEndpoint = $"{"TeamLeadDashboard/GetDeveloperProgressReport"}?" +
                $"ProjectId={paginationModel.ProjectId}&TeamLeadId={paginationModel.TeamAdminId}" +
-               $"&FromDate={paginationModel.StartDate}&ToDate={paginationModel.EndDate}&departmentId={paginationModel.DepartmentId}";
+               $"&FromDate={paginationModel.StartDate:s}&ToDate={paginationModel.EndDate:s}&departmentId={paginationModel.DepartmentId}";
 
             return await GetAsync<List<ModuleDetailResponse>>(apiEndpoint);
         }
