@@ -18,7 +18,7 @@ using System.Text.Json;
 namespace RenbeNor.Pages.Common.Invoice
 {
 
-    public partial class Invoice : ComponentBase
+    public partial class Invoice : ComponentBase, IDisposable
     {
         #region Parameter
         [Inject]
@@ -36,7 +36,14 @@ namespace RenbeNor.Pages.Common.Invoice
         {
             // Every call adds another handler to OnChange, so calling this more than once reloads
             // the data once per subscription on each change.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
 
         protected override bool ShouldRender()

@@ -28,7 +28,7 @@ using RenbeNor.Layout.Manager;
 namespace RenbeNor.Pages.Common.MyProfile
 {
 
-    public partial class UserProfileDetail
+    public partial class UserProfileDetail : IDisposable
     {
         [Inject] private AdminService? adminService { get; set; }
 
@@ -38,7 +38,14 @@ namespace RenbeNor.Pages.Common.MyProfile
         {
             // Each call adds another handler, so calling this more than once makes a single change
             // reload the manager list several times.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
 
         /// <summary>

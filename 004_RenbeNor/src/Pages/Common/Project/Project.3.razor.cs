@@ -23,7 +23,7 @@ using RenbeNor.Domain.Models.Responses;
 
 namespace RenbeNor.Pages.Common.Project
 {
-    public partial class Project
+    public partial class Project : IDisposable
     {
         public Task<SelectList> SkillAddedMethod(string searchText)
         {
@@ -175,7 +175,7 @@ namespace RenbeNor.Pages.Common.Project
                 const double maxTripDuration = 100000000;
                 if(time>maxTripDuration)
                 {
-                    string[] splits = time.ToString("0.00").Split('.');
+                    string[] splits = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
                     string wholeHour = splits[0];
                     // A whole part above int.MaxValue throws OverflowException here, which the
                     // handler below turns into the "too large" text.
@@ -213,7 +213,14 @@ namespace RenbeNor.Pages.Common.Project
         private async Task ChangeEventAsync()
         {
             // Each call adds another handler, so the reload runs once per subscription.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
         [CascadingParameter(Name = "ManagerId")] public string managerId { get; set; }
 

@@ -286,8 +286,10 @@ namespace RenbeNor.Pages.Common.Project
         {
             // Each call attaches another handler, so calling it more than once refreshes the lists
             // more than once per change.
-            adminService.OnChange += async () => await HandleOnChange();
+            adminService.OnChange += OnAdminChange;
         }
+
+        private async void OnAdminChange() => await HandleOnChange();
         protected override bool ShouldRender()
         {
             return shouldRender;

@@ -29,7 +29,7 @@ namespace RenbeNor.Pages.Common.Upwork
     [Microsoft.AspNetCore.Authorization.Authorize(Policy = "IsAdminBDMPMHOD")]
     [Microsoft.AspNetCore.Components.Layout(typeof(_managerLayout))]
     [Microsoft.AspNetCore.Components.Route("/Upwork/UpworkProfile")]
-    public partial class UpworkProfile : Microsoft.AspNetCore.Components.ComponentBase
+    public partial class UpworkProfile : Microsoft.AspNetCore.Components.ComponentBase, IDisposable
     {
         /// <summary>
         /// Holds three forms of state: the create form (Profile), the edit offcanvas (EditProfile)
@@ -482,15 +482,18 @@ namespace RenbeNor.Pages.Common.Upwork
         [Microsoft.AspNetCore.Components.CascadingParameter(Name = "ManagerId")]
         public string managerId { get; set; }
         /// <summary>
-        /// Subscribes with an anonymous lambda that is never removed, so each page initialisation
-        /// adds another handler to adminService.
+        /// Subscribes a handler to adminService that Dispose removes when the page goes.
         /// </summary>
         private async Task ChangeEventAsync()
         {
-            adminService.OnChange += async () =>
-            {
-                await HandleOnChange();
-            };
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
 
         protected override bool ShouldRender()

@@ -37,7 +37,7 @@ using RenbeNor.Domain.Models.Toastr;
 namespace RenbeNor.Pages.Dashboard.Manager
 {
     [Authorize(Policy = "IsAdmin")]
-    public class ManagerDashboard : ComponentBase
+    public class ManagerDashboard : ComponentBase, IDisposable
     {
         private AuthorizationResult _AuthorizationResult;
         [Inject]
@@ -119,7 +119,7 @@ namespace RenbeNor.Pages.Dashboard.Manager
         {
             try
             {
-                var parts = time.ToString("0.00").Split('.');
+                var parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
                 var hoursPart = parts[0];
                 // Hours that do not fit in an int throw OverflowException here. The first catch
                 // turns that into a message string instead of a time.
@@ -292,8 +292,16 @@ namespace RenbeNor.Pages.Dashboard.Manager
         }
         private async Task ChangeEventAsync()
         {
-            // The subscription lambda is added once per component instance, during initialization.
-            adminService.OnChange += async () => await HandleOnChange();
+            // The handler is added once per component instance, during initialization, and removed
+            // in Dispose.
+            adminService.OnChange += OnAdminChange;
+        }
+
+        private async void OnAdminChange() => await HandleOnChange();
+
+        public void Dispose()
+        {
+            adminService.OnChange -= OnAdminChange;
         }
         /// <summary>
         /// Rendering is never suppressed, because shouldRender is never set to false in this class.

@@ -28,7 +28,7 @@ namespace RenbeNor.Pages.HR.Report
 {
 	[Route("/HR/reports")]
 	[Layout(typeof(_managerLayout))]
-	public partial class Reports
+	public partial class Reports : IDisposable
 	{
 		[Inject] protected IReportsService reportsService { get; set; }
 		[Inject] private ToastService ToastService { get; set; }
@@ -729,7 +729,14 @@ namespace RenbeNor.Pages.HR.Report
 		{
 			// Subscribes to department and manager changes. Each call adds another handler, so
 			// this runs once, from initialisation.
-			adminService.OnChange += async () => await HandleOnChange();
+			adminService.OnChange += OnAdminChange;
+		}
+
+		private async void OnAdminChange() => await HandleOnChange();
+
+		public void Dispose()
+		{
+			adminService.OnChange -= OnAdminChange;
 		}
 		protected override bool ShouldRender() => shouldRender;
 		bool shouldRender = true;
