@@ -269,8 +269,8 @@ namespace RenbeNor.Pages.Common.Project
             if (salesPersonsReponses != null && salesPersonsReponses.Any())
             {
                 // Besides the two-way binding on SalesPerson, ToggleShowMore receives each change
-                // event. The trailing "0" option below relies on this handler.
-                __Blazor.RenbeNor.Pages.Common.Project.ProjectDetail.TypeInference.CreateInputSelect_30<string>(builder, 1223, 1224, "form-control", 1225, EventCallback.Factory.Create<ChangeEventArgs>(this, new Action<ChangeEventArgs>(this.ToggleShowMore)), 1226, projectVm.editProject.SalesPerson, 1227, EventCallback.Factory.CreateInferred(this, __value => projectVm.editProject.SalesPerson = __value, projectVm.editProject.SalesPerson), 1228, (System.Linq.Expressions.Expression<System.Func<string>>)(() => projectVm.editProject.SalesPerson), 1229, new RenderFragment((__builder3) => {
+                // from ValueChanged. The trailing "0" option below relies on this handler.
+                __Blazor.RenbeNor.Pages.Common.Project.ProjectDetail.TypeInference.CreateInputSelect_30<string>(builder, 1223, 1224, "form-control", null, null, 1226, projectVm.editProject.SalesPerson, 1227, EventCallback.Factory.CreateInferred(this, __value => { projectVm.editProject.SalesPerson = __value; ToggleShowMore(new ChangeEventArgs { Value = __value }); }, projectVm.editProject.SalesPerson), 1228, (System.Linq.Expressions.Expression<System.Func<string>>)(() => projectVm.editProject.SalesPerson), 1229, new RenderFragment((__builder3) => {
                     // The empty-valued first option lets SalesPerson be blank, which leaves the
                     // required check to report it.
                     __builder3.AddMarkupContent(1230, "<option value>Select a Sale Person</option>");

@@ -68,7 +68,7 @@ namespace __Blazor.RenbeNor.Pages.Common.Project
         public static void Select<T>(RenderTreeBuilder b, int seq, int s0, object css, int s1, T v, int s2, EventCallback<T> c, int s3, Expression<Func<T>> e, int s4, RenderFragment f) =>
             InputSelect(b, seq, s0, css, null, null, s1, v, s2, c, s3, e, s4, f);
 
-        public static void SelectWithChange<T>(RenderTreeBuilder b, int seq, int s0, object css, int sc, object change, int s1, T v, int s2, EventCallback<T> c, int s3, Expression<Func<T>> e, int s4, RenderFragment f) =>
+        public static void SelectWithChange<T>(RenderTreeBuilder b, int seq, int s0, object css, int? sc, object change, int s1, T v, int s2, EventCallback<T> c, int s3, Expression<Func<T>> e, int s4, RenderFragment f) =>
             InputSelect(b, seq, s0, css, sc, change, s1, v, s2, c, s3, e, s4, f);
 
         public static void AddingWithClass<TItem, TValue>(RenderTreeBuilder b, int seq, int s0, Func<string, Task<IEnumerable<TItem>>> search, int s1, bool drop, int s2, bool? focus, int s3, int min,
@@ -125,8 +125,8 @@ namespace __Blazor.RenbeNor.Pages.Common.Project.Project
         public static void CreateInputSelect_21<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
         public static void CreateInputSelect_23<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
         public static void CreateInputSelect_25<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
-        public static void CreateInputSelect_11<T>(RenderTreeBuilder b, int q, int s0, object c, int sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
-        public static void CreateInputSelect_30<T>(RenderTreeBuilder b, int q, int s0, object c, int sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
+        public static void CreateInputSelect_11<T>(RenderTreeBuilder b, int q, int s0, object c, int? sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
+        public static void CreateInputSelect_30<T>(RenderTreeBuilder b, int q, int s0, object c, int? sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
 
         public static void CreateAutocomplete_13<TItem, TValue>(RenderTreeBuilder b, int q, int s0, Func<string, Task<IEnumerable<TItem>>> search, int s1, bool drop, int s2, bool? focus, int s3, int min,
             int s4, object css, int s5, Func<string, Task<TItem>> add, int s6, string ph, int s7, IList<TValue> v, int s8, EventCallback<IList<TValue>> vc, int s9, Expression<Func<IList<TValue>>> e,
@@ -184,7 +184,7 @@ namespace __Blazor.RenbeNor.Pages.Common.Project.ProjectDetail
         public static void CreateInputSelect_21<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
         public static void CreateInputSelect_23<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
         public static void CreateInputSelect_25<T>(RenderTreeBuilder b, int q, int s0, object c, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => Select(b, q, s0, c, s1, v, s2, vc, s3, e, s4, f);
-        public static void CreateInputSelect_30<T>(RenderTreeBuilder b, int q, int s0, object c, int sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
+        public static void CreateInputSelect_30<T>(RenderTreeBuilder b, int q, int s0, object c, int? sc, object ch, int s1, T v, int s2, EventCallback<T> vc, int s3, Expression<Func<T>> e, int s4, RenderFragment f) => SelectWithChange(b, q, s0, c, sc, ch, s1, v, s2, vc, s3, e, s4, f);
 
         public static void CreateAutocomplete_32<TItem, TValue>(RenderTreeBuilder b, int q, int s0, Func<string, Task<IEnumerable<TItem>>> search, int s1, bool drop, int s2, bool? focus, int s3, int min,
             int s4, object css, int s5, Func<string, Task<TItem>> add, int s6, string ph, int s7, IList<TValue> v, int s8, EventCallback<IList<TValue>> vc, int s9, Expression<Func<IList<TValue>>> e,

@@ -997,7 +997,7 @@ namespace RenbeNor.Pages.Common.Project
                     __builder2.AddMarkupContent(682, "<label>Sale Person <span class=\"text-danger\">*</span></label>");
                     if (salesPersonsReponses != null && salesPersonsReponses.Any())
                     {
-                        TypeInference.CreateInputSelect_11<string>(__builder2, 683, 684, "form-control", 685, EventCallback.Factory.Create<ChangeEventArgs>(this, ToggleShowMore), 686, projectVM.AddNewProject.SalesPerson, 687, EventCallback.Factory.Create<string>(this, value => projectVM.AddNewProject.SalesPerson = value), 688, () => projectVM.AddNewProject.SalesPerson, 689, __builder3 =>
+                        TypeInference.CreateInputSelect_11<string>(__builder2, 683, 684, "form-control", null, null, 686, projectVM.AddNewProject.SalesPerson, 687, EventCallback.Factory.Create<string>(this, value => { projectVM.AddNewProject.SalesPerson = value; ToggleShowMore(new ChangeEventArgs { Value = value }); }), 688, () => projectVM.AddNewProject.SalesPerson, 689, __builder3 =>
                         {
                             __builder3.AddMarkupContent(690, "<option value>Select a Sale Person</option>");
                             foreach (var salesGroup in salesPersonsReponses)
@@ -1450,7 +1450,7 @@ namespace RenbeNor.Pages.Common.Project
                 __builder2.AddMarkupContent(1056, "<label>Assign Sale Person <span class=\"text-danger\">*</span></label>");
                 if (salesPersonsReponses != null && salesPersonsReponses.Any())
                 {
-                    TypeInference.CreateInputSelect_30<string>(__builder2, 1057, 1058, "form-control", 1059, EventCallback.Factory.Create<ChangeEventArgs>(this, ToggleShowMoreUpd), 1060, projectVM.UpdateProject.SalesPerson, 1061, EventCallback.Factory.Create<string>(this, value => projectVM.UpdateProject.SalesPerson = value), 1062, () => projectVM.UpdateProject.SalesPerson, 1063, __builder3 =>
+                    TypeInference.CreateInputSelect_30<string>(__builder2, 1057, 1058, "form-control", null, null, 1060, projectVM.UpdateProject.SalesPerson, 1061, EventCallback.Factory.Create<string>(this, value => { projectVM.UpdateProject.SalesPerson = value; ToggleShowMoreUpd(new ChangeEventArgs { Value = value }); }), 1062, () => projectVM.UpdateProject.SalesPerson, 1063, __builder3 =>
                     {
                         __builder3.AddMarkupContent(1064, "<option value>Select a Sale Person</option>");
                         foreach (var salesGroup in salesPersonsReponses)
