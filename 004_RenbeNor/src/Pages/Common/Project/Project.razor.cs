@@ -162,8 +162,8 @@ namespace RenbeNor.Pages.Common.Project
             }
         }
         /// <summary>
-        /// Changing the end date resets paging to the first page. The handler runs only when a date
-        /// is set.
+        /// Changing the end date resets paging to the first page. A cleared end date reloads the list
+        /// without it.
         /// </summary>
         private async void EndDateChanged(DateTime? endDate)
         {
@@ -174,6 +174,10 @@ namespace RenbeNor.Pages.Common.Project
             if (EndDate.HasValue)
             {
                 await HandleToChange(EndDate.Value);
+            }
+            else
+            {
+                await GetProjectsList(currentSortColumn, sortOrder);
             }
         }
         /// <summary>
