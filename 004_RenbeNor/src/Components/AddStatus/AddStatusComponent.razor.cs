@@ -1498,14 +1498,14 @@ namespace RenbeNor.Components.AddStatus
 		/// <summary>
 		/// Renders stored hours as "HH:mm", treating the two digits after the point as minutes,
 		/// e.g. 7.05 -&gt; "07:05" and 12.3 -&gt; "12:30". Zero or negative values give "00:00".
-		/// Splitting on '.' assumes the current culture's decimal separator is '.'.
+		/// The number is formatted with the invariant culture before splitting on '.'.
 		/// </summary>
 		private string FormatTime(double time)
 		{
 			if (time > 0)
 			{
 				// Convert the time to a string with two decimal places
-				string[] parts = time.ToString("0.00").Split('.');
+				string[] parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
 
 				// Get the hours part and pad with zeros if necessary
 				string hoursPart = parts[0];

@@ -981,7 +981,7 @@ if (!onSearchTask.IsCompleted)
     {
         // ToString uses the current culture. Under a culture with a comma decimal separator there
         // is no '.' to split on, so the minutes part falls back to "00".
-        string[] parts = time.ToString("0.00").Split('.');
+        string[] parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
         string hoursPart = parts[0];
 
         int hours = int.Parse(hoursPart);

@@ -1130,7 +1130,7 @@ namespace RenbeNor.Pages.EmployeeStatus
         /// </summary>
         private string FormatTime(double time)
         {
-            string formattedTime = time.ToString("0.00");
+            string formattedTime = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
             string[] parts = formattedTime.Split('.');
 
             // Parse hours and ensure it is always two digits

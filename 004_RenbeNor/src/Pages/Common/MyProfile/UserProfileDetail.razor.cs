@@ -698,16 +698,15 @@ namespace RenbeNor.Pages.Common.MyProfile
         /// <summary>
         /// Formats a decimal-hours value as "HH:MM" by splitting its two-decimal text. The fraction
         /// is used as written, not converted from hundredths of an hour, so 7.5 becomes "07:50",
-        /// not "07:30". Hours of 10 or more are left unpadded, so 12.25 gives "12:25". The split
-        /// assumes '.' is the decimal separator, so the current culture must format numbers that
-        /// way.
+        /// not "07:30". Hours of 10 or more are left unpadded, so 12.25 gives "12:25". The number
+        /// is formatted with the invariant culture, so the split on '.' holds in any culture.
         /// </summary>
         private string FormatTime(double time)
         {
             // Formatting to "0.00" fixes the fraction at two digits, so parts[1] always exists
             // when the separator is '.'. The PadRight and Substring calls are defensive for that
             // case.
-            string[] parts = time.ToString("0.00").Split('.');
+            string[] parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             string hours = parts[0];
             int hoursInt = int.Parse(hours);
             string formattedHours = hoursInt < 10 ? $"0{hoursInt}" : hoursInt.ToString();

@@ -266,7 +266,7 @@ namespace RenbeNor.Pages.Manager.Performance
 
         private string FormatTime(double time)
         {
-            var parts = time.ToString("0.00").Split('.');
+            var parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             var twoDigitHourPart = parts[0].PadLeft(1, '0');
             var twoDigitHour = int.Parse(twoDigitHourPart);
             var twoDigitTimeHour = twoDigitHour < 10 ? $"0{twoDigitHour}" : twoDigitHour.ToString();

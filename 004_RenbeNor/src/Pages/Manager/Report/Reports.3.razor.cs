@@ -697,9 +697,9 @@ namespace RenbeNor.Pages.Manager.Report
             try
             {
                 // The value is rounded to two decimals and the fraction digits are used as minutes
-                // as they stand, for example 7.5 becomes "07:50". The split on '.' assumes the
-                // current culture uses a dot as the decimal separator.
-                var parts = time.ToString("0.00").Split('.');
+                // as they stand, for example 7.5 becomes "07:50". The number is formatted with the
+                // invariant culture, so the split on '.' holds in any culture.
+                var parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
                 var integerPart = parts[0];
                 var decimalPart = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
 
@@ -721,7 +721,7 @@ namespace RenbeNor.Pages.Manager.Report
         }
         private string FormatTimeString(double time)
         {
-            var parts = time.ToString("0.00").Split('.');
+            var parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             var integerPart = parts[0];
             var decimalPart = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
 

@@ -400,7 +400,7 @@ namespace RenbeNor.Pages.TeamLead.Report
         {
             // Rounds to two decimals first, so the minute part is never longer than two digits.
             // For example, 1.236 becomes "1.24".
-            string[] parts = time.ToString("0.00").Split('.');
+            string[] parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
             string hour = parts[0];
             int hourInt = int.Parse(hour); // Convert to integer
             // Only non-negative hours below 10 get the leading zero. A negative value such as -0.5

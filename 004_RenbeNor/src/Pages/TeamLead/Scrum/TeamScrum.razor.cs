@@ -1178,11 +1178,11 @@ public class TeamLeadscrum : ComponentBase
 	/// <summary>
 	/// Shows a value in hours.minutes form as "hh:mm". The two decimal places are printed as
 	/// minutes, not converted from a fraction. Example: 3.25 gives "03:25", 7.5 gives "07:50". The
-	/// number is formatted with the current culture before splitting on '.'.
+	/// number is formatted with the invariant culture before splitting on '.'.
 	/// </summary>
 	private string FormatTime(double time)
 	{
-		var parts = time.ToString("0.00").Split('.');
+		var parts = time.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
 		var hours = parts[0];
 		var intHours = int.Parse(hours);
 		var formattedHours = intHours < 10 ? $"0{intHours}" : intHours.ToString();
