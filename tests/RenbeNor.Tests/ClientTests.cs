@@ -26,21 +26,21 @@ public class ClientTests(Backend backend)
 
         // The async event helpers wait for each handler, so no change is still on its way at submit.
         Task Type(string selector, string value, int index = 0) => page.FindAll(selector)[index].ChangeAsync(new() { Value = value });
-        await Type("#AddClientModal #ProjectName", "Wombat Works");
+        await Type("#AddClientModal #ProjectName", "Wombat & Sons");
         await Type("#AddClientModal #phoneInput", "+61400111222");
         await Type("#AddClientModal select", "1");
         await Type("#AddClientModal input#CompanyName", "Australia");
         await Type("#AddClientModal input#CompanyName", "Wombat Works Pty", 1);
         await page.Find("#AddClientModal form").SubmitAsync();
-        page.WaitForAssertion(() => Assert.Contains("Wombat Works", page.Find("#GridContent").TextContent), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Wombat & Sons", page.Find("#GridContent").TextContent), Wait);
 
-        await page.Find("input[placeholder='Search Here']").InputAsync(new() { Value = "wombat" });
+        await page.Find("input[placeholder='Search Here']").InputAsync(new() { Value = "& sons" }); // the '&' stays in the search value
         page.WaitForAssertion(() => Assert.Single(page.FindAll("#GridContent tbody tr, #GridContent table > tr")), Wait);
         await page.Find("#GridContent a:has(i.ri-edit-line)").ClickAsync(new());
-        page.WaitForAssertion(() => Assert.Equal("Wombat Works", page.Find("#EditClientModal #projectName").GetAttribute("value")), Wait);
-        await Type("#EditClientModal #projectName", "Wombat Works Global");
+        page.WaitForAssertion(() => Assert.Equal("Wombat & Sons", page.Find("#EditClientModal #projectName").GetAttribute("value")), Wait);
+        await Type("#EditClientModal #projectName", "Wombat & Sons Global");
         await page.Find("#EditClientModal form").SubmitAsync();
-        page.WaitForAssertion(() => Assert.Contains("Wombat Works Global", page.Find("#GridContent").TextContent), Wait);
+        page.WaitForAssertion(() => Assert.Contains("Wombat & Sons Global", page.Find("#GridContent").TextContent), Wait);
 
         await page.Find("#GridContent a:has(i.ri-delete-bin-line)").ClickAsync(new());
         await page.Find(".delete-yes").ClickAsync(new());

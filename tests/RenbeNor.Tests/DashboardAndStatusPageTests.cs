@@ -1,3 +1,4 @@
+using System.Globalization;
 using Bunit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Authorization;
@@ -57,6 +58,24 @@ public class DashboardAndStatusPageTests(Backend backend)
         {
             try { await find().ChangeAsync(new() { Value = value }); return; }
             catch (Bunit.Rendering.UnknownEventHandlerIdException) when (attempt < 10) { await Task.Delay(100); }
+        }
+    }
+
+    [Fact]
+    public async Task MyStatusShowsHoursAndMinutesInABrowserThatWritesADecimalComma()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+        try
+        {
+            using var context = new RenbeNorContext(backend);
+            await context.SignInAsync("employee@renbenor.local");
+            var page = context.Render<MyStatus>();
+            page.WaitForAssertion(() => Assert.Matches(@"Memo\d\d:\d\d", page.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
         }
     }
 

@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using RenbeNor.Application.Interfaces.IServices.IHoliday;
 using RenbeNor.Domain.Models.Holiday;
+using RenbeNor.Infrastructure.Services.ToastService;
 using RenbeNor.Pages.Common.Holidays;
 using RenbeNor.Tests.Helpers;
 
@@ -42,6 +43,14 @@ public class HolidayTests(Backend backend)
         page.WaitForAssertion(() => Assert.Contains("Company Picnic", page.Find(".holiday_cards_content").TextContent), TimeSpan.FromSeconds(15));
         var stored = (await holidays.GetAllHolidayAsync(Year)).Model.Single(h => h.Title == "Company Picnic");
         Assert.Equal((new DateTime(Year, 6, 20), "lightbg_03"), (stored.Date, stored.Colour));
+
+        // A second holiday on that day is refused, and the refusal is what the page says.
+        var toasts = context.Services.GetRequiredService<ToastService>();
+        await page.Find(".addNew_holiday").ClickAsync(new());
+        await page.Find("#holidayForm input.form-control").ChangeAsync(new() { Value = "Second Picnic" });
+        await page.Find("#holidayForm input[type=date]").ChangeAsync(new() { Value = $"{Year}-06-20" });
+        await page.Find("#holidayForm").SubmitAsync();
+        page.WaitForAssertion(() => Assert.Contains(toasts.GetToasts(), t => t.Message.Contains("Company Picnic is already on")), TimeSpan.FromSeconds(15));
     }
 
     [Fact]
