@@ -4,7 +4,7 @@
 // restart returns to the seed. Endpoints take Store.Gate (lock) around every read and write, since
 // requests run concurrently.
 //
-// The records keep the field names of the client's Domain models (003_RenbeNorDomain), so the
+// The records keep the field names of the client's Domain models (RenbeNor.Domain), so the
 // seed file and the answers use the same words: a department is { id, name } like DepartmentModel;
 // a user carries the fields of UserProfiles/EmployeeModel (firstName, designation, departmentId,
 // employeeNumber, joiningDate, experienceOnJoining in months, isActive 1/0, teamAdminId = the id of
@@ -17,7 +17,7 @@ using RenbeNor.Api.Infrastructure;
 
 namespace RenbeNor.Api;
 
-/// <summary>The role strings of 003_RenbeNorDomain (UserRoles.cs, Policies.cs), exactly.</summary>
+/// <summary>The role strings of RenbeNor.Domain (UserRoles.cs, Policies.cs), exactly.</summary>
 public static class Roles
 {
     public const string Admin = "Admin";

@@ -34,7 +34,7 @@ public class SharedComponentTests
     public void TheStatusFormsHourBoxesReportATimeOnlyWhenItChanged()
     {
         // wwwroot/js/app.js run by node with the two DOM calls it makes; the form records what it is handed.
-        var appJs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "004_RenbeNor", "src", "wwwroot", "js", "app.js"));
+        var appJs = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "..", "..", "..", "..", "..", "RenbeNor", "wwwroot", "js", "app.js"));
         const string script = """
             const boxes = {}, calls = [], box = id => boxes[id] ??= { value: '', dataset: {} };
             global.window = global; global.document = { getElementById: box, addEventListener() {} };

@@ -23,7 +23,7 @@ public sealed record LoginRequest(string Email, string Password);
 /// <summary>LoginResponseModel reads "token"; expiresAt is extra.</summary>
 public sealed record LoginResult(string Token, DateTime ExpiresAt);
 
-/// <summary>ChangePasswordVM / ChangePassword in 003_RenbeNorDomain.</summary>
+/// <summary>ChangePasswordVM / ChangePassword in RenbeNor.Domain.</summary>
 public sealed record ChangePasswordRequest(string Id, string Email, string OldPassword, string NewPassword, string ConfirmPassword);
 
 public sealed record ForgotPasswordRequest(string Email, string DomainName);

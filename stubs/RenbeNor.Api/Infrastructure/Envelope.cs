@@ -1,6 +1,6 @@
 // The backend's stand-in for RenbeNor: the answer envelope every endpoint returns.
 //
-// The client (ApiService in 002_RenbeNorInfrastructureServices) parses each body with Newtonsoft
+// The client (ApiService in RenbeNor.Infrastructure) parses each body with Newtonsoft
 // into ResponseModel<T> { List<string> Message; T Model }, matching names case-insensitively, so
 // every answer here is the JSON object { "message": [...], "model": ... }.
 //
