@@ -14,7 +14,7 @@ using RenbeNor.Tests.Helpers;
 
 namespace RenbeNor.Tests;
 
-/// <summary>Job 3: "/" shows the signed-in role's dashboard; job 8: My Status adds and deletes the day's entry.</summary>
+/// <summary>"/" shows the signed-in role's dashboard; My Status adds and deletes the day's entry.</summary>
 [Collection("backend")]
 public class DashboardAndStatusPageTests(Backend backend)
 {

@@ -24,7 +24,7 @@ using EmployeePage = RenbeNor.Pages.Common.Employee.Employee;
 namespace RenbeNor.Tests;
 
 /// <summary>
-/// Team members (job 5), settings (16), my profile (17) and trainee feedback (18). The backend is
+/// Team members, settings, my profile and trainee feedback. The backend is
 /// shared by the collection, so each test puts back what it moved.
 /// </summary>
 [Collection("backend")]
