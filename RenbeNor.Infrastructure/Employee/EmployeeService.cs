@@ -112,8 +112,7 @@ public class EmployeeService : ApiService, IEmployeeService
             };
             var endpoint = "Employee/RemoveEmployeeByManager";
 
-            var response = await PutAsync<RemoveEmployee, string>(endpoint, RemoveEmployee);
-            return response;
+            return await PutAsync<RemoveEmployee, string>(endpoint, RemoveEmployee);
         }
         catch (Exception)
         {

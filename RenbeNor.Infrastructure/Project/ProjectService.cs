@@ -562,7 +562,7 @@ namespace RenbeNor.Infrastructure.Services.Project
                 var response = await APIHelper.GetAsyncResponse<ResponseModel>("Client/GetClients?depId=" + departmentId, default);
                 // Model arrives as an untyped object. It is turned back into JSON text and only
                 // its "clients" array is read into ClientModel items.
-                var clientList = JsonConvert.DeserializeObject<List<ClientModel>>(JObject.Parse(((object)response.Model).ToString())["clients"].ToString());
+                var clientList = JsonConvert.DeserializeObject<List<ClientModel>>(JObject.Parse(response.Model.ToString())["clients"].ToString());
                 return new ResponseModel()
                 {
                     Message = response.Message,

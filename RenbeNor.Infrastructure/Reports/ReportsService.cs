@@ -258,8 +258,7 @@ namespace RenbeNor.Infrastructure.Services.Reports
             }
 
 
-            var result = await GetAsync<List<TLTeamReportByDepartment>>(unb, cancellationToken);
-            return result;
+            return await GetAsync<List<TLTeamReportByDepartment>>(unb, cancellationToken);
         }
         public async Task<ResponseModel<List<DeveloperBillingReport>>> GetDeveloperProjectBillingReportAsync(ReportsPaginationModel reportsPagination, CancellationToken cancellationToken = default)
         {

@@ -763,8 +763,7 @@ namespace RenbeNor.Infrastructure.Services.UserProfile
             try
             {
                 var url = $"UserProfile/GetUserProjects";
-                var response = await GetAsync<List<UserWorkedProject>>(url);
-                return response;
+                return await GetAsync<List<UserWorkedProject>>(url);
             }
             catch (Exception e)
             {
@@ -777,8 +776,7 @@ namespace RenbeNor.Infrastructure.Services.UserProfile
             try
             {
                 var url = $"UserProfile/GetUserTools";
-                var response = await GetAsync<List<UserTool>>(url);
-                return response;
+                return await GetAsync<List<UserTool>>(url);
 
             }
             catch (Exception e)
@@ -794,8 +792,7 @@ namespace RenbeNor.Infrastructure.Services.UserProfile
                 // All four filters are always put in the query; null values become empty
                 // parameters.
                 var url = $"EmployeeStatus/GetEmployeeStatusByManager?Month={pagination.Month}&Year={pagination.Year}&EmployeeId={pagination.EmployeeId}&departmentId={pagination.DepartmentId}";
-                var response = await GetAsync<List<GetEmployeeStatus>>(url);
-                return response;
+                return await GetAsync<List<GetEmployeeStatus>>(url);
 
             }
             catch (Exception e)
@@ -810,8 +807,7 @@ namespace RenbeNor.Infrastructure.Services.UserProfile
             try
             {
                 var url = $"UserProfile/UpdateUserEmail";
-                var response = await PutAsync<UpdateEmail, string>(url, email, CancellationToken.None);
-                return response;
+                return await PutAsync<UpdateEmail, string>(url, email, CancellationToken.None);
 
             }
             catch (Exception e)
@@ -826,8 +822,7 @@ namespace RenbeNor.Infrastructure.Services.UserProfile
             {
                 var url = $"UserProfile/UpdateProfileImage";
                 var formData = UpdateProfileFormDataContent(profileImage);
-                var response = await PutFormDataAsync<UpdateProfileImage, UpdateProfileImage>(url, formData, CancellationToken.None);
-                return response;
+                return await PutFormDataAsync<UpdateProfileImage, UpdateProfileImage>(url, formData, CancellationToken.None);
 
             }
             catch (Exception e)

@@ -22,8 +22,7 @@ namespace RenbeNor.Utilitys
             // The round trip through JSON means only members Json.NET serializes are carried over;
             // a null value yields default(T).
             var intValue = JsonConvert.SerializeObject(value);
-            var response = JsonConvert.DeserializeObject<T>(intValue);
-            return response;
+            return JsonConvert.DeserializeObject<T>(intValue);
         }
 
         /// <summary>
@@ -41,8 +40,7 @@ namespace RenbeNor.Utilitys
             string formattedHours = formattedHour < 10 ? $"0{formattedHour}" : formattedHour.ToString();
             // "0.00" always yields two decimals, so this fallback only guards the split.
             string minutes = timeStr.Length > 1 ? timeStr[1].PadRight(2, '0').Substring(0, 2) : "00";
-            string result = $"{formattedHours}:{minutes}";
-            return result;
+            return $"{formattedHours}:{minutes}";
         }
 
         /// <summary>

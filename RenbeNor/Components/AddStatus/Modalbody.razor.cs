@@ -1215,8 +1215,7 @@ public partial class Modalbody : ComponentBase
         {
             timeSpan = timeSpan.Add(new TimeSpan(0, 0, 0));
         }
-        string formatedTime = string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
-        return formatedTime;
+        return string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
     }
     /// <summary>
     /// An entry with no ApplicationUsersId, or with Id 0, is sent with Id forced to 0. Its module
@@ -1235,16 +1234,14 @@ public partial class Modalbody : ComponentBase
                 employeeStatusVM.UpdateEmployeeStatus.ModuleName = selectedModule?.Name ?? string.Empty;
                 var profile = employeeStatusVM.UpworkProfiles.FirstOrDefault(s => s.Id == employeeStatusModel.ProfileId);
                 employeeStatusVM.UpdateEmployeeStatus.ProfileName = profile?.Name ?? string.Empty;
-                var response = await employeeStatusService.UpdateEmployeeStatus(employeeStatusModel);
-                return response;
+                return await employeeStatusService.UpdateEmployeeStatus(employeeStatusModel);
 
             }
             else
             {
 
                 var showStatus = MapToMyStatusModel(employeeStatusModel);
-                var response = await employeeStatusService.UpdateEmployeeStatus(employeeStatusModel);
-                return response;
+                return await employeeStatusService.UpdateEmployeeStatus(employeeStatusModel);
 
             }
         }

@@ -167,8 +167,7 @@ namespace RenbeNor.Components.Attendance
 			int hours = int.Parse(hoursStr);
 			string formattedHours = hours < 10 ? $"0{hours}" : hours.ToString();
 			string minutes = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
-			string result = formattedHours + ":" + minutes;
-			return result;
+			return formattedHours + ":" + minutes;
 		}
 
 		protected override void BuildRenderTree(RenderTreeBuilder __builder)

@@ -414,8 +414,7 @@ namespace RenbeNor.Pages.EmployeeStatus
             if (timeString != null)
             {
                 string formattedString = timeString.Replace(':', '.'); // Replace colon with decimal point
-                double result = double.Parse(formattedString);
-                return result;
+                return double.Parse(formattedString);
             }
             else
             {
@@ -1144,8 +1143,7 @@ namespace RenbeNor.Pages.EmployeeStatus
             string minutes = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
 
             // Combine hours and minutes into "HH:mm" format
-            string result = HH + ":" + minutes;
-            return result;
+            return HH + ":" + minutes;
         }
 
 
@@ -1157,8 +1155,7 @@ namespace RenbeNor.Pages.EmployeeStatus
         {
             string formattedTime = FormatTime(time);
 
-            double result = Convert.ToDouble(formattedTime.Replace(':', '.'));
-            return result;
+            return Convert.ToDouble(formattedTime.Replace(':', '.'));
         }
         #endregion
 

@@ -446,8 +446,7 @@ namespace RenbeNor.Pages.Common.Invoice
         {
 
 
-            var decrypted = await Crypto.DecryptAsync(InvoiceHtml);
-            return decrypted;
+            return await Crypto.DecryptAsync(InvoiceHtml);
         }
 
         private void ChangeHandle(ChangeEventArgs e)

@@ -711,8 +711,7 @@ namespace RenbeNor.Pages.Common.MyProfile
             int hoursInt = int.Parse(hours);
             string formattedHours = hoursInt < 10 ? $"0{hoursInt}" : hoursInt.ToString();
             string minutes = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
-            string returnValue = formattedHours + ":" + minutes;
-            return returnValue;
+            return formattedHours + ":" + minutes;
         }
         #endregion
         #region GetEmployeeStatusByOnManager GetEmployeeStatusById

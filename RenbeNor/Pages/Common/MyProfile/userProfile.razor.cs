@@ -373,8 +373,7 @@ namespace RenbeNor.Pages.Common.MyProfile
         public async Task<byte[]> DownloadFileAsBrowserFileAsync(string fileUrl)
         {
             using var httpClient = new HttpClient();
-            var fileBytes = await httpClient.GetByteArrayAsync(fileUrl);
-            return fileBytes;
+            return await httpClient.GetByteArrayAsync(fileUrl);
         }
         private async Task HandleFileSelected(InputFileChangeEventArgs e)
         {

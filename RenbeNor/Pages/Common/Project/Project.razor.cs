@@ -143,11 +143,8 @@ namespace RenbeNor.Pages.Common.Project
             currentPage = 1;
             if (!startDate.HasValue)
             {
-                DateTime? b;
-                b = default;
-                StartDate = b;
-                b = default;
-                EndDate = b;
+                StartDate = null;
+                EndDate = null;
                 disableEndDate = true;
                 await GetProjectsList(currentSortColumn, sortOrder);
             }

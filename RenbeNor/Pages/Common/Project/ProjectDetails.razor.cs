@@ -576,8 +576,7 @@ namespace RenbeNor.Pages.Common.Project
                 int hrs = int.Parse(hours);
                 string hourPart = hrs < 10 ? $"0{hrs}" : hrs.ToString();
                 string minutesPart = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
-                string formattedTime = hourPart + ":" + minutesPart;
-                return formattedTime;
+                return hourPart + ":" + minutesPart;
             }
             catch (Exception ex) when (ex is OverflowException)
             {

@@ -585,8 +585,7 @@ public partial class Project
         // A new HttpClient is created for each download and disposed when the download finishes.
         using (var httpClient = new HttpClient())
         {
-            var fileBytes = await httpClient.GetByteArrayAsync(fileUrl);
-            return fileBytes;
+            return await httpClient.GetByteArrayAsync(fileUrl);
         }
     }
 

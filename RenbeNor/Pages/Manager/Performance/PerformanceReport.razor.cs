@@ -271,8 +271,7 @@ namespace RenbeNor.Pages.Manager.Performance
             var twoDigitHour = int.Parse(twoDigitHourPart);
             var twoDigitTimeHour = twoDigitHour < 10 ? $"0{twoDigitHour}" : twoDigitHour.ToString();
             var twoDigitMinutePart = parts.Length > 1 ? parts[1].PadRight(2, '0').Substring(0, 2) : "00";
-            var formatedValue = twoDigitTimeHour + ":" + twoDigitMinutePart;
-            return formatedValue;
+            return twoDigitTimeHour + ":" + twoDigitMinutePart;
         }
 
         private string SumDecimalTimes(IEnumerable<double> times)

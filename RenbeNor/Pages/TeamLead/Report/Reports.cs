@@ -409,8 +409,7 @@ namespace RenbeNor.Pages.TeamLead.Report
             // Guards against a formatted string that has no '.' part, falling back to "00"
             // minutes.
             string minute = parts.Length > 1 ? parts[1].PadRight(2, '0')[..2] : "00";
-            string formattedTime = hour + ":" + minute;
-            return formattedTime;
+            return hour + ":" + minute;
         }
 
         /// <summary>

@@ -1239,8 +1239,7 @@ public class TeamLeadscrum : ComponentBase
 				timeSpan = timeSpan.Add(TimeSpan.FromMinutes(1));
 			}
 			// Format as hh:mm
-			var formattedTime = string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
-			return formattedTime;
+			return string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
 		}
 		return null;
 	}
