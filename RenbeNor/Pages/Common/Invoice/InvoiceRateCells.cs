@@ -5,7 +5,7 @@ using RenbeNor.Domain.Models.Invoice;
 namespace RenbeNor.Pages.Common.Invoice
 {
     /// <summary>
-    /// The hourly-rate cells of the line items that the hand-built render tree (Invoice.2) asks
+    /// The hourly-rate cells of the line items that the hand-built render tree (Invoice.Render.razor.cs) asks
     /// for, and the field behind FilterInvoiceStatus.
     /// </summary>
     public partial class Invoice

@@ -1,5 +1,5 @@
 // The type-inference helpers that the Razor compiler writes beside a compiled view: the views of
-// Project (Projects.razor.g.cs) and ProjectDetail (ProjectDetail.7.razor.cs) call them to open the
+// Project (Projects.razor.g.cs) and ProjectDetail (ProjectDetail.EditProjectForm.razor.cs) call them to open the
 // generic components (ValidationMessage, InputSelect, Autocomplete) with their parameters in order.
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
@@ -165,7 +165,7 @@ namespace __Blazor.RenbeNor.Pages.Common.Project.ProjectDetail
 {
     using static global::__Blazor.RenbeNor.Pages.Common.Project.ProjectViewComponents;
 
-    /// <summary>The helpers the edit form of ProjectDetail (ProjectDetail.7.razor.cs) calls, by their numbers.</summary>
+    /// <summary>The helpers the edit form of ProjectDetail (ProjectDetail.EditProjectForm.razor.cs) calls, by their numbers.</summary>
     internal static class TypeInference
     {
         public static void CreateValidationMessage_19<T>(RenderTreeBuilder b, int q, int s, Expression<Func<T>> e) => ValidationMessage(b, q, s, e);
