@@ -156,10 +156,10 @@ namespace RenbeNor.Pages.Common.Holidays
                     }
                 }
 
-                // The list is replaced only when the reload returns rows, so an empty year keeps
-                // the previous cards on screen.
+                // The list is replaced whenever the reload answers, so a year left empty by an edit
+                // shows no cards.
                 var response = await holidayService.GetAllHolidayAsync(currentYear.Year);
-                if (response?.Model?.Any() == true)
+                if (response?.Model != null)
                 {
                     HolidaysList = response.Model;
                 }
