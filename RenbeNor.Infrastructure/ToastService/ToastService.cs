@@ -14,6 +14,7 @@ namespace RenbeNor.Infrastructure.Services.ToastService
     public class ToastService
     {
         private List<Toast> Toasts { get; set; } = new List<Toast>();
+        private readonly object _toastsLock = new object();
         public event Action OnChange;
         private readonly IJSRuntime _jsRuntime;
         public ToastService(IJSRuntime jsRuntime)
@@ -44,7 +45,10 @@ namespace RenbeNor.Infrastructure.Services.ToastService
         private void AddToast(string message, ToastType type)
         {
             var toast = new Toast { Type = type, Message = message, IsVisible = true };
-            Toasts.Add(toast);
+            lock (_toastsLock)
+            {
+                Toasts.Add(toast);
+            }
             // Each toast starts hiding 2000 ms after it is added. Elapsed runs on a thread-pool
             // thread, so OnChange handlers may run off the UI thread.
             var timer = new System.Timers.Timer(2000);
@@ -73,18 +77,33 @@ namespace RenbeNor.Infrastructure.Services.ToastService
             }
             await Task.Delay(1000);
             timer.Dispose();
-            Toasts?.Remove(toast);
+            RemoveToast(toast);
+        }
+
+        /// <summary>
+        /// Removes the toast under the list's lock, since the timers remove toasts off the render
+        /// thread, and tells the page.
+        /// </summary>
+        public void RemoveToast(Toast toast)
+        {
+            lock (_toastsLock)
+            {
+                Toasts.Remove(toast);
+            }
             NotifyStateChanged();
         }
 
         private void NotifyStateChanged() => OnChange?.Invoke();
         /// <summary>
-        /// Returns the live list, not a copy, so the timer callbacks can change it while callers
-        /// hold it.
+        /// Returns a copy of the list, taken under its lock, so the timer callbacks cannot change it
+        /// while callers hold it; RemoveToast takes one out.
         /// </summary>
         public List<Toast> GetToasts()
         {
-            return Toasts;
+            lock (_toastsLock)
+            {
+                return new List<Toast>(Toasts);
+            }
         }
     }
 }

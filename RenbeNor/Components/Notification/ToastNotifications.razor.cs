@@ -145,8 +145,8 @@ public class ToastNotifications : ComponentBase, IDisposable
         toast.Timer?.Dispose();
         toast.IsVisible = false;
         // Removing from the service list takes effect on the next render, because the render loop
-        // reads that same list.
-        ToastService.GetToasts().Remove(toast);
+        // reads that list.
+        ToastService.RemoveToast(toast);
 
         UpdateZIndex();
         StateHasChanged();
@@ -193,7 +193,7 @@ public class ToastNotifications : ComponentBase, IDisposable
                 InvokeAsync(() =>
                 {
                     toast.IsVisible = false;
-                    ToastService.GetToasts().Remove(toast);
+                    ToastService.RemoveToast(toast);
 
                     UpdateZIndex();
                     StateHasChanged();
