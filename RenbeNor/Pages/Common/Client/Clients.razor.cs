@@ -522,13 +522,12 @@ namespace RenbeNor.Pages.Common.Client
         /// </summary>
         private async Task ChangeEventAsync()
         {
-            _onAdminChange = async () => await HandleOnChange();
-            adminService.OnChange += _onAdminChange;
+            adminService.OnChange += OnAdminChange;
         }
-        private Action _onAdminChange;
+        private async void OnAdminChange() => await HandleOnChange();
         public void Dispose()
         {
-            adminService.OnChange -= _onAdminChange;
+            adminService.OnChange -= OnAdminChange;
         }
         /// <summary>
         /// Rendering is gated by shouldRender, which starts true, so every render currently goes

@@ -162,14 +162,13 @@ namespace RenbeNor.Pages.Common.Invoice
             // limit holds only for values picked through the control.
             builder.AddAttribute(59, "max", DateTime.Now.ToString("yyyy-MM-dd"));
             builder.AddAttribute(60, "class", "form-control p-2");
-            // The component's own change binder replaces this extra onchange attribute, so
-            // ChangeHandle is also invoked from ValueChanged after the new value is stored.
-            builder.AddAttribute(61, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeHandle));
+            // ChangeHandle is invoked from ValueChanged after the new value is stored; an extra
+            // onchange attribute would be replaced by the component's own change binder.
             builder.AddComponentParameter(62, "Value", searchInvoiceStartDate);
-            builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, async value =>
+            builder.AddComponentParameter(63, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value =>
             {
                 searchInvoiceStartDate = value;
-                await EventCallback.Factory.Create<ChangeEventArgs>(this, ChangeHandle).InvokeAsync(new ChangeEventArgs { Value = value.ToString("yyyy-MM-dd") });
+                ChangeHandle(new ChangeEventArgs { Value = value.ToString("yyyy-MM-dd") });
             }));
             builder.AddComponentParameter(64, "ValueExpression", (Expression<Func<DateTime>>)(() => searchInvoiceStartDate));
             builder.CloseComponent();

@@ -1011,7 +1011,6 @@ namespace RenbeNor.Pages.Common.MyProfile
                 group.AddComponentParameter(935, "class", "form-control");
                 // The date picker binds to the joiningDate field. Its ValueChanged handler copies it
                 // into the model as a string, and the validation message below checks that string.
-                group.AddComponentParameter(936, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, () => userProfileVM.UserProfile.joiningDate = joiningDate.ToString()));
                 group.AddComponentParameter(937, "Value", joiningDate);
                 group.AddComponentParameter(938, "ValueChanged", EventCallback.Factory.Create<DateTime>(this, value =>
                 {

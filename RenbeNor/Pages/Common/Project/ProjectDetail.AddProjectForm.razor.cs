@@ -284,12 +284,11 @@ namespace RenbeNor.Pages.Common.Project
 				builder.AddComponentParameter(11, "class", "form-control");
 				// ValueChanged also passes the selection on to ToggleShowMore so it can react
 				// to the selection.
-				var toggleShowMore = EventCallback.Factory.Create<ChangeEventArgs>(this, ToggleShowMore);
 				builder.AddComponentParameter(13, "Value", projectVm.AddNewProject.SalesPerson);
-				builder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<string>(this, async value =>
+				builder.AddComponentParameter(14, "ValueChanged", EventCallback.Factory.Create<string>(this, value =>
 				{
 					projectVm.AddNewProject.SalesPerson = value;
-					await toggleShowMore.InvokeAsync(new ChangeEventArgs { Value = value });
+					ToggleShowMore(new ChangeEventArgs { Value = value });
 				}));
 				builder.AddComponentParameter(15, "ValueExpression", (Expression<Func<string>>)(() => projectVm.AddNewProject.SalesPerson));
 				builder.AddComponentParameter(16, "ChildContent", (RenderFragment)(options =>

@@ -89,6 +89,13 @@ namespace RenbeNor.Pages.Common.Settings
 
         private async void OnAdminServiceChange() => await HandleOnChange();
 
+        /// <summary>
+        /// The department whose project members are listed: the one picked in adminService, or the
+        /// user's own when none is picked.
+        /// </summary>
+        private async Task<string> MembersDepartmentIdAsync() =>
+            string.IsNullOrEmpty(adminService.SelectedDepartMent) ? await Helper.GetDepartmentIdAsync(authenticationStateProvider) : adminService.SelectedDepartMent;
+
         public void Dispose()
         {
             adminService.OnChange -= OnAdminServiceChange;
@@ -427,9 +434,7 @@ namespace RenbeNor.Pages.Common.Settings
 
                 foreach (var selectedProject in selectedProjects)
                 {
-                    // The department is the one picked in adminService, or the user's own when none
-                    // is picked.
-                    var departmentId = string.IsNullOrEmpty(adminService.SelectedDepartMent) ? await Helper.GetDepartmentIdAsync(authenticationStateProvider) : adminService.SelectedDepartMent;
+                    var departmentId = await MembersDepartmentIdAsync();
                     var projectResponse = await settingService.GetTeamMembersInProject(selectedProject.Value, Convert.ToInt32(departmentId));
 
                     if (projectResponse?.Model != null)
@@ -508,7 +513,7 @@ namespace RenbeNor.Pages.Common.Settings
                 selectedProject.Selected = !selectedProject.Selected; // Toggle the selection.
                 if (selectedProject.Selected)
                 {
-                    var departmentId = string.IsNullOrEmpty(adminService.SelectedDepartMent) ? await Helper.GetDepartmentIdAsync(authenticationStateProvider) : adminService.SelectedDepartMent;
+                    var departmentId = await MembersDepartmentIdAsync();
                     // This is the same member query used by the refresh after a submit, so both
                     // paths build identical rows.
                     var response = await settingService.GetTeamMembersInProject(selectedProject.Value, Convert.ToInt32(departmentId));

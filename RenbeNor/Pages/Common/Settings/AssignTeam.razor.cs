@@ -51,18 +51,14 @@ namespace RenbeNor.Pages.Common.Settings
         {
             // The subscription is added once per initialisation. Every manager or department
             // change then reloads the employees.
-            _onChangeHandler = async () =>
-                    await HandleOnChange();
-            adminService.OnChange += _onChangeHandler;
+            adminService.OnChange += OnAdminChange;
         }
-        private Action _onChangeHandler;
+
+        private async void OnAdminChange() => await HandleOnChange();
 
         public void Dispose()
         {
-            if (_onChangeHandler != null)
-            {
-                adminService.OnChange -= _onChangeHandler;
-            }
+            adminService.OnChange -= OnAdminChange;
         }
         private bool shouldRender = true;
 

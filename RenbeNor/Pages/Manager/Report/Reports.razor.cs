@@ -123,15 +123,11 @@ namespace RenbeNor.Pages.Manager.Report
                         case "WorkProgression":
                             await Task.Delay(2);
                             await GetWorkInHandReport();
-                            // Cleared once the tab has loaded; OnAfterRenderAsync reads the tab
-                            // from the link itself.
-                            activeTab = null;
                             break;
 
                         case "PaymentPending":
                             await Task.Delay(2);
                             await GetPaymenetPendingList();
-                            activeTab = null;
                             break;
                     }
                 }
@@ -335,10 +331,9 @@ namespace RenbeNor.Pages.Manager.Report
 
                     // Selects the tab named in the link on the client, then strips the query so a
                     // reload does not reopen that tab.
-                    var linkTab = HttpUtility.ParseQueryString(navigation.ToAbsoluteUri(navigation.Uri).Query).Get("activeTab");
-                    if (firstRender && !string.IsNullOrEmpty(linkTab))
+                    if (firstRender && !string.IsNullOrEmpty(activeTab))
                     {
-                        await JSRuntime.InvokeVoidAsync("setActiveTab", linkTab);
+                        await JSRuntime.InvokeVoidAsync("setActiveTab", activeTab);
                         RemoveQueryString();
                     }
                     IsLoading = true;
