@@ -268,9 +268,9 @@ public class EmployeeService : ApiService, IEmployeeService
 
     public async Task<ResponseModel<AllUserResponse>> GetAllUserAsync(PaginationModel paginationModel, string managerId = null, CancellationToken cancellationToken = default)
     {
-        // managerId and cancellation-independent filters are not sent; only paging, search and
-        // department go in the query.
-        var endpoint = $"Employee/GetAllUsers?PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&DepartmentId={paginationModel.DepartmentId}";
+        // Paging, search and department go in the query, and managerId as TeamAdminId, the name
+        // GetEmployeeAsync sends a manager under.
+        var endpoint = $"Employee/GetAllUsers?PageNumber={paginationModel.PageNumber}&PageSize={paginationModel.PageSize}&SearchValue={Uri.EscapeDataString(paginationModel.SearchValue ?? string.Empty)}&DepartmentId={paginationModel.DepartmentId}&TeamAdminId={managerId}";
          return await GetAsync<AllUserResponse>(endpoint, cancellationToken);
     }
 

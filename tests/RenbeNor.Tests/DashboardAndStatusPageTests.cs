@@ -109,4 +109,44 @@ public class DashboardAndStatusPageTests(Backend backend)
         page.WaitForAssertion(() => Assert.DoesNotContain("Delivery dashboard", page.Find("tbody").TextContent));
         Assert.Empty((await statuses.GetEmployeeStatus(today)).Model.results);
     }
+
+    [Fact]
+    public async Task EntriesHandedBackFromAPartlyRefusedBatchKeepTheirHoursAndMinutes()
+    {
+        using var context = new RenbeNorContext(backend);
+        await context.SignInAsync("employee@renbenor.local");
+        var statuses = context.Services.GetRequiredService<IEmployeeStatusService>();
+        string today = DateTime.Today.ToString("yyyy-MM-dd");
+        await statuses.AddMultipleEmployeeStatusAsync(new() { new() { ProjectId = 2, ModuleId = "m-202", ProfileId = 2, Date = today, Memo = "long day", UpworkHours = 20, FixedHours = 0, OfflineHours = 0 } });
+        try
+        {
+            var page = context.Render<MyStatus>();
+            page.WaitForAssertion(() => Assert.Contains("Fleet Tracker", page.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
+            await page.Find("button.btn-primary.btn-wave").ClickAsync(new());
+            var modal = page.WaitForComponent<Modalbody>();
+            async Task Fill(string hours, string memo)
+            {
+                modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
+                await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
+                modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='m-202']")));
+                await Change(() => modal.FindAll("select")[1], "m-202");
+                await Change(() => modal.FindAll("select")[2], "2");
+                await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", hours));
+                await modal.Find("textarea").ChangeAsync(new() { Value = memo });
+            }
+
+            await Fill("01:30", "first of two");
+            await modal.FindAll("a").First(a => a.TextContent.Contains("Add More Task")).ClickAsync(new());
+            await Fill("04:00", "second of two"); // with the stored 20:00, over a day: refused
+            await modal.Find("form").SubmitAsync();
+
+            modal.WaitForAssertion(() => Assert.Contains("second of two", modal.Find(".status-box").TextContent), TimeSpan.FromSeconds(10));
+            var first = modal.FindAll(".status-card").Single(c => c.TextContent.Contains("first of two"));
+            Assert.Contains("Upwork : 01:30 hrs", first.TextContent);
+        }
+        finally
+        {
+            await statuses.DeleteEmployeeStatusByDate(new DeleteRequest { ToDate = today });
+        }
+    }
 }

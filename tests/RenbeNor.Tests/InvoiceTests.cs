@@ -68,6 +68,8 @@ public class InvoiceTests(Backend backend)
         int rows = body.GetProperty("ProjectsDetails").GetArrayLength();
         page.WaitForAssertion(() => Assert.Equal(rows, page.FindAll("#InvoiceViewModal input.project_control").Count(i => i.GetAttribute("value") == "Clinic Appointment Portal")));
         Assert.Contains((rows * 440).ToString(), page.Find("#GrandtotalCol").TextContent); // 400 a row and 10% GST
+        var projectIds = body.GetProperty("ProjectsDetails").EnumerateArray().Select(r => r.GetProperty("projectId").GetInt32()).Distinct();
+        Assert.Equal("#" + string.Join(" ", projectIds), page.Find("#InvoiceViewModal .Project_id .projectId_content").TextContent);
     }
 
     [Fact]

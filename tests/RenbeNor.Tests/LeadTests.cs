@@ -139,6 +139,23 @@ public class LeadTests(Backend backend)
     }
 
     [Fact]
+    public async Task TheExcelExportNamesEachLeadsDepartmentPlatformAndPeople()
+    {
+        var (context, _) = await SignedIn(backend, "admin@renbenor.local");
+        using var __ = context;
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<LeadsTracker>());
+        page.WaitForAssertion(() => Assert.Contains("E-commerce storefront rebuild", page.Find("table.Lead_table").TextContent));
+        await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent.Contains("Export to Excel")).Click());
+
+        page.WaitForAssertion(() => Assert.NotEmpty(context.JSInterop.Invocations["saveAsFile"]));
+        var file = Convert.FromBase64String((string)context.JSInterop.Invocations["saveAsFile"].Last().Arguments[1]!);
+        using var package = new OfficeOpenXml.ExcelPackage(new MemoryStream(file));
+        var sheet = package.Workbook.Worksheets.First();
+        int row = Enumerable.Range(2, sheet.Dimension.End.Row - 1).First(r => sheet.Cells[r, 2].Value?.ToString() == "E-commerce storefront rebuild");
+        Assert.Equal([".NET", "Upwork(A)", "Rahul Mehta", "Neha Gupta, Vikram Singh"], Enumerable.Range(5, 4).Select(c => sheet.Cells[row, c].Value?.ToString()));
+    }
+
+    [Fact]
     public async Task TheGridFiltersTheLeadsAndCountsThemByStatusPlatformAndPerson()
     {
         var (context, leads) = await SignedIn(backend, "bdm@renbenor.local");

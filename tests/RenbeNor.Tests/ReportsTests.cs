@@ -172,6 +172,18 @@ public class ReportsTests(Backend backend)
     }
 
     [Fact]
+    public async Task TheAdminOpeningAProjectManagersPerformanceReportSeesThatManager()
+    {
+        using var context = new RenbeNorContext(backend);
+        context.Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
+        await context.SignInAsync("admin@renbenor.local");
+        var page = context.Render<CascadingAuthenticationState>(p => p.AddChildContent<PerformancePage>(r => r.Add(x => x.EmployeeId, "b8787e53-48ff-4dc3-b8fe-def2ceeea259")));
+
+        page.WaitForAssertion(() => Assert.Contains("Vikram Singh", page.Markup), Wait);
+        Assert.DoesNotContain("Anita Sharma", page.Markup);
+    }
+
+    [Fact]
     public async Task ProductivityIsTheBilledShareOfAllHoursAndAnUnknownEmployeeIsRefused()
     {
         using var context = new RenbeNorContext(backend);

@@ -2,6 +2,7 @@ using Bunit;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
+using RenbeNor.Application.Interfaces.IServices.ISetting;
 using RenbeNor.Application.Interfaces.IServices.ITeamLead;
 using RenbeNor.Application.Interfaces.IServices.IToDos;
 using RenbeNor.Application.Interfaces.IServices.IUserProfile;
@@ -11,6 +12,7 @@ using RenbeNor.Pages.Common.ToDos;
 using RenbeNor.Pages.TeamLead.Scrum;
 using RenbeNor.Pages.TeamLead.Status;
 using RenbeNor.Tests.Helpers;
+using static RenbeNor.Domain.ViewModels.SettingVM;
 using static RenbeNor.Domain.ViewModels.TeamStatus.TeamStatusVM;
 
 namespace RenbeNor.Tests;
@@ -19,6 +21,7 @@ namespace RenbeNor.Tests;
 public class TeamStatusTests(Backend backend)
 {
     private const string Karan = "57fa1071-bafc-486d-9214-7e9b669b682d";
+    private const string TeamLead = "f571c319-44ae-4060-adef-aea94b32fa45";
     private const string Rohit = "2ebb97e9-7379-422e-a4a5-1fb70b85356c";
     private const string Sneha = "6a9e8afc-1f85-47c4-8c94-3052d0e5c8fc";
 
@@ -39,6 +42,27 @@ public class TeamStatusTests(Backend backend)
         await page.InvokeAsync(() => page.Find($"input[name=checkbox_{Rohit}]").Input(true));
         await page.InvokeAsync(() => page.FindAll("button").First(b => b.TextContent.Contains("Send Warning Mail")).Click());
         page.WaitForAssertion(() => Assert.Contains(toasts.GetToasts(), t => t.Message == "Warning mail sent to Rohit Das."), TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task TheScrumOfALeadWithoutMembersSaysNoRecordsInsteadOfLoadingOnAndOn()
+    {
+        using var admin = new RenbeNorContext(backend);
+        await admin.SignInAsync("admin@renbenor.local");
+        var settings = admin.Services.GetRequiredService<ISettingService>();
+        var team = (await settings.GetAssignedUsersById(TeamLead)).Model.Select(u => u.Id).ToList();
+        await settings.AddTeamMemberToTeam(new AddTeamMemberToTeam { TeamLeaderId = TeamLead, EmployeeId = new() });
+        try
+        {
+            using var context = new RenbeNorContext(backend);
+            await context.SignInAsync("teamlead@renbenor.local");
+            var page = context.Render<TeamLeadscrum>();
+            page.WaitForAssertion(() => Assert.Contains("No records found", page.Find("table.attendance_layout").TextContent), TimeSpan.FromSeconds(15));
+        }
+        finally
+        {
+            await settings.AddTeamMemberToTeam(new AddTeamMemberToTeam { TeamLeaderId = TeamLead, EmployeeId = team });
+        }
     }
 
     [Fact]

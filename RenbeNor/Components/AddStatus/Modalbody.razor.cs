@@ -1083,17 +1083,17 @@ public partial class Modalbody : ComponentBase
             employeeStatusVM.DisplayHours.offlineHours = null;
             employeeStatusVM.DisplayHours.fixedHours = null;
             isShowValidation = true;
-            // The entries returned by the backend are rebuilt into both queued lists, run through
-            // FormatTime and then ParseTimeString. For example, 1.5 becomes "01:30" and then 1.30,
-            // so the numbers in the list follow the h.mm convention.
+            // The entries returned by the backend are rebuilt into both queued lists. Their hours
+            // are already h.mm numbers, so Helpers.FormatTime shows 1.30 as "01:30" and
+            // Helpers.ParseTimeString keeps it 1.30.
             foreach (var status in records)
             {
-                string formattedOfflineHours = FormatTime(status.OfflineHours);
-                double timeFormattedOfflineHours = ParseTimeString(formattedOfflineHours);
-                string formattedUpworkHours = FormatTime(status.UpworkHours);
-                double timeFormattedUpworkHours = ParseTimeString(formattedUpworkHours);
-                string formattedFixedHours = FormatTime(status.FixedHours);
-                double timeFormattedFixedHours = ParseTimeString(formattedFixedHours);
+                string formattedOfflineHours = Helpers.FormatTime(status.OfflineHours);
+                double timeFormattedOfflineHours = Helpers.ParseTimeString(formattedOfflineHours);
+                string formattedUpworkHours = Helpers.FormatTime(status.UpworkHours);
+                double timeFormattedUpworkHours = Helpers.ParseTimeString(formattedUpworkHours);
+                string formattedFixedHours = Helpers.FormatTime(status.FixedHours);
+                double timeFormattedFixedHours = Helpers.ParseTimeString(formattedFixedHours);
                 var profile = employeeStatusVM.UpworkProfiles.FirstOrDefault(p => p.Id == status.ProfileId);
                 var module = employeeStatusVM.ProjectModules.FirstOrDefault(p => p.Id == status.ModuleId);
                 if (profile is not null)

@@ -86,9 +86,16 @@ namespace RenbeNor.Components.Attendance
 		public string UserID { get; set; }
 		/// <summary>
 		/// This starts true so that an empty list renders the spinner until data arrives, rather
-		/// than the "No records found" row.
+		/// than the "No records found" row. The parents hand a new list once their load ends, so
+		/// any list after the first one ends the spinner, an empty one too.
 		/// </summary>
 		public bool AttendanceLoading { get; set; } = true;
+		private List<GroupedAttendanceData> firstAttendanceList;
+		protected override void OnParametersSet()
+		{
+			firstAttendanceList ??= employeAttendanceList;
+			AttendanceLoading = AttendanceLoading && ReferenceEquals(firstAttendanceList, employeAttendanceList);
+		}
 		protected override async Task OnInitializedAsync()
 		{
 			// UserID is read once at initialisation and is only used to choose between the

@@ -3,6 +3,7 @@
 // or Admin / HR / HOD / Project Manager) and read by those and the trainee. Seed key:
 // "traineeFeedbacks".
 //   GET    Employee/GetPerformanceList                       -> [ { value, text } ] 1 Good, 2 Average, 3 Below Average
+//   GET    Employee/GetSalaryList                            -> [ { value, text } ] 1 Increment, 2 No Change, 3 Hold
 //   GET    Employee/GetMonthlyTraineeFeedback?employeeId&departmentId -> [ TraineeFeedback ] newest month first
 //   GET    Employee/GetMonthlyTraineeFeedbackById?feedbackId&employeeId -> TraineeFeedback
 //   POST   Employee/AddMonthlyFeedback (TraineeFeedback)     -> the new feedBackId; one per trainee and month
@@ -37,11 +38,13 @@ namespace RenbeNor.Api.Endpoints
     public static class TraineeEndpoints
     {
         public static readonly List<ListItemDto> PerformanceLevels = new() { new("1", "Good"), new("2", "Average"), new("3", "Below Average") };
+        public static readonly List<ListItemDto> SalaryLevels = new() { new("1", "Increment"), new("2", "No Change"), new("3", "Hold") };
 
         public static RouteGroupBuilder MapTraineeEndpoints(this RouteGroupBuilder api)
         {
             RouteGroupBuilder g = api.MapGroup("Employee").WithTags("Trainee").RequireAuthorization();
             g.MapGet("GetPerformanceList", () => Answer.Ok(PerformanceLevels, "Performance levels fetched successfully."));
+            g.MapGet("GetSalaryList", () => Answer.Ok(SalaryLevels, "Salary levels fetched successfully."));
             g.MapGet("GetMonthlyTraineeFeedback", GetMonthlyTraineeFeedback);
             g.MapGet("GetMonthlyTraineeFeedbackById", GetMonthlyTraineeFeedbackById);
             g.MapPost("AddMonthlyFeedback", AddMonthlyFeedback);

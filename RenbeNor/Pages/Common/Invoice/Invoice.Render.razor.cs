@@ -1490,7 +1490,8 @@ namespace RenbeNor.Pages.Common.Invoice
             builder.AddAttribute(836, "class", "col-xl-12");
             builder.OpenElement(837, "div");
             builder.AddAttribute(838, "class", "flexBox  Project_idLayout");
-            builder.AddMarkupContent(839, "<div class=\"Project_id\"><p class=\"fw-semibold text-muted mb-1\">Project ID :</p>\n<p class=\"projectId_content mb-1\">#1245678</p></div>\n");
+            // The rows' project ids are numbers, so they go into the markup as they are.
+            builder.AddMarkupContent(839, "<div class=\"Project_id\"><p class=\"fw-semibold text-muted mb-1\">Project ID :</p>\n<p class=\"projectId_content mb-1\">#" + string.Join(" ", invoiceHtmlDataList.Select(p => p.projectId).Distinct()) + "</p></div>\n");
             builder.OpenElement(840, "div");
             builder.AddAttribute(841, "class", "Project_id");
             builder.AddMarkupContent(842, "<p class=\"fw-semibold text-muted mb-1\">Invoice ID :</p>\n");

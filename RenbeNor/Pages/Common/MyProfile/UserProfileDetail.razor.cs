@@ -421,13 +421,9 @@ namespace RenbeNor.Pages.Common.MyProfile
 
             StateHasChanged();
         }
-        /// <summary>
-        /// This fills salaryList from the same service call as GetPerformanceList, so both lists
-        /// hold the same items.
-        /// </summary>
         public async Task GetSalaryList()
         {
-            var response = await traineeFeedbackService.GetPerformanceListAsync();
+            var response = await traineeFeedbackService.GetSalaryListAsync();
             traineeFeedbackVM.salaryList = response.Model ?? new List<ListItemModel>();
             StateHasChanged();
         }

@@ -118,10 +118,12 @@ namespace RenbeNor.Pages.Common.Project
                 projectVm.SelectedBillingDetailsDateTime.ToDate.dateTime = DateTime.Now;
                 IsLoading = true;
                 userProfileVM.Technologies = await GetTechnologies();
-                // The order of these calls matters. Project details come first because later steps
+                // The order of these calls matters. DepartmentId goes first because
+                // GetProjectDetailsById sends it. Project details come next because later steps
                 // read projectVm.ProjectModel. The module load recomputes the totals through
                 // OnParametersSet. Any exception stops the remaining loads, clears the loading
                 // flag and shows only the message.
+                DepartmentId = await Helper.GetDepartmentIdAsync(authenticationStateProvider);
                 await GetProjectDetailsById(ProjectID);
                 await GetTeamLeadAndBDMListByDepartment();
                 await GetTeamMembersInProject();
@@ -134,10 +136,6 @@ namespace RenbeNor.Pages.Common.Project
                 await GetSalesPerson();
                 await GetBillingHistory(Convert.ToInt32(ProjectID));
                 await GetDomainType();
-                // DepartmentId is assigned only after GetProjectDetailsById has already used it.
-                // On the first load that call therefore converts an unset DepartmentId, and
-                // Convert.ToInt32 of null gives 0.
-                DepartmentId = await Helper.GetDepartmentIdAsync(authenticationStateProvider);
                 IsLoading = false;
             }
             catch (Exception ex)

@@ -198,17 +198,17 @@ namespace RenbeNor.Pages.Manager.LeadTracker
 
 
                     // The order of values must match sheetHeaders. For example, the fifth header
-                    // "Department Name" lines up with DepartmentIds.
+                    // "Department Name" lines up with the names of the lead's departments.
                     object[] row = new object[]
                     {
                 leadData.Model.CreatedDate.Value.ToString(),
                 leadData.Model.LeadTitle,
                 leadData.Model.LeadLink,
                 leadData.Model.ClientName,
-                leadData.Model.DepartmentIds,
-                leadData.Model.HiringPlatform,
-                leadData.Model.SalesPersonId,
-                leadData.Model.AssignedEmployeeId
+                string.Join(", ", departments.Where(d => leadData.Model.DepartmentIds.Contains(d.Id)).Select(d => d.Name)),
+                GetleadPlatform(leadData.Model.HiringPlatform),
+                lead.salesPersonName,
+                lead.assignedToNames
 
 
                     };

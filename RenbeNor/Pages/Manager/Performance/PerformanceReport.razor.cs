@@ -46,7 +46,7 @@ namespace RenbeNor.Pages.Manager.Performance
         [Parameter]
         public string EmployeeId { get; set; }
         public int DepartmentId { get; set; }
-        public DateTime fromDate { get; set; }
+        public DateTime fromDate { get; set; } = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
         public DateTime toDate { get; set; } = DateTime.Today;
         public PerformanceChartData monthsProductivity { get; set; } = new PerformanceChartData();
         private string UserID { get; set; }
@@ -119,7 +119,7 @@ namespace RenbeNor.Pages.Manager.Performance
             {
                 await GetEmployeeProfileDetails();
             }
-            else if (!string.IsNullOrEmpty(EmployeeId) && performanceVM.employeeProfile.RoleName == "HOD")
+            else if (!string.IsNullOrEmpty(EmployeeId) && !string.IsNullOrEmpty(performanceVM.employeeProfile.RoleName))
             {
                 await GetEmployeeProfileDetails();
             }

@@ -215,7 +215,7 @@ namespace RenbeNor.Pages.TeamLead.Trainee
         }
         public async Task GetSalaryList()
         {
-            var response = await traineeFeedbackService.GetPerformanceListAsync();
+            var response = await traineeFeedbackService.GetSalaryListAsync();
             traineeFeedbackVM.salaryList = response.Model ?? new List<Domain.Common.ListItemModel>();
             StateHasChanged();
             
