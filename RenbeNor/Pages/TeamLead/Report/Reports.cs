@@ -57,7 +57,7 @@ namespace RenbeNor.Pages.TeamLead.Report
         private int? departmentId { get; set; }
         private int? projectId { get; set; }
         private int clientId { get; set; }
-        private DateTime fromDate { get; set; }
+        private DateTime fromDate { get; set; } = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
         private DateTime toDate { get; set; } = DateTime.Today;
         private bool isDisplay { get; set; } = false;
         private bool IsLoading { get; set; } = false;
@@ -81,9 +81,8 @@ namespace RenbeNor.Pages.TeamLead.Report
             await GetEmployeeListByTeamLead();
             await GetProjectListByTeamLead();
             await GetClientListByTeamLead();
-            // This first report load runs before OnAfterRenderAsync sets fromDate to the first of
-            // the month. So it uses fromDate's default value of DateTime.MinValue, and toDate is
-            // today.
+            // The first report load covers the first of the month, fromDate's starting value, to
+            // today, whether or not OnAfterRenderAsync has run yet.
             await GetReportsDetailsByTeamLead();
 
             IsLoading = false;
@@ -98,8 +97,7 @@ namespace RenbeNor.Pages.TeamLead.Report
             {
                 this.jsInterop = new JSInterop(jsRuntime);
                 // Sets the From filter to the first day of the current month, for example the 1st
-                // when today is the 17th. The field changes after the first render, and no
-                // re-render or reload is triggered here.
+                // when today is the 17th, as it starts. No re-render or reload is triggered here.
                 fromDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1);
             }
         }
