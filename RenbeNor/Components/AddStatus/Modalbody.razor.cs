@@ -1180,44 +1180,6 @@ public partial class Modalbody : ComponentBase
 
 
     /// <summary>
-    /// Turns "hh:mm" into a number by replacing the colon with a dot, so "02:45" becomes 2.45, not
-    /// 2.75. double.Parse uses the current culture, so the dot must be that culture's decimal
-    /// separator, and text that does not parse throws. Null gives 0 after an error toast.
-    /// </summary>
-    private double ParseTimeString(string timeString)
-    {
-        if (timeString != null)
-        {
-            // Replace the colon with a dot
-            string decimalSymbol = timeString.Replace(':', '.');
-
-            // Parse the string to double using the current culture
-            double parsedDouble = double.Parse(decimalSymbol);
-
-            return parsedDouble;
-        }
-        else
-        {
-            ToastService.ShowToast("The input string was not in a correct format.", ToastType.Error);
-            return 0;
-        }
-    }
-
-    /// <summary>
-    /// Reads time as decimal hours: 1.5 gives "01:30", and 26.25 gives "26:15" because TotalHours
-    /// is not wrapped at 24. Seconds are dropped; the add under the 30-second check adds a zero
-    /// span, so it does not round.
-    /// </summary>
-    private string FormatTime(double time)
-    {
-        var timeSpan = TimeSpan.FromHours((double)time);
-        if (timeSpan.Seconds >= 30)
-        {
-            timeSpan = timeSpan.Add(new TimeSpan(0, 0, 0));
-        }
-        return string.Format("{0:D2}:{1:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes);
-    }
-    /// <summary>
     /// An entry with no ApplicationUsersId, or with Id 0, is sent with Id forced to 0. Its module
     /// and profile names are then written on the form model, not on the entry being sent. A call
     /// that throws returns an empty response, and its Model value decides how the caller reacts.
