@@ -52,6 +52,18 @@ public class DashboardAndStatusPageTests(Backend backend)
     }
 
     // The form re-renders as its loads finish; a change aimed at a replaced element is sent again.
+    /// <summary>Fills the status modal for Fleet Tracker's m-202 with profile 2, the hours (as app.js reports them on blur) and the memo.</summary>
+    private static async Task Fill(IRenderedComponent<Modalbody> modal, string hours, string memo)
+    {
+        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
+        await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
+        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='m-202']")));
+        await Change(() => modal.FindAll("select")[1], "m-202");
+        await Change(() => modal.FindAll("select")[2], "2");
+        await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", hours));
+        await modal.Find("textarea").ChangeAsync(new() { Value = memo });
+    }
+
     private static async Task Change(Func<AngleSharp.Dom.IElement> find, string value)
     {
         for (int attempt = 1; ; attempt++)
@@ -89,13 +101,7 @@ public class DashboardAndStatusPageTests(Backend backend)
 
         await page.Find("button.btn-primary.btn-wave").ClickAsync(new());
         var modal = page.WaitForComponent<Modalbody>();
-        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
-        await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
-        modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='m-202']")));
-        await Change(() => modal.FindAll("select")[1], "m-202");
-        await Change(() => modal.FindAll("select")[2], "2");
-        await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", "01:45")); // what app.js reports on blur
-        await modal.Find("textarea").ChangeAsync(new() { Value = "Reporting endpoint typed in the form" });
+        await Fill(modal, "01:45", "Reporting endpoint typed in the form");
         await modal.Find("form").SubmitAsync(); // the hidden submit button that triggerClick presses
 
         var statuses = context.Services.GetRequiredService<IEmployeeStatusService>();
@@ -124,20 +130,9 @@ public class DashboardAndStatusPageTests(Backend backend)
             page.WaitForAssertion(() => Assert.Contains("Fleet Tracker", page.Find("tbody").TextContent), TimeSpan.FromSeconds(10));
             await page.Find("button.btn-primary.btn-wave").ClickAsync(new());
             var modal = page.WaitForComponent<Modalbody>();
-            async Task Fill(string hours, string memo)
-            {
-                modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("#selectProject option[value='2']")), TimeSpan.FromSeconds(10));
-                await modal.Find("#selectProject").ChangeAsync(new() { Value = "2" });
-                modal.WaitForAssertion(() => Assert.NotEmpty(modal.FindAll("option[value='m-202']")));
-                await Change(() => modal.FindAll("select")[1], "m-202");
-                await Change(() => modal.FindAll("select")[2], "2");
-                await modal.InvokeAsync(() => modal.Instance.OnTimeChangeUpdate("upworkHoursupdate", hours));
-                await modal.Find("textarea").ChangeAsync(new() { Value = memo });
-            }
-
-            await Fill("01:30", "first of two");
+            await Fill(modal, "01:30", "first of two");
             await modal.FindAll("a").First(a => a.TextContent.Contains("Add More Task")).ClickAsync(new());
-            await Fill("04:00", "second of two"); // with the stored 20:00, over a day: refused
+            await Fill(modal, "04:00", "second of two"); // with the stored 20:00, over a day: refused
             await modal.Find("form").SubmitAsync();
 
             modal.WaitForAssertion(() => Assert.Contains("second of two", modal.Find(".status-box").TextContent), TimeSpan.FromSeconds(10));
